@@ -1,0 +1,16 @@
+using WSCommon;
+
+
+namespace SPI_FunctionWrapper
+{
+    /// <summary>
+    /// The signature matches ISpiDataInterface.OnNewSpiDataEvent, so that method can be subscribed
+    /// directly.
+    /// </summary>
+    public delegate void SPIDataReceivedHandler(object sender, SpiDataReceivedEventArgs Args);
+
+    public interface ISpiDataInterface
+    {
+        void OnNewSpiDataEvent(object Sender, SpiDataReceivedEventArgs Args);
+    }
+}
