@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Touch_DLL.Touch_Config;
+
 using Touch_DLL.Touch_Objects;
 
 namespace Touch_DLL.Touch_Data
