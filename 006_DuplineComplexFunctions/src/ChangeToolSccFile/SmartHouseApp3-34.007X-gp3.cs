@@ -7,17 +7,10 @@ using Microsoft.VisualBasic;
 using System.Threading;
 using System.Xml.Serialization;
 using System.Net.NetworkInformation;
-using System.Windows.Forms;
-using System.Web.Services.Description;
 using SmartHouseController;
-using SmartHouseController.EventLogging;
-using SmartHouseController.Log;
 using DuplineBasicFunctions;
 using DuplineComplexFunctions;
 using DuplineInterfacesAndUtils;
-using IPHUB60Connectivity;
-using DeviceHandlingClasses;
-using SmartHouseController.WebServer;
 
 namespace ChangeToolSccFile
 {

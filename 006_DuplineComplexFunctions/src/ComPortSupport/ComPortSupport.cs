@@ -1,5 +1,4 @@
 using System.IO.Ports;
-using CommonUtils;
 using ModBusProtocol;
 
 

@@ -3,9 +3,7 @@ namespace DuplineBasicFunctions
     using System;
     using System;
     using DuplineInterfacesAndUtils;
-    using DuplineDataLinkCommunication;
     using DuplineChannels;
-    using DuplineCurrentMeasureAndState;
     using DuplineBusHandling;
 
     /// <summary>

@@ -211,14 +211,14 @@ namespace DuplineBasicFunctions
             // ignored.
             if(m_UsingLongPressOnInput == true)
             {
-                if(m_InputAddress.RetrieveNewChannelState() == (uint)DuplineChannelStates.CHANSTATE_LONG)
+                if(m_InputAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                 {
                     ReturnState = true;
                 }
             }
             else
             {
-                if(m_InputAddress.RetrieveNewChannelState() == (uint)DuplineChannelStates.CHANSTATE_ON)
+                if(m_InputAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                 {
                     ReturnState = true;
                 }

@@ -1251,7 +1251,7 @@ namespace DuplineComplexFunctions
                             if (this.m_AlarmStartAddress.ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                             if (FilterActive)
                             {
-                                if (this.m_AlarmStartAddress.RetrieveNewChannelStateFiltered() == (uint)DuplineChannelStatus.ChannelLongPressHigh)
+                                if (this.m_AlarmStartAddress.RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                                 {
                                     if (m_AcceptNewAlarmStartInput)
                                     {
@@ -1266,7 +1266,7 @@ namespace DuplineComplexFunctions
                             }
                             else
                             {
-                                if (this.m_AlarmStartAddress.RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelLongPressHigh)
+                                if (this.m_AlarmStartAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                                 {
                                     if (m_AcceptNewAlarmStartInput)
                                     {
@@ -1289,7 +1289,7 @@ namespace DuplineComplexFunctions
                             if (this.m_AlarmStartAddress.ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                             if (FilterActive)
                             {
-                                if (this.m_AlarmStartAddress.RetrieveNewChannelStateFiltered() == (uint)DuplineChannelStatus.ChannelHigh)
+                                if (this.m_AlarmStartAddress.RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                                 {
                                     if (m_AcceptNewAlarmStartInput)
                                     {
@@ -1304,7 +1304,7 @@ namespace DuplineComplexFunctions
                             }
                             else
                             {
-                                if (this.m_AlarmStartAddress.RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelHigh)
+                                if (this.m_AlarmStartAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                                 {
                                     if (m_AcceptNewAlarmStartInput)
                                     {
@@ -1405,7 +1405,7 @@ namespace DuplineComplexFunctions
                         if (this.m_AlarmInputList[i].ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                         if (FilterActive)
                         {
-                            if (this.m_AlarmInputList[i].RetrieveNewChannelStateFiltered() == (uint)DuplineChannelStatus.ChannelLongPressHigh)
+                            if (this.m_AlarmInputList[i].RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                             {
                                 if (m_AcceptNewInputFromAlarmChannel[i])
                                 {
@@ -1429,7 +1429,7 @@ namespace DuplineComplexFunctions
                         }
                         else
                         {
-                            if (this.m_AlarmInputList[i].RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelLongPressHigh)
+                            if (this.m_AlarmInputList[i].RetrieveNewChannelState() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                             {
                                 if (m_AcceptNewInputFromAlarmChannel[i])
                                 {
@@ -1464,7 +1464,7 @@ namespace DuplineComplexFunctions
                             {
                                 // The immediate read is used here rather than the filtered one,
                                 // because the contact delay below does its own filtering.
-                                if (this.m_AlarmInputList[i].RetrieveNewChannelStateImmediate() == (uint)DuplineChannelStatus.ChannelLow)
+                                if (this.m_AlarmInputList[i].RetrieveNewChannelStateImmediate() == (uint)SignalState.CHANNEL_NOT_ACTIVE)
                                 {
                                     if (m_AcceptNewInputFromAlarmChannel[i])
                                     {
@@ -1504,7 +1504,7 @@ namespace DuplineComplexFunctions
                             }
                             else
                             {
-                                if (this.m_AlarmInputList[i].RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelLow)
+                                if (this.m_AlarmInputList[i].RetrieveNewChannelState() == (uint)SignalState.CHANNEL_NOT_ACTIVE)
                                 {
                                     if (m_AcceptNewInputFromAlarmChannel[i])
                                     {
@@ -1550,7 +1550,7 @@ namespace DuplineComplexFunctions
                             if (this.m_AlarmInputList[i].ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                             if (FilterActive)
                             {
-                                if (this.m_AlarmInputList[i].RetrieveNewChannelStateImmediate() == (uint)DuplineChannelStatus.ChannelHigh)
+                                if (this.m_AlarmInputList[i].RetrieveNewChannelStateImmediate() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                                 {
                                     if (m_AcceptNewInputFromAlarmChannel[i])
                                     {
@@ -1584,7 +1584,7 @@ namespace DuplineComplexFunctions
                             }
                             else
                             {
-                                if (this.m_AlarmInputList[i].RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelHigh)
+                                if (this.m_AlarmInputList[i].RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                                 {
                                     if (m_AcceptNewInputFromAlarmChannel[i])
                                     {
@@ -1749,7 +1749,7 @@ namespace DuplineComplexFunctions
                         if (this.m_ZoneStartAddress.ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                         if (FilterActive)
                         {
-                            if (this.m_ZoneStartAddress.RetrieveNewChannelStateFiltered() == (uint)DuplineChannelStatus.ChannelLongPressHigh)
+                            if (this.m_ZoneStartAddress.RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                             {
                                 if (m_AcceptNewZoneStartInput)
                                 {
@@ -1764,7 +1764,7 @@ namespace DuplineComplexFunctions
                         }
                         else
                         {
-                            if (this.m_ZoneStartAddress.RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelLongPressHigh)
+                            if (this.m_ZoneStartAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                             {
                                 if (m_AcceptNewZoneStartInput)
                                 {
@@ -1787,7 +1787,7 @@ namespace DuplineComplexFunctions
                         if (this.m_ZoneStartAddress.ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                         if (FilterActive)
                         {
-                            if (this.m_ZoneStartAddress.RetrieveNewChannelStateFiltered() == (uint)DuplineChannelStatus.ChannelHigh)
+                            if (this.m_ZoneStartAddress.RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                             {
                                 if (m_AcceptNewZoneStartInput)
                                 {
@@ -1802,7 +1802,7 @@ namespace DuplineComplexFunctions
                         }
                         else
                         {
-                            if (this.m_ZoneStartAddress.RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelHigh)
+                            if (this.m_ZoneStartAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                             {
                                 if (m_AcceptNewZoneStartInput)
                                 {
@@ -1898,7 +1898,7 @@ namespace DuplineComplexFunctions
                         if (this.m_ZoneInputList[i].ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                         if (FilterActive)
                         {
-                            if (this.m_ZoneInputList[i].RetrieveNewChannelStateFiltered() == (uint)DuplineChannelStatus.ChannelLongPressHigh)
+                            if (this.m_ZoneInputList[i].RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                             {
                                 if (m_AcceptNewInputFromZoneChannel[i])
                                 {
@@ -1918,7 +1918,7 @@ namespace DuplineComplexFunctions
                         }
                         else
                         {
-                            if (this.m_ZoneInputList[i].RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelLongPressHigh)
+                            if (this.m_ZoneInputList[i].RetrieveNewChannelState() == (uint)SignalState.CHANNEL_LONG_PRESS_ACTIVE)
                             {
                                 if (m_AcceptNewInputFromZoneChannel[i])
                                 {
@@ -1949,7 +1949,7 @@ namespace DuplineComplexFunctions
                             if (this.m_ZoneInputList[i].ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                             if (FilterActive)
                             {
-                                if (this.m_ZoneInputList[i].RetrieveNewChannelStateImmediate() == (uint)DuplineChannelStatus.ChannelLow)
+                                if (this.m_ZoneInputList[i].RetrieveNewChannelStateImmediate() == (uint)SignalState.CHANNEL_NOT_ACTIVE)
                                 {
                                     if (m_AcceptNewInputFromZoneChannel[i])
                                     {
@@ -1984,7 +1984,7 @@ namespace DuplineComplexFunctions
                             }
                             else
                             {
-                                if (this.m_ZoneInputList[i].RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelLow)
+                                if (this.m_ZoneInputList[i].RetrieveNewChannelState() == (uint)SignalState.CHANNEL_NOT_ACTIVE)
                                 {
                                     if (m_AcceptNewInputFromZoneChannel[i])
                                     {
@@ -2029,7 +2029,7 @@ namespace DuplineComplexFunctions
                             if (this.m_ZoneInputList[i].ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                             if (FilterActive)
                             {
-                                if (this.m_ZoneInputList[i].RetrieveNewChannelStateImmediate() == (uint)DuplineChannelStatus.ChannelHigh)
+                                if (this.m_ZoneInputList[i].RetrieveNewChannelStateImmediate() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                                 {
                                     if (m_AcceptNewInputFromZoneChannel[i])
                                     {
@@ -2063,7 +2063,7 @@ namespace DuplineComplexFunctions
                             }
                             else
                             {
-                                if (this.m_ZoneInputList[i].RetrieveNewChannelState() == (uint)DuplineChannelStatus.ChannelHigh)
+                                if (this.m_ZoneInputList[i].RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
                                 {
                                     if (m_AcceptNewInputFromZoneChannel[i])
                                     {

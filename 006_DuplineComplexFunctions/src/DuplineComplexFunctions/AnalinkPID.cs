@@ -4,7 +4,6 @@ using DuplineInterfacesAndUtils;
 using DuplineChannels;
 using DuplineBusHandling;
 using SmartHouseController;
-using DuplineTimerEvents;
 
 namespace DuplineComplexFunctions
 {

@@ -2,25 +2,12 @@ namespace DuplineComplexFunctions
 {
     using System;
     using System.Collections.Generic;
-    using StandardSupport;
     using DuplineInterfacesAndUtils;
     using DuplineBasicFunctions;
-    using DuplineSupportFunctions;
     using DuplineBusHandling;
-    using DuplineExceptions;
-    using DuplineCurrentSettings;
-    using DuplineCurrentMeasureAndState;
-    using DuplineFunctionSupport;
-    using DuplineOperationProtocol;
     using DuplineChannels;
-    using DuplineMasterTiming;
-    using NativeDevicesSupport;
-    using DuplineTriggerCondition;
     using SystemRealTimeSupport;
     using System.Globalization;
-    using DuplineFunctionConfigDataBase;
-    using DuplineIODataBase;
-    using SystemSettings;
     /**
     * Class CalendarEntry
     * This Class is used within the Calendar class to store calendar entries with the given structure.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DuplineInterfacesAndUtils;
 using SystemTimerEvents;
 using DuplineChannels;
-using FlashCore;
 using SystemRealTimeSupport;
 
 namespace DuplineComplexFunctions

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using DuplineBusHandling;
 using DuplineInterfacesAndUtils;
-using DuplineSystemUtils;
 using DuplineChannels;
 using SmartHouseController;
 

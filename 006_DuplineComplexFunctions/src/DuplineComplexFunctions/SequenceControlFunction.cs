@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Threading;
 
-using DuplineTagReaderHandlers;
 using DuplineBusHandling;
-using DuplineControllerInterface;
-using DuplineOutputFunctions;
 using DuplineChannels;
 using DuplineInterfacesAndUtils;
 

@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 
 // Add dupline namespaces ...
 using DuplineInterfacesAndUtils;
 using DuplineChannels;
-using DuplineControlClient;
-using DuplineInMsgHandling;
-using DuplineMsgStats;
-using DuplineVariables;
-using DuplineEvents;
 using DuplineBusHandling;
 
 

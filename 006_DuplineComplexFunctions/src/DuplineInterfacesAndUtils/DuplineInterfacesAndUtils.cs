@@ -7,6 +7,7 @@ namespace DuplineInterfacesAndUtils
     /// Interface used to implement standard Duplin functions.
     /// This allows us to manage and treat each function equally and treat them like std objects
     /// </summary>
+#if false // duplicate of IDuplineFunction in UtilityFunctions.cs, the copy the functions implement
     public interface IDuplineFunction
     {
         /// <summary>
@@ -70,6 +71,7 @@ namespace DuplineInterfacesAndUtils
 
         #endregion
     }
+#endif
 
     /// <summary>
     /// Values are compared against what the channel retrieval methods return, so they must match

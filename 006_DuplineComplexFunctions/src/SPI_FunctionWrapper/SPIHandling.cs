@@ -1,4 +1,3 @@
-using WSCommon;
 
 
 namespace SPI_FunctionWrapper
@@ -9,8 +8,10 @@ namespace SPI_FunctionWrapper
     /// </summary>
     public delegate void SPIDataReceivedHandler(object sender, SpiDataReceivedEventArgs Args);
 
+#if false // duplicate of ISpiDataInterface in EventArgumentClasses.cs
     public interface ISpiDataInterface
     {
         void OnNewSpiDataEvent(object Sender, SpiDataReceivedEventArgs Args);
     }
+#endif
 }

@@ -2,11 +2,6 @@ namespace SmartHouseController
 {
     using System;
 
-    using DupLineLib.Base;
-    using DupLineLib.ChannelControllers;
-    using DupLineLib.ComplexFunctions;
-    using DupLineLib.DupLineBus;
-    using DupLineLib.DupLineComponents;
 
     partial class HandleParseConfigFile
     {

@@ -2,8 +2,6 @@ using System;
 using DuplineComplexFunctions;
 using DuplineChannels;
 using DuplineBasicFunctions;
-using HelperLibrary;
-using DuplineConstants;
 
 namespace SmartHouseController
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System;
 using System.IO;
 
-using SmartHouseController.DuplineChannels;
+using DuplineChannels;
 
 
 namespace SmartHouseController

@@ -448,10 +448,7 @@ namespace SmartHouseController
         private const char LineSignChar = '-';
         private const char PlusSignChar = '+';
 
-        public static string m_ConfigFilePath;
-        public static List<string> m_ConfLines;
-
-        private static int m_LineIndex;
+        // m_ConfigFilePath, m_ConfLines and m_LineIndex are declared in HandleParseConfigFile.7.cs
 
         public HandleParseConfigFile (string FilePath)
         {

@@ -1,4 +1,3 @@
-using CommonUtils;
 using EthernetSupport;
 
 namespace TouschScreenConnectionHandling
