@@ -162,6 +162,75 @@ namespace ConfigLoader
 
 
 
+	/// <summary>
+	/// Direction of a bus channel as the product database gives it (ModuleSignals.IoDirection).
+	/// </summary>
+	public enum DataDirection : int
+	{
+		Output = 0,
+		Input = 1,
+		IO = 2
+	}
+
+	/// <summary>
+	/// Fx_Signal.Signal_Origin: a bus (external) signal or a function's own signal.
+	/// </summary>
+	public enum SignalOrigins : int
+	{
+		External = 0,
+		Function = 1
+	}
+
+	/// <summary>
+	/// Fx_Signal.FxSubSignal: the function's outputs that have their own name suffix.
+	/// </summary>
+	public enum SubSignals : int
+	{
+		Output1 = 1,
+		Output2 = 2,
+		Output3 = 3,
+		Output4 = 4
+	}
+
+	/// <summary>
+	/// Fx_Signal.Inverted.
+	/// </summary>
+	public enum InvertMode : int
+	{
+		NotInverted = 0,
+	}
+
+	/// <summary>
+	/// Header keys of one function entry; distinct bits, because the parser sums them.
+	/// </summary>
+	public enum Check : int
+	{
+		Fx_Type = 1,
+		Fx_Id = 2,
+		Fx_Name = 4,
+		Fx_UsedRefs = 8
+	}
+
+	public enum ParseChecks : int
+	{
+		ParseComplete = 16
+	}
+
+	public class ThermostatEnums
+	{
+		/// <summary>
+		/// Operating mode sent to the controller: 0 = heat, 1 = heat + A/F, 2 = cool, 3 = both,
+		/// 4 = both + A/F.
+		/// </summary>
+		public enum ThermMode_e : int
+		{
+			OPUS_HEAT = 0,
+			OPUS_HAF = 1,
+			OPUS_HC = 3,
+			OPUS_HCAF = 4
+		}
+	}
+
 	public struct SmsNumber
 	{
 		public int index;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ConfigDataLoader;
-using LanguageLoader;
+using LanguageDataLoader;
 namespace ConfigLoader
 {
     /// <summary>
@@ -336,7 +336,7 @@ namespace ConfigLoader
         /// show where a signal is in use. Types not listed in the switch are never reported, even
         /// if they reference the signal.
         /// </summary>
-        public List<string> GetFxNameUsing(ConfigDataLoader.Fx_Signal Fxs)
+        public List<string> GetFxNameUsing(ConfigLoader.Fx_Signal Fxs)
         {
             List<string> RetVal = new List<string>();
             foreach (FunctionData fd in ListOfFuntions)

@@ -1,5 +1,5 @@
 using System;
-using ProductData;
+using ProductDataLoader;
 
 namespace ConfigLoader{
 	/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ConfigDataLoader;
+using ErrorHandler = ConfigDataLoader.ErrorHandler;
 
 namespace ConfigLoader
 {

@@ -1,7 +1,6 @@
 using System;
-using Config = Touch_Config.PC_Functions;
 using System.Collections.Generic;
-using ProductData;
+using ProductDataLoader;
 
 
 namespace ConfigLoader{

@@ -1,4 +1,5 @@
 using ConfigDataLoader;
+using ErrorHandler = ConfigDataLoader.ErrorHandler;
 using System;
 
 namespace ConfigLoader

@@ -2,8 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using ConfigDataLoader.ErrorHandler;
-using ProductData;
-using Touch_Config;
+using ProductDataLoader;
 
 namespace ConfigLoader
 {

@@ -1,8 +1,7 @@
 using System;
 using System.IO;
 using ConfigDataLoader.ErrorHandler;
-using ProductData;
-using Touch_Config;
+using ProductDataLoader;
 using LanguageDataLoader;
 
 namespace ConfigLoader

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using ConfigDataLoader;
-using ProductData;
-using LanguageLoader;
+using ErrorHandler = ConfigDataLoader.ErrorHandler;
+using ProductDataLoader;
+using LanguageDataLoader;
 namespace ConfigLoader
 {
     public class OnOfTime

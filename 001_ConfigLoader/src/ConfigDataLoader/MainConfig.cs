@@ -6,6 +6,15 @@ namespace ConfigDataLoader
 {
     public class MainConfig
     {
+        /// <summary>
+        /// Fx_Signal.Signal_Origin: 0 is a Dupline bus channel, 1 a function (FX2104) signal.
+        /// </summary>
+        public enum SigOrigin : int
+        {
+            DUPLINE = 0,
+            FX2104 = 1
+        }
+
         #region ConfigurationFile
 
         #region Constants
