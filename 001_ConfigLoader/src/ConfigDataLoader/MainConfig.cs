@@ -762,8 +762,8 @@ namespace ConfigDataLoader
                         {
                             if (HashKeyfromFileconfig != "FromFTP")
                             {
-                                LoadErrors = ConfigLog.ErrorLogData;
                                 ErrorHandler.ConfigLog.LogThis("LoadConfiguration", "File Hash key error", FileName);
+                                LoadErrors = ConfigLog.ErrorLogData;
                                 return false;
                             }
                         }

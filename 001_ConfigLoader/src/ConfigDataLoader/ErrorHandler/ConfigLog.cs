@@ -99,10 +99,6 @@ namespace ConfigDataLoader.ErrorHandler
             try
             {
                 File.AppendAllText(m_LogFileName, ToAppend);
-                // Goes through the property, which empties m_ErrorLogData again, so ErrorLogData
-                // is empty after every successful file write and holds text only when writing
-                // failed.
-                ErrorFree = false;
             }
             catch
             {
