@@ -5,7 +5,6 @@ using DuplineBusHandling;
 using DuplineInterfacesAndUtils;
 using DuplineChannels;
 using SmartHouseController;
-using SystemTimerEvents;
 
 namespace DuplineBasicFunctions
 {
@@ -34,8 +33,7 @@ namespace DuplineBasicFunctions
         private TimerState m_State = TimerState.Off;
         private volatile bool m_StartRequest = false;
         private volatile bool m_StopRequest = false;
-        private int m_SecondsElapsed = 0;
-        private SystemTimerEventsClass m_TimerEvents = null;
+        private int m_DelayStart = 0;
 
         private Dictionary<uint, GenericDupInChannel> m_StartInputs = new Dictionary<uint, GenericDupInChannel>();
         private Dictionary<uint, GenericDupInChannel> m_StopInputs = new Dictionary<uint, GenericDupInChannel>();
@@ -188,11 +186,6 @@ namespace DuplineBasicFunctions
             }
         }
 
-        private void OneSecondPassedEvent()
-        {
-            System.Threading.Interlocked.Increment(ref m_SecondsElapsed);
-        }
-
         #endregion
 
         #region Main algorithm
@@ -220,7 +213,7 @@ namespace DuplineBasicFunctions
                     else if (m_State == TimerState.Off)
                     {
                         m_State = TimerState.OnDelay;
-                        m_SecondsElapsed = 0;
+                        m_DelayStart = Environment.TickCount;
                     }
                 }
                 if (m_StopRequest)
@@ -233,15 +226,15 @@ namespace DuplineBasicFunctions
                     else if (m_State == TimerState.On)
                     {
                         m_State = TimerState.OffDelay;
-                        m_SecondsElapsed = 0;
+                        m_DelayStart = Environment.TickCount;
                     }
                 }
-                if (m_State == TimerState.OnDelay && m_SecondsElapsed >= m_OnDelay)
+                if (m_State == TimerState.OnDelay && DelayPassed(m_OnDelay))
                 {
                     m_State = TimerState.On;
                     RaiseFxChangedEvent(0, true);
                 }
-                else if (m_State == TimerState.OffDelay && m_SecondsElapsed >= m_OffDelay)
+                else if (m_State == TimerState.OffDelay && DelayPassed(m_OffDelay))
                 {
                     m_State = TimerState.Off;
                     RaiseFxChangedEvent(0, false);
@@ -261,6 +254,11 @@ namespace DuplineBasicFunctions
             }
         }
 
+        private bool DelayPassed(uint Seconds)
+        {
+            return (uint)(Environment.TickCount - m_DelayStart) >= Seconds * 1000L;
+        }
+
         public void SetNewChannelState(bool ChannelState)
         {
             foreach (DuplineOutputChannel TempOutput in m_OutputAddressList)
@@ -272,11 +270,6 @@ namespace DuplineBasicFunctions
         public void SubscribeToUpdateFxEvent()
         {
             SubscribeToFxFlagEvents();
-            m_TimerEvents = GlobalApplicationConfigClass.main_TimerEvents;
-            if (m_TimerEvents != null)
-            {
-                m_TimerEvents.m_SecondEvent += OneSecondPassedEvent;
-            }
             if (m_TheBusHandler != null)
             {
                 m_TheBusHandler.SubscribeToUpdateFxEvent(this);
@@ -286,11 +279,6 @@ namespace DuplineBasicFunctions
         public void UnsubscribeUpdateFxEvent()
         {
             UnsubscribeFromFxFlagEvents();
-            if (m_TimerEvents != null)
-            {
-                m_TimerEvents.m_SecondEvent -= OneSecondPassedEvent;
-                m_TimerEvents = null;
-            }
             if (m_TheBusHandler != null)
             {
                 m_TheBusHandler.UnSubscribeFromUpdateFxEvent(this);

@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using ConfigDataLoader;
+using ConfigLoader;
+using LanguageDataLoader;
+using ProductDataLoader;
+using Xunit;
+
+namespace Tests.Controller
+{
+    /// <summary>
+    /// Jobs of the controller (006), run through its start command: its own network namespace
+    /// (10.200.0.2) and a run folder that holds its \NandFlash\ files and the Dupline bus
+    /// stand-in (devices/dupline-in: input channels that are on; devices/dupline-out: outputs the
+    /// controller switched on). The config is a project written by 001's CreateDUPfile: a push
+    /// button and a light, a dimmer, a timer and a watch. Needs root (namespaces).
+    /// </summary>
+    public class ControllerTests : IDisposable
+    {
+        static readonly string Repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(ControllerTests).Assembly.Location), "../../../.."));
+        static readonly FieldInfo language = typeof(LanguageLoader).GetField("LoadedLanguage", BindingFlags.Static | BindingFlags.NonPublic);
+        readonly object languageBefore = language.GetValue(null);
+        readonly string run = Path.Combine(Repo, "run", "controller-test");
+        readonly string project = Path.Combine(Path.GetTempPath(), "dupline-006-" + Guid.NewGuid().ToString("N"));
+        Process controller;
+        int lightId, dimmerId, timerId, watchId;
+
+        string Config { get { return Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig.dup"); } }
+
+        public ControllerTests()
+        {
+            if (Directory.Exists(run))
+                Directory.Delete(run, true);
+            Directory.CreateDirectory(project);
+        }
+
+        public void Dispose()
+        {
+            if (controller != null && !controller.HasExited)
+                controller.Kill();
+            language.SetValue(null, languageBefore);
+            Directory.Delete(project, true);
+        }
+
+        /// <summary>
+        /// The project as the configurator builds it: button A1 and light C1, dimmer on A4, timer
+        /// started by A2 and stopped by A3 (on delay 2 s, off delay 3 s) switching C2, a watch
+        /// (and the bus synch functions the configurator adds, on B1 and B2 of each bus).
+        /// Returns the .dup file 001 writes.
+        /// </summary>
+        string WriteProject(int lightOutputChannel)
+        {
+            File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
+                "; product list", "[SupplyOption];1;Dupline bus",
+                "[Module];GTU8;1;Input;;;Wall;1;Push button;8 inputs",
+                "[Module];GAO4;7;Output;;;DIN;1;Relay;4 outputs" });
+            File.WriteAllLines(Path.Combine(project, "ModuleSignals.csv"), new[] {
+                "; signals", "",
+                "[S];GTU8;1;1;DI;Push;btn;0;1;;1;;Button 1;",
+                "[S];GAO4;1;0;DO;Relay;lamp;0;1;;1;;Relay 1;" });
+            string dir = project.Replace('/', '\\');
+            ModuleLoader.GetInstance().ReloadDatabase("eng", dir);
+            GlobalConfiguration global = GlobalConfiguration.GetInstance();
+            global.UploadProjectFromController = false;
+            global.NewProject = false;
+            MainConfig.GetConfiguration().ResetConfiguration(false);
+            global.SCC_file = dir + "\\House.scc";
+
+            ModuleConfig modules = ModuleConfig.GetInstance();
+            ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
+            modules.Add_Place_ToConfig(hall);
+            int inputs = modules.Add_Module(hall, "GTU8"), outputs = modules.Add_Module(hall, "GAO4");
+
+            lightId = AddFunction(FunctionTypes.Fx_Light, "Hall light");
+            ((Fx_Light)Function(lightId)).Inputs.Add(AddSignal(inputs, "GTU8", 0, 0, "Hall button"));
+            ((Fx_Light)Function(lightId)).Outputs.Add(AddSignal(outputs, "GAO4", 2, lightOutputChannel, "Hall lamp"));
+            dimmerId = AddFunction(FunctionTypes.Fx_Dimmer, "Living dimmer");
+            ((Fx_Dimmer)Function(dimmerId)).DimOnOffInputs.Add(AddSignal(inputs, "GTU8", 0, 3, "Dimmer button"));
+            timerId = AddFunction(FunctionTypes.Fx_Timer, "Stairs timer");
+            Fx_Timer timer = (Fx_Timer)Function(timerId);
+            timer.OnDelay = 2;
+            timer.OffDelay = 3;
+            timer.StartInputs.Add(AddSignal(inputs, "GTU8", 0, 1, "Stairs start"));
+            timer.StopInputs.Add(AddSignal(inputs, "GTU8", 0, 2, "Stairs stop"));
+            timer.TimerOutputs.Add(AddSignal(outputs, "GAO4", 2, 1, "Stairs lamp"));
+            watchId = AddFunction(FunctionTypes.Fx_Watch, "Night watch");
+
+            Assert.True(MainConfig.GetConfiguration().CreateDUPfile(global.SCC_file));
+            return Path.Combine(project, "DuplineConfig.dup");
+        }
+
+        Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
+        {
+            SignalConfig signals = SignalConfig.GetInstance();
+            DuplineSignal ds = new DuplineSignal();
+            ds.FxDup.Fx_ID = signals.SignalCount;
+            ds.FxDup.ModulId = module;
+            ds.FxDup.ChannelGroup = group;
+            ds.FxDup.Channel = channel;
+            ds.FxDup.SignalName = name;
+            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
+            ds.FxDup.Direction = ds.ModuleData.IoDirection;
+            ds.SignalReadyForUse = true;
+            signals.Add_DuplineSignal(ds);
+            return ds.FxDup.GetCopy(ds.FxDup);
+        }
+
+        static int AddFunction(FunctionTypes type, string name)
+        {
+            int id = ModuleConfig.GetInstance().Add_FxType(new ModuleLocation { Function = type, FunctionName = name, Building = "Home", Floor = "Ground", Room = "Hall" });
+            Assert.True(FunctionConfig.GetInstance().CreateNewConfig(type, id, name));
+            return id;
+        }
+
+        static object Function(int id) { return FunctionConfig.GetInstance().GetFunctionData(id).FunctionObject; }
+
+        void StartController(string config)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Repo, "006_DuplineComplexFunctions", "start") + "\" \"" + config + "\" \"" + run + "\"");
+            start.UseShellExecute = false;
+            controller = Process.Start(start);
+            WaitFor(() => File.Exists(Path.Combine(run, "devices", "dupline-out")), 30, "the bus scan to start");
+        }
+
+        static void WaitFor(Func<bool> condition, double seconds, string what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out waiting for " + what);
+                Thread.Sleep(100);
+            }
+        }
+
+        void SetInputs(params string[] channelsOn)
+        {
+            File.WriteAllText(Path.Combine(run, "devices", "dupline-in"), string.Join(" ", channelsOn));
+        }
+
+        string[] Outputs()
+        {
+            return File.ReadAllLines(Path.Combine(run, "devices", "dupline-out"));
+        }
+
+        /// <summary>The config tool's request for the function list (discovery on UDP 48005, then TCP 48006).</summary>
+        static List<string> FunctionNames()
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    using (UdpClient udp = new UdpClient())
+                    using (TcpClient tcp = new TcpClient())
+                    {
+                        byte[] hello = Encoding.ASCII.GetBytes("Config MG Connect");
+                        udp.Send(hello, hello.Length, new IPEndPoint(IPAddress.Parse("10.200.0.2"), 48005));
+                        tcp.Connect("10.200.0.2", 48006);
+                        BinaryWriter writer = new BinaryWriter(tcp.GetStream());
+                        BinaryReader reader = new BinaryReader(tcp.GetStream());
+                        writer.Write(16u);
+                        List<string> names = new List<string>();
+                        for (int count = reader.ReadInt32(); names.Count < count; )
+                            names.Add(reader.ReadString());
+                        writer.Write(1u);
+                        reader.ReadString();
+                        return names;
+                    }
+                }
+                catch (Exception) when (attempt < 20)
+                {
+                    Thread.Sleep(1000);
+                }
+            }
+        }
+
+        [Fact]
+        public void ControllerBuildsTheConfiguredFunctionsAndReloadsAChangedFile()
+        {
+            StartController(WriteProject(0));
+
+            List<string> names = FunctionNames();
+            Assert.Contains("ID: " + lightId + " :: Function Type: Basic Light Function\r\n", names);
+            Assert.Contains("ID: " + dimmerId + " :: Function Type: Dimmer Function\r\n", names);
+            Assert.Contains("ID: " + timerId + " :: Function Type: Basic Timer Function\r\n", names);
+            Assert.Contains("ID: " + watchId + " :: Function Type: Watch Function\r\n", names);
+
+            // the light now switches C3 instead of C1
+            Thread.Sleep(1000);
+            string changed = WriteProject(2);
+            File.Copy(changed, Config, true);
+            string copy = Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig_Changed.dup");
+            WaitFor(() => File.ReadAllText(copy) == File.ReadAllText(changed), 15, "the changed file to be read");
+            Thread.Sleep(3000);
+            SetInputs("0:A1");
+            WaitFor(() => Outputs().Contains("0:C3"), 10, "the changed light output C3");
+            Assert.DoesNotContain("0:C1", Outputs());
+        }
+
+        [Fact]
+        public void InputOnTheBusSwitchesTheLightAndTheTimerFollowsItsDelays()
+        {
+            StartController(WriteProject(0));
+            Assert.Empty(Outputs());
+
+            SetInputs("0:A1");
+            WaitFor(() => Outputs().Contains("0:C1"), 5, "the light output C1");
+
+            SetInputs("0:A2");
+            Stopwatch onDelay = Stopwatch.StartNew();
+            WaitFor(() => Outputs().Contains("0:C2"), 6, "the timer output C2");
+            Assert.InRange(onDelay.Elapsed.TotalSeconds, 1.5, 4);
+
+            SetInputs("0:A3");
+            Stopwatch offDelay = Stopwatch.StartNew();
+            WaitFor(() => !Outputs().Contains("0:C2"), 7, "the timer output C2 to go off");
+            Assert.InRange(offDelay.Elapsed.TotalSeconds, 2.5, 5);
+            Assert.Contains("0:C1", Outputs());
+        }
+    }
+}
