@@ -150,8 +150,8 @@ namespace Tests.Controller
             return File.ReadAllLines(Path.Combine(run, "devices", "dupline-out"));
         }
 
-        /// <summary>The config tool's request for the function list (discovery on UDP 48005, then TCP 48006).</summary>
-        static List<string> FunctionNames()
+        /// <summary>A config tool session: discovery on UDP 48005, commands on TCP 48006, then Close.</summary>
+        static T ConfigTool<T>(Func<BinaryWriter, BinaryReader, T> commands)
         {
             for (int attempt = 0; ; attempt++)
             {
@@ -165,13 +165,10 @@ namespace Tests.Controller
                         tcp.Connect("10.200.0.2", 48006);
                         BinaryWriter writer = new BinaryWriter(tcp.GetStream());
                         BinaryReader reader = new BinaryReader(tcp.GetStream());
-                        writer.Write(16u);
-                        List<string> names = new List<string>();
-                        for (int count = reader.ReadInt32(); names.Count < count; )
-                            names.Add(reader.ReadString());
+                        T result = commands(writer, reader);
                         writer.Write(1u);
                         reader.ReadString();
-                        return names;
+                        return result;
                     }
                 }
                 catch (Exception) when (attempt < 20)
@@ -179,6 +176,18 @@ namespace Tests.Controller
                     Thread.Sleep(1000);
                 }
             }
+        }
+
+        static List<string> FunctionNames()
+        {
+            return ConfigTool((writer, reader) =>
+            {
+                writer.Write(16u);
+                List<string> names = new List<string>();
+                for (int count = reader.ReadInt32(); names.Count < count; )
+                    names.Add(reader.ReadString());
+                return names;
+            });
         }
 
         [Fact]
@@ -223,6 +232,37 @@ namespace Tests.Controller
             WaitFor(() => !Outputs().Contains("0:C2"), 7, "the timer output C2 to go off");
             Assert.InRange(offDelay.Elapsed.TotalSeconds, 2.5, 5);
             Assert.Contains("0:C1", Outputs());
+        }
+    
+        [Fact]
+        public void ConfigToolSetsTheClockAndReadsMemoryAndBusStatus()
+        {
+            StartController(WriteProject(0));
+
+            int[] time = ConfigTool((writer, reader) =>
+            {
+                writer.Write(3u);
+                foreach (int value in new[] { 2031, 6, 0, 15, 10, 20, 30, 0 })
+                    writer.Write(value);
+                Assert.Equal("Gen: New Time Set OK!", reader.ReadString());
+                Thread.Sleep(1500);
+                writer.Write(2u);
+                return Enumerable.Range(0, 8).Select(i => reader.ReadInt32()).ToArray();
+            });
+            Assert.Equal(new[] { 2031, 6, 0, 15, 10, 20 }, time.Take(6));
+            Assert.InRange(time[6], 31, 33);
+
+            uint[] status = ConfigTool((writer, reader) =>
+            {
+                writer.Write(14u);
+                uint[] memory = { reader.ReadUInt32(), reader.ReadUInt32(), reader.ReadUInt32() };
+                writer.Write(13u);
+                return memory.Concat(new[] { reader.ReadUInt32(), reader.ReadUInt32() }).ToArray();
+            });
+            Assert.InRange(status[0], 1u, 1u << 22);   // total MB
+            Assert.InRange(status[1], 1u, status[0]);   // available MB
+            Assert.InRange(status[2], 0u, 100u);        // load %
+            Assert.Equal(0u, status[3]);                // no SPI overruns
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Utility_Support
         [DllImport("CoreDll.dll")]
         public static extern int GetSystemMemoryDivision(ref uint lpdwStorePages, ref uint lpdwRamPages, ref uint lpdwPageSize);
 
+        [StructLayout(LayoutKind.Sequential)]
         public class MEMORYSTATUS
         {
             public uint dwLength;
