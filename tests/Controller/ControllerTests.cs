@@ -30,7 +30,7 @@ namespace Tests.Controller
         readonly object languageBefore = language.GetValue(null);
         readonly string run = Path.Combine(Repo, "run", "controller-test");
         readonly string project = Path.Combine(Path.GetTempPath(), "dupline-006-" + Guid.NewGuid().ToString("N"));
-        Process controller;
+        Process controller, timeServer;
         int lightId, dimmerId, timerId, watchId;
 
         string Config { get { return Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig.dup"); } }
@@ -44,8 +44,9 @@ namespace Tests.Controller
 
         public void Dispose()
         {
-            if (controller != null && !controller.HasExited)
-                controller.Kill();
+            foreach (Process process in new[] { controller, timeServer })
+                if (process != null && !process.HasExited)
+                    process.Kill();
             language.SetValue(null, languageBefore);
             Directory.Delete(project, true);
         }
@@ -56,7 +57,7 @@ namespace Tests.Controller
         /// (and the bus synch functions the configurator adds, on B1 and B2 of each bus).
         /// Returns the .dup file 001 writes.
         /// </summary>
-        string WriteProject(int lightOutputChannel)
+        string WriteProject(int lightOutputChannel, int? internetTimeZone = null)
         {
             File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
@@ -73,6 +74,8 @@ namespace Tests.Controller
             global.NewProject = false;
             MainConfig.GetConfiguration().ResetConfiguration(false);
             global.SCC_file = dir + "\\House.scc";
+            global.UpdateInternetDateTime = internetTimeZone.HasValue;
+            global.InternetSyncDateTime = internetTimeZone ?? 0;
 
             ModuleConfig modules = ModuleConfig.GetInstance();
             ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
@@ -263,6 +266,30 @@ namespace Tests.Controller
             Assert.InRange(status[1], 1u, status[0]);   // available MB
             Assert.InRange(status[2], 0u, 100u);        // load %
             Assert.Equal(0u, status[3]);                // no SPI overruns
+        }
+    
+        [Fact]
+        public void InternetTimeSetsTheClockToTheTimeServerInTheConfiguredZone()
+        {
+            StartController(WriteProject(0, 2));
+            timeServer = Process.Start(new ProcessStartInfo(Path.Combine(Repo, "stubs", "sntp-server"), "10.200.0.1") { UseShellExecute = false });
+            Func<DateTime> controllerTime = () => ConfigTool((writer, reader) =>
+            {
+                writer.Write(2u);
+                int[] t = Enumerable.Range(0, 8).Select(i => reader.ReadInt32()).ToArray();
+                return new DateTime(t[0], t[1], t[3], t[4], t[5], t[6]);
+            });
+            ConfigTool((writer, reader) =>
+            {
+                writer.Write(3u);
+                foreach (int value in new[] { 2031, 6, 0, 15, 10, 20, 30, 0 })
+                    writer.Write(value);
+                return reader.ReadString();
+            });
+            Assert.Equal(2031, controllerTime().Year);
+
+            WaitFor(() => { Thread.Sleep(2000); return controllerTime().Year != 2031; }, 70, "the internet time sync");
+            Assert.InRange((controllerTime() - DateTime.UtcNow.AddHours(2)).TotalSeconds, -3, 3);
         }
     }
 }

@@ -20,7 +20,8 @@ namespace DateTimeInternetSync
         private byte[] m_NtpData = new byte[48];
 
         public _LeapIndicator LeapIndicator { get { return (_LeapIndicator)(m_NtpData[0] >> 6); } }
-        public _Mode Mode { get { return (_Mode)(m_NtpData[0] & 0x07); } }
+        // _Mode counts from symmetric active (wire value 1)
+        public _Mode Mode { get { int Wire = m_NtpData[0] & 0x07; return Wire >= 1 && Wire <= 5 ? (_Mode)(Wire - 1) : _Mode.Unknown; } }
         public _Stratum Stratum { get { return (_Stratum)Math.Min((int)m_NtpData[1], 3); } }
         public DateTime TransmitTimestamp { get; private set; }
 
@@ -43,11 +44,11 @@ namespace DateTimeInternetSync
                 Client.Send(m_NtpData, m_NtpData.Length);
                 IPEndPoint From = null;
                 byte[] Reply = Client.Receive(ref From);
-                if (Reply.Length < 48 || (Reply[0] & 0x07) != (int)_Mode.Server)
+                m_NtpData = Reply;
+                if (Reply.Length < 48 || Mode != _Mode.Server)
                 {
                     throw new Exception("Invalid SNTP reply from " + m_TimeServer);
                 }
-                m_NtpData = Reply;
             }
 
             ulong Seconds = ((ulong)m_NtpData[40] << 24) | ((ulong)m_NtpData[41] << 16) | ((ulong)m_NtpData[42] << 8) | m_NtpData[43];
