@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
-using SmartHouse.Properties;
+using ZendeZo.Properties;
 
 #endregion
 

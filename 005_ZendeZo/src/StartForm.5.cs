@@ -5,25 +5,11 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using ZendeZo.Common.Data_Structures;
 using ZendeZo.Configuration;
-using ZendeZo.Configuration.File;
-using ZendeZo.Configuration.FXControl;
-using ZendeZo.ConnectionSetup;
-using ZendeZo.Debugger;
-using ZendeZo.Common.Touch.Configuration;
-using ZendeZo.Common.Touch;
-using ZendeZo.NetworkInstaller;
-using ZendeZo.Render;
-using ZendeZo.Synchronizer;
 using ZendeZo.UserControls;
 using LanguageDataLoader;
 using ConfigLoader;
 using ConfigDataLoader;
-using ZendeZo.Common.Beans;
-using ZendeZo.Common.ProgramSetting;
-using ZendeZo.FlashUtility.File;
-using ZendeZo.Common.Functions;
 
 namespace ZendeZo
 {
@@ -62,7 +48,6 @@ namespace ZendeZo
                 FileName = Sid;
             }
         };
-        public delegate void CommStatus(object a, ComIrqInfo ComInfoViaMain);
         static bool FormHasBeenShown = false;
         private enum LoadFileResult { Ok, SCC_fileError, Touch_FileError }
         /// <summary>

@@ -8,22 +8,15 @@ using System.IO;
 using System.IO.Ports;
 using System.Threading;
 using LanguageDataLoader;
-using ProgramData;
 using ConfigDataLoader;
 using ProductDataLoader;
 using ConfigLoader;
 using ZendeZo.ErrorHandler;
-using GeneralTools;
-using CommProtocol;
-using DeviceList;
 using ZendeZo.Configuration;
 using ZendeZo.Communication;
 using ZendeZo.UserControls;
 using Touch_DLL.Touch_Data;
-using Touch_Config;
 using Common;
-using LiveData;
-using ZendeZo.InputOutputs;
 
 namespace ZendeZo
 {

@@ -3,9 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows.Forms;
-using LanguageLoader;
+using LanguageDataLoader;
 using System.Media;
-using Touch_Config;
 
 namespace ZendeZo
 {

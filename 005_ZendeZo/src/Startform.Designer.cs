@@ -6,13 +6,7 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Threading;
 using System.Media;
-using ZendeZo.Render;
-using ZendeZo.CommonSource;
-using ZendeZo.Configurator;
 using ZendeZo.Properties;
-using ZendeZo.SignalLogger;
-using SH_Language;
-using ConfigLogger;
 using ZendeZo.UserControls;
 
 namespace ZendeZo

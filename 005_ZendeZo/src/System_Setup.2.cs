@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using ProductData;
+using ProductDataLoader;
 
 namespace ZendeZo
 {

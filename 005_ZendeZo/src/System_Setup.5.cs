@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Windows.Forms.VisualStyles;
 using ZendeZo.Communication;
-using SmartHouse.ConfiguratorLanguage;
 
 namespace ZendeZo
 {

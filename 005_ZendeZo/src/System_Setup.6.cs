@@ -5,12 +5,11 @@ namespace ZendeZo
     using System.IO;
     using System.Threading;
     using System.Collections.Generic;
-    using SmartHouse.Common;
     using System.Drawing;
     using System.ComponentModel;
     using System.Reflection;
 
-    using LanguageLoader;
+    using LanguageDataLoader;
 
     public partial class System_Setup : System.Windows.Forms.Form
     {

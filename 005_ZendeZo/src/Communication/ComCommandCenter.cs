@@ -3,7 +3,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Collections.Generic;
-using SmartHouse_Interfaces_I2C;
 using Common;
 
 namespace ZendeZo.Communication

@@ -475,11 +475,11 @@ namespace ZendeZo.Communication
                             {
                                 m_TargetStream.WriteTimeout = 15000;
                                 m_TargetStream.ReadTimeout = 15000;
-                                m_BinWriter.Write((UInt32)ComandList.PollAlivedata);    //  50
+                                m_BinWriter.Write((UInt32)ComandList.Get_AliveData);    //  50
 
                                 System.Threading.Thread.Sleep(10);
                                 UInt32 cmd = m_BinReader.ReadUInt32();
-                                if (cmd == (int)ComandList.PollAlivedata)
+                                if (cmd == (int)ComandList.Get_AliveData)
                                 {
                                     UInt32 RetVal1 = m_BinReader.ReadUInt32();
                                     UInt32 FWrev = m_BinReader.ReadUInt32();
@@ -573,9 +573,9 @@ namespace ZendeZo.Communication
                         {
                             try
                             {
-                                m_BinWriter.Write((UInt32)ComandList.Data_DigitalIO);   // 51
+                                m_BinWriter.Write((UInt32)ComandList.Get_DigitalIO);   // 51
                                 Int32 ret = m_BinReader.ReadInt32();
-                                if (ret == (int)ComandList.Data_DigitalIO)
+                                if (ret == (int)ComandList.Get_DigitalIO)
                                 {
                                     Int32 size = m_BinReader.ReadInt32();
                                     StringBuilder StatusStr = new StringBuilder();
@@ -613,9 +613,9 @@ namespace ZendeZo.Communication
                         {
                             try
                             {
-                                m_BinWriter.Write((UInt32)ComandList.Data_AnaLink);   //52
+                                m_BinWriter.Write((UInt32)ComandList.Get_AnaLinkInputs);   //52
                                 Int32 Cmd = m_BinReader.ReadInt32();
-                                if (Cmd == (int)ComandList.Data_AnaLink)
+                                if (Cmd == (int)ComandList.Get_AnaLinkInputs)
                                 {
                                     String Answer = m_BinReader.ReadString();
                                     worker.ReportProgress((int)EGuiState.Reading_AnaLink, Answer);
@@ -648,9 +648,9 @@ namespace ZendeZo.Communication
                         {
                             try
                             {
-                                m_BinWriter.Write((UInt32)ComandList.FunctionData);   // 53
+                                m_BinWriter.Write((UInt32)ComandList.Get_ObjectData);   // 53
                                 Int32 Cmd = m_BinReader.ReadInt32();
-                                if (Cmd == (int)ComandList.FunctionData)
+                                if (Cmd == (int)ComandList.Get_ObjectData)
                                 {
                                     String Answer = m_BinReader.ReadString();
                                     worker.ReportProgress((int)EGuiState.Get_ObjectData, Answer);

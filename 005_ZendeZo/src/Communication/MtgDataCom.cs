@@ -19,6 +19,8 @@ namespace ZendeZo.Communication
         /// </summary>
         Connected_Abort = 2004,
         Connecting_MultipleIpEndPoints = 205,
+        Connected_TcpUsb_Restored = 206,
+        Connected_Tcp_DateTime = 207,
         Info_FirmwareRevision = 300,
         Info_DateTime = 301,
         Info_HashKey = 302,
@@ -62,6 +64,7 @@ namespace ZendeZo.Communication
         Set_TimeDate_Ok = 700,
         Set_TimeDate_Failed = 701,
         LiveData_Enabled = 800,
+        Info_LiveDataCanBeStarted = 801,
         TransferDone = 802,
         Information = 1000,
         Comm_Stopped = 9000,
@@ -102,13 +105,17 @@ namespace ZendeZo.Communication
         WaitTouchDelete = 200,
         EndOfTransfer = 202,
         Select_Connection = 500,
+        Select_Target = 501,
         StopPoll = 600,
         PollDigital = 601,
         PollAnaLink = 602,
         ViewLiveData = 603,
+        Delay = 604,
         Idle = 605,
         Restart = 606,
-        Stop = 607
+        Stop = 607,
+        FormtClosed = 608,
+        ExitComunication = 609
 
     }
 

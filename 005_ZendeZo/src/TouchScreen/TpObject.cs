@@ -2,8 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
-using LanguageLoader;
-using ProductData;
+using LanguageDataLoader;
+using ProductDataLoader;
 
 namespace ZendeZo.TouchScreen
 {

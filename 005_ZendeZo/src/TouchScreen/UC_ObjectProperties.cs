@@ -10,7 +10,7 @@ using Touch_DLL.Touch_Objects.Utilities;
 using ConfigLoader;
 using LanguageDataLoader;
 using Common;
-using SmartHouse.Properties;
+using ZendeZo.Properties;
 using System.Drawing.Imaging;
 
 namespace ZendeZo.TouchScreen

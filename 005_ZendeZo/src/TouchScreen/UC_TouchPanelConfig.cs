@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using LanguageLoader;
+using LanguageDataLoader;
 using Touch_DLL.Touch_Data;
 
 namespace ZendeZo.TouchScreen

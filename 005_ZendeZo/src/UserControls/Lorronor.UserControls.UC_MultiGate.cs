@@ -613,7 +613,7 @@ namespace ZendeZo.UserControls
             if (LiveDataFilter.Count != 0)
             {
                 StartForm.SetMyComandLiveDataFilter();
-                LiveData_v3 aa = new LiveData_v3(StartForm.LiveData_Captions, LiveDataFilter);
+                LiveData_v2 aa = new LiveData_v2(StartForm.LiveData_Captions, LiveDataFilter);
                 aa.Show();
             }
         }

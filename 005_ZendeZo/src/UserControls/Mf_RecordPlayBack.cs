@@ -7,7 +7,7 @@ using Common;
 using ConfigLoader;
 using LanguageDataLoader;
 using ZendeZo.Communication;
-using ProductData;
+using ProductDataLoader;
 
 namespace ZendeZo.UserControls
 {
@@ -390,7 +390,7 @@ namespace ZendeZo.UserControls
             if (maybeList.Count != 0)
             {
                 StartForm.SetMyComandLiveDataFilter();
-                LiveData_v3 ActualFunctionDetails = new LiveData_v3(StartForm.LiveData_Captions, maybeList);
+                LiveData_v2 ActualFunctionDetails = new LiveData_v2(StartForm.LiveData_Captions, maybeList);
                 ActualFunctionDetails.Show();
             }
         }

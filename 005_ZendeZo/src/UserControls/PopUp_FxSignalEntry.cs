@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LanguageLoader;
-using ZendeZo.Common;
+using LanguageDataLoader;
 using ConfigLoader;
-using ZendeZo.Common.API.Exceptions;
-using ZendeZo.Common.API;
 
 namespace ZendeZo.UserControls {
     /// <summary>

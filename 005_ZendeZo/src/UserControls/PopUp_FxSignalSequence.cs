@@ -1,5 +1,5 @@
 using ConfigLoader;
-using LanguageLoader;
+using LanguageDataLoader;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

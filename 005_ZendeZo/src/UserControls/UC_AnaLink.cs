@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using SmartHouse.Language;
 using ZendeZo.Communication;
 using ConfigLoader;
 using Common;
@@ -1024,7 +1023,7 @@ namespace ZendeZo.UserControls
 
         /// <summary>
         /// Uses the text of all four lists plus the function name as a filter and opens a
-        /// LiveData_v3 window with it.
+        /// LiveData_v2 window with it.
         /// </summary>
         private void UC_AnalinkClickEventDetails(object sender, EventArgs e)
         {
@@ -1035,7 +1034,7 @@ namespace ZendeZo.UserControls
             if (ThisDataString.Count > 0)
             {
                 StartForm.SetMyComandLiveDataFilter();
-                LiveData_v3 ThisDataForm = new LiveData_v3(StartForm.LiveData_Captions, ThisDataString);
+                LiveData_v2 ThisDataForm = new LiveData_v2(StartForm.LiveData_Captions, ThisDataString);
                 ThisDataForm.Show();
             }
         }

@@ -933,7 +933,7 @@ namespace ZendeZo.UserControls
            if (SourceFilterSignalList.Count != 0)
            {
                StartForm.SetMyComandLiveDataFilter();
-               ZendeZo.Communication.LiveData_v3 temp = new ZendeZo.Communication.LiveData_v3(StartForm.LiveData_Captions, SourceFilterSignalList);
+               ZendeZo.Communication.LiveData_v2 temp = new ZendeZo.Communication.LiveData_v2(StartForm.LiveData_Captions, SourceFilterSignalList);
                temp.Show();
            }
        }

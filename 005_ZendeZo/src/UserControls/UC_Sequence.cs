@@ -922,7 +922,7 @@ namespace ZendeZo.UserControls
             if (theFunctionName.Count > 0)
             {
                 StartForm.SetMyComandLiveDataFilter();
-                var LDetail = new LiveData_v3(StartForm.LiveData_Captions, theFunctionName);
+                var LDetail = new LiveData_v2(StartForm.LiveData_Captions, theFunctionName);
                 LDetail.Show();
             }
         }

@@ -597,7 +597,7 @@ namespace ZendeZo.UserControls
             {
                 // The live data filter is set before the window is created.
                 StartForm.SetMyComandLiveDataFilter();
-                ZendeZo.Communication.LiveData_v3 liveData = new Communication.LiveData_v3(StartForm.LiveData_Captions, capList);
+                ZendeZo.Communication.LiveData_v2 liveData = new Communication.LiveData_v2(StartForm.LiveData_Captions, capList);
                 liveData.Show();
             }
         }

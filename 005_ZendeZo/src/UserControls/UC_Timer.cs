@@ -1134,7 +1134,7 @@ namespace ZendeZo.UserControls
             if (Subaddress.Count > 0)
             {
                 StartForm.SetMyComandLiveDataFilter();
-                LiveData_v3 ShowThis = new LiveData_v3(StartForm.LiveData_Captions, Subaddress);
+                LiveData_v2 ShowThis = new LiveData_v2(StartForm.LiveData_Captions, Subaddress);
                 ShowThis.Show();
             }
         }

@@ -484,7 +484,7 @@ namespace ZendeZo.UserControls
 			if (_SelectedFxName.Count > 0)
 			{
 				StartForm.SetMyComandLiveDataFilter();
-				LiveData_v3 ld = new  LiveData_v3(StartForm.LiveData_Captions, _SelectedFxName);
+				LiveData_v2 ld = new  LiveData_v2(StartForm.LiveData_Captions, _SelectedFxName);
 				ld.Show();
 			}
 		}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ConfigLoader;
-using LanguageLoader;
+using LanguageDataLoader;
 using ZendeZo.UserControls.Base;
 using ConfigLoader;
 using Common;

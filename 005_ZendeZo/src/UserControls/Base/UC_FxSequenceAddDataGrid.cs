@@ -10,7 +10,6 @@ namespace ZendeZo.UserControls.Base
 
     using Common;
 
-    using Touch_Config;
     using ConfigLoader;
     using LanguageDataLoader;
     partial class UC_FxSequenceAddDataGrid : UserControl

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Common;
 using ConfigLoader;
 using ZendeZo.Helpers;
-using Render;
 using LanguageDataLoader;
 using System.Text;
 

@@ -8,7 +8,6 @@ using System.Resources;
 
 using ConfigLoader;
 using LanguageDataLoader;
-using ProgramSettings;
 
 namespace ZendeZo.UserControls.LogControls
 {
@@ -79,10 +78,10 @@ namespace ZendeZo.UserControls.LogControls
             InitializeComponent();
             readCaptions();
             // Captions are re-read whenever the user picks another language.
-            myInf.UserSetNewLanguage += new ProgramSettings.ProgramUserSettings.UserSettingDelegate(myInf_UserSetNewLanguage);
+            myInf.UserSetNewLanguage += new ProgramUserSettings.UserSettingDelegate(myInf_UserSetNewLanguage);
         }
 
-        void myInf_UserSetNewLanguage(object sender, ProgramSettings.ProgramUserSettings.LanguageChanged Language)
+        void myInf_UserSetNewLanguage(object sender, ProgramUserSettings.LanguageChanged Language)
         {
             readCaptions();
         }

@@ -1,0 +1,61 @@
+namespace ZendeZo.Communication
+{
+    /// <summary>
+    /// What the communication worker reports to the form. Each value is the ComStatus code the
+    /// form decodes (StartForm.CommWorker_ProgressChanged), so one number means one thing.
+    /// </summary>
+    public enum EGuiState
+    {
+        Target = ComStatus.Connecting_IpEndpointFound,
+        Comport = ComStatus.Connected_Tcp,
+        HighlightUsbItem = ComStatus.Connecting_Usb,
+        HighlightTcpUsbItem = ComStatus.Connected_TcpUsb,
+        HighlightDirectUsbItem = ComStatus.Connected_DirectUsb,
+        HighlightTargetItem = ComStatus.Connecting_MultipleIpEndPoints,
+        ComStopped = ComStatus.Connected_Abort,
+        CommunicationMessageHide = ComStatus.Comm_Restarting,
+        ProgressMessage = ComStatus.Information,
+        ErrorMessage = ComStatus.Comm_Error,
+        FwRev = ComStatus.Info_FirmwareRevision,
+        Ctrl_DateAndTime = ComStatus.Info_DateTime,
+        DigitalInput = ComStatus.Info_MgStatus,
+        RuningTime = ComStatus.Info_MgStatus,
+        Migrera = ComStatus.Info_BootVersion,
+        AliveData_Error = ComStatus.Get_AliveData_Fail,
+        Reading_DigitalIO = ComStatus.Get_DigitalIO_Ok,
+        Reading_DigitalIO_Error = ComStatus.Get_DigitalIO_Fail,
+        Reading_AnaLink = ComStatus.Get_AnaLink_Ok,
+        Reading_AnaLink_Error = ComStatus.Get_AnaLink_Fail,
+        Get_ObjectData = ComStatus.Get_FunctionList_Ok,
+        Get_ObjectData_Error = ComStatus.Get_FunctionList_Fail,
+        Upload_Config_dup = ComStatus.Upload_ConfigDup_Ok,
+        Upload_Config_dup_Error = ComStatus.Upload_ConfigDup_Failed,
+        Upload_Config_SCC = ComStatus.Upload_ConfigSCC_Ok,
+        Upload_Config_SCC_Error = ComStatus.Upload_ConfigSCC_Failed,
+        Upload_EventLog = ComStatus.Upload_EventLog_Ok,
+        Upload_EventLog_Error = ComStatus.Upload_EventLog_Failed,
+        Upload_TouchConfig = ComStatus.Upload_TouchFile_Ok,
+        Upload_File_Error = ComStatus.Upload_TouchFile_Failed,
+        Upload_TouchImage = ComStatus.Upload_TouchImage_Ok,
+        Upload_File_Progress = ComStatus.Information,
+        Upload_DebugLog = ComStatus.Upload_DebugLog_Ok,
+        Upload_DebugLog_Error = ComStatus.Upload_DebugLog_Failed,
+        Download_Configdup = ComStatus.Download_ConfigDup_Ok,
+        Download_Configdup_Error = ComStatus.Download_ConfigDup_Failed,
+        Download_ErrorCodeOK = ComStatus.Download_ConfigSCC_Ok,
+        Download_ErrorCodeOK_Error = ComStatus.Download_ConfigSCC_Failed,
+        DownloadFirmware_Ok = ComStatus.Download_FirmWare_Ok,
+        DownloadFirmware_Error = ComStatus.Download_FirmWare_Failed,
+        BootFile_Ok = ComStatus.Download_Bootfile_Ok,
+        BootFile_Error = ComStatus.Download_Bootfile_Failed,
+        CreateDir_Touch_Cfg = ComStatus.DirectoryCreate_Ok,
+        CreateDir_Touch_Cfg_Error = ComStatus.DirectoryCreate_Failed,
+        Download_File = ComStatus.Download_FileToDir_Ok,
+        Download_File_Error = ComStatus.Download_FileToDir_Failed,
+        TouchDirs_Delete = ComStatus.TouchDirs_Delete_Ok,
+        TouchDirs_Delete_Error = ComStatus.TouchDirs_Delete_Failed,
+        Ctrl_DateAndTime_Return = ComStatus.Set_TimeDate_Ok,
+        Ctrl_DateAndTime_Return_Error = ComStatus.Set_TimeDate_Failed,
+        EndOfTransfer = ComStatus.TransferDone
+    }
+}
