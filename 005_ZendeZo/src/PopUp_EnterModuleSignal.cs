@@ -84,14 +84,14 @@ namespace ZendeZo
       
       cbo_UserEntry.Items.Clear();
       switch (Action)
-      { case Locations.Rooms:
+      { case Locations.Room:
           if (myInf.USER_Rooms != null)
           { foreach (string s in myInf.USER_Rooms)
              cbo_UserEntry.Items.Add(s);
           }
           break;
 
-        case Locations.PhysicalLocations:
+        case Locations.Lokation:
           if (myInf.USER_Locations != null)
           {
             foreach (string s in myInf.USER_Locations)
@@ -134,7 +134,7 @@ namespace ZendeZo
       // Both captions are error texts. The label shows only when a duplicate is found, and then in
       // red.
       L_ChannelOrTime.Text = FormCaptions[2];
-      if (LocToEdit == Locations.Rooms)
+      if (LocToEdit == Locations.Room)
       { L_ChannelOrTime.Text = FormCaptions[3]; }
 
       // A name unchanged from the one on entry is accepted without the duplicate test. That test

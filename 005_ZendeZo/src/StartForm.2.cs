@@ -45,66 +45,66 @@ namespace ZendeZo
             {
                 switch (myEventInfo.Fid.Function)
                 {
-                    case FunctionTypes.Realtime:
+                    case FunctionTypes.Fx_Watch:
                         ShowRealtime(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.Calendar:
+                    case FunctionTypes.Fx_Calendar:
                         ShowCalendar(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.Delay:
+                    case FunctionTypes.Fx_Timer:
                         ShowDelay(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.Light:
+                    case FunctionTypes.Fx_Light:
                         ShowLightFunction(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.To_gle:
+                    case FunctionTypes.Fx_Toggle:
                         ShowToggleFunction(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.CarHeating:                       
+                    case FunctionTypes.Fx_CarHeating:                       
                         ShowCarHeatingFunction(myEventInfo.Fid);                       
                         break;
-                    case FunctionTypes.Monostabil:
+                    case FunctionTypes.Fx_Monostable:
                         ShowMonostableFunction(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.Dimmer:
+                    case FunctionTypes.Fx_Dimmer:
                         ShowDimmer(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.ConstLight:
+                    case FunctionTypes.Fx_ConstLight:
                         Show_Uc_ConstLight(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.Sequence:
+                    case FunctionTypes.Fx_Sequence:
                         ShowSequence(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.Alarm:
+                    case FunctionTypes.Fx_Alarm:
                     // All three alarm types share the intruder-alarm editor.
-                    case FunctionTypes.AlarmOnDelay:
-                    case FunctionTypes.AlarmOffDelay:
+                    case FunctionTypes.Fx_Smoke:
+                    case FunctionTypes.Fx_Water:
                         ShowIntruderAlarm(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.Multigang:
+                    case FunctionTypes.Fx_MultiGate:
                         ShowMultigate(myEventInfo.Fid);
                         break;
                     // All four analogue-link types share one editor.
-                    case FunctionTypes.AnaLink1:
-                    case FunctionTypes.AnaLink2:
-                    case FunctionTypes.AnaLink3:
-                    case FunctionTypes.AnaLink4:
+                    case FunctionTypes.Fx_AnaLink:
+                    case FunctionTypes.Fx_AnaLink_Lux:
+                    case FunctionTypes.Fx_AnaLink_Wind:
+                    case FunctionTypes.Fx_AnaLink_Humid:
                         Show_UC_AnaLink(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.TempControl:
+                    case FunctionTypes.Fx_TempReg:
                         Show_UC_Tempcontrol(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.EnergyMeter:
+                    case FunctionTypes.Fx_Energy:
                         Show_UC_EnergyMeter(myEventInfo.Fid);
                         break;
-                    case FunctionTypes.Thermostat:
+                    case FunctionTypes.Fx_ThermoStat:
                         ShowThermostat(myEventInfo.Fid);
                         break;
                     // Both roller-blind types open the same editor.
-                    case FunctionTypes.RollerBlind:                        
+                    case FunctionTypes.Fx_Rollerblind:                        
                         showRollerBlind(myEventInfo.Fid);                       
                         break;
-                    case FunctionTypes.RollerBlindP:
+                    case FunctionTypes.Fx_Window:
                         showRollerBlind(myEventInfo.Fid);
                         break;
                     default:

@@ -478,7 +478,7 @@ namespace ZendeZo
     {
       // Only HandleHelp messages are acted on. They publish the module tree through the static
       // field.
-      if (e.Action == CustomDispatchedMessage.CustomMessageActions.HandleHelp)
+      if (e.Action == CustomDispatchedMessage.CustomMessageActions.UpdateTreeInfo)
       {
         tree = UC_Modules.treeView_Places;
       }
@@ -641,7 +641,7 @@ namespace ZendeZo
 
       // OpenConfiguration only runs when a project is defined, because && stops at a false first
       // operand.
-      if ((LastProjectIsDefined) && (OpenConfiguration(sLastProject, ref sFileName))== Common.ExitCode.OK_ExitCode)
+      if ((LastProjectIsDefined) && (OpenConfiguration(sLastProject, ref sFileName))== LoadFileResult.Ok)
       {
         SetupFormsAfterLoad();
       }
@@ -695,15 +695,15 @@ namespace ZendeZo
 
       switch (myEventInfo.CourseOfEvent)
       {
-        case ModuleConfig.EventReason.ProjectSetupChanged:
+        case ModuleConfig.EventReason.Place_Added:
           Enable_Menus_Buttons(true);
           break;
 
-        case ModuleConfig.EventReason.ModuleNameListChanged:
+        case ModuleConfig.EventReason.Place_Changed:
           Select_FxControl("");
           break;
 
-        case ModuleConfig.EventReason.ModuleRemoved:
+        case ModuleConfig.EventReason.Module_Removed:
           // A ModuleId of 0 or more means exactly one module was removed, so only its touch panel
           // is removed. A negative value means all modules were removed, and no panel is touched.
           if (myEventInfo.ModuleId >= 0)   // Value set if and only just one module was removed (not all)
@@ -714,7 +714,7 @@ namespace ZendeZo
           // screen module still exists.
           TouchShortcut.Enabled = Btn_TouchScreen.Enabled = mEdit_TOUCH_screen.Enabled = myModules.TouchScreenExist();
           break;
-        case ModuleConfig.EventReason.ModuleAdded:
+        case ModuleConfig.EventReason.Module_Added:
           TouchShortcut.Enabled = Btn_TouchScreen.Enabled = mEdit_TOUCH_screen.Enabled = myModules.TouchScreenExist();
           break;
       }
@@ -765,11 +765,11 @@ namespace ZendeZo
       // changed flag untouched.
       switch (myEventInfo.IrqReason)
       {
-        case SignalConfig.EventReason.FreeIoChanged:
-        case SignalConfig.EventReason.FileLoaded:
-        case SignalConfig.EventReason.SignalList:
-        case SignalConfig.EventReason.ValueChanged:
-        case SignalConfig.EventReason.NewValue:
+        case SignalConfig.EventReason.Signal_Added:
+        case SignalConfig.EventReason.Signal_Changed:
+        case SignalConfig.EventReason.Signal_Removed:
+        case SignalConfig.EventReason.Signal_UsedByFunction:
+        case SignalConfig.EventReason.Signal_NotUsed:
           MarkFileChanged(true);
           break;
       }
@@ -785,11 +785,11 @@ namespace ZendeZo
       // Only these function events mark the project as changed. Other reasons are ignored.
       switch (EventInfo.IrqReason)
       {
-        case FunctionConfig.FxChange.NewFx:
-        case FunctionConfig.FxChange.FxListChanged:
-        case FunctionConfig.FxChange.Changed:
-        case FunctionConfig.FxChange.HookUpChanged:
-        case FunctionConfig.FxChange.BasicPropChanged:
+        case FunctionConfig.FxChange.Function_Added:
+        case FunctionConfig.FxChange.Function_Removed:
+        case FunctionConfig.FxChange.Function_Changed:
+        case FunctionConfig.FxChange.Function_DataChanged:
+        case FunctionConfig.FxChange.Function_NameChanged:
           MarkFileChanged(true);
           break;
       }

@@ -109,7 +109,7 @@ namespace ZendeZo
                 if (myGlobalConfig.GSMmodem) sHtml += AddTableCellData(cName, sGsmModemType, sGsmModem, "");
                 if (myGlobalConfig.NoBusModules > 0)
                 {
-                    for (int i = 0; i < myGlobalConfig.NoBusModules; i++) sHtml += AddTableCellData(cName, sBusModuleType, sSmartHouseBusModule + " " + (1 + i).ToString(), "");
+                    for (int i = 0; i < myGlobalConfig.NoBusModules; i++) sHtml += AddTableCellData(cName, sBusModuleType, sZendeZoBusModule + " " + (1 + i).ToString(), "");
                 }
                 foreach (string sRoom in LocationNames)
                 {
@@ -375,64 +375,64 @@ namespace ZendeZo
                             // separator, just with no configuration block.
                             switch (Fx.FxType)
                             {
-                                case ConfigLoader.FunctionTypes.Servicesignal:
+                                case global::ConfigLoader.FunctionTypes.Fx_Watch:
                                     sHtml += uc_RealTime.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.CarHeater:
+                                case global::ConfigLoader.FunctionTypes.Fx_CarHeating:
                                     sHtml += uc_CarHeating.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.Calendar:
+                                case global::ConfigLoader.FunctionTypes.Fx_Calendar:
                                     sHtml += uc_Calendar.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.Delay:
+                                case global::ConfigLoader.FunctionTypes.Fx_Timer:
                                     sHtml += uc_Delay.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.Lightfx:
+                                case global::ConfigLoader.FunctionTypes.Fx_Light:
                                     // This return value is discarded, and the second call's result
                                     // is the one appended.
                                     uc_LightFunction.GetHtmlConfig(Fx);
                                     sHtml += uc_LightFunction.GetHtmlConfig(Fx);
                                     break;
 
-                                case ConfigLoader.FunctionTypes.Toggle:
+                                case global::ConfigLoader.FunctionTypes.Fx_Toggle:
                                     sHtml += uc_ToggleFunction.GetHtmlConfig(Fx);
                                     break;
 
-                                case ConfigLoader.FunctionTypes.Monotoggle:
+                                case global::ConfigLoader.FunctionTypes.Fx_Monostable:
                                     sHtml += uc_MonostableFunction.GetHtmlConfig(Fx);
                                     break;
 
-                                case ConfigLoader.FunctionTypes.Dimmer:
+                                case global::ConfigLoader.FunctionTypes.Fx_Dimmer:
                                     sHtml += uc_Dimmer.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.Constlight:
+                                case global::ConfigLoader.FunctionTypes.Fx_ConstLight:
                                     sHtml += uC_ConstLight.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.Alarm:
-                                case ConfigLoader.FunctionTypes.Messagelight:
-                                case ConfigLoader.FunctionTypes.ToggleAlarm:
+                                case global::ConfigLoader.FunctionTypes.Fx_Alarm:
+                                case global::ConfigLoader.FunctionTypes.Fx_Smoke:
+                                case global::ConfigLoader.FunctionTypes.Fx_Water:
                                     sHtml += uc_Alarm.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.MultiGate:
+                                case global::ConfigLoader.FunctionTypes.Fx_MultiGate:
                                     sHtml += uc_MultiGate.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.Thermostat:
+                                case global::ConfigLoader.FunctionTypes.Fx_ThermoStat:
                                     sHtml += uc_Thermostat.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.Fading:
-                                case ConfigLoader.FunctionTypes.AnalogCompareSwitch:
-                                case ConfigLoader.FunctionTypes.AnalogAlarm:
-                                case ConfigLoader.FunctionTypes.AnalogAlternatingSwitch:
+                                case global::ConfigLoader.FunctionTypes.Fx_AnaLink:
+                                case global::ConfigLoader.FunctionTypes.Fx_AnaLink_Lux:
+                                case global::ConfigLoader.FunctionTypes.Fx_AnaLink_Wind:
+                                case global::ConfigLoader.FunctionTypes.Fx_AnaLink_Humid:
                                     sHtml += uc_AnaLink.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.ThermostatRegulator:
+                                case global::ConfigLoader.FunctionTypes.Fx_TempReg:
                                     sHtml += uc_TempReg.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.RollerBlind:
-                                case ConfigLoader.FunctionTypes.RollerBlindReg:
+                                case global::ConfigLoader.FunctionTypes.Fx_Rollerblind:
+                                case global::ConfigLoader.FunctionTypes.Fx_Window:
                                     sHtml += uc_RollerBlind.GetHtmlConfig(Fx);
                                     break;
-                                case ConfigLoader.FunctionTypes.SequenceFunction:
+                                case global::ConfigLoader.FunctionTypes.Fx_Sequence:
                                     sHtml += uc_Sequence.GetHtmlConfig(Fx);
                                     break;
                             }
@@ -481,83 +481,83 @@ namespace ZendeZo
                             string FunctionName = Fx.FunctionName;
                             switch (Fx.FxType)
                             {
-                                case ConfigLoader.FunctionTypes.Alarm:
-                                case ConfigLoader.FunctionTypes.Messagelight:
-                                case ConfigLoader.FunctionTypes.ToggleAlarm:
+                                case global::ConfigLoader.FunctionTypes.Fx_Alarm:
+                                case global::ConfigLoader.FunctionTypes.Fx_Smoke:
+                                case global::ConfigLoader.FunctionTypes.Fx_Water:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_Alarm.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Fading:
-                                case ConfigLoader.FunctionTypes.AnalogCompareSwitch:
-                                case ConfigLoader.FunctionTypes.AnalogAlarm:
-                                case ConfigLoader.FunctionTypes.AnalogAlternatingSwitch:
+                                case global::ConfigLoader.FunctionTypes.Fx_AnaLink:
+                                case global::ConfigLoader.FunctionTypes.Fx_AnaLink_Lux:
+                                case global::ConfigLoader.FunctionTypes.Fx_AnaLink_Wind:
+                                case global::ConfigLoader.FunctionTypes.Fx_AnaLink_Humid:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_AnaLink.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Calendar:
+                                case global::ConfigLoader.FunctionTypes.Fx_Calendar:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_Calendar.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Constlight:
+                                case global::ConfigLoader.FunctionTypes.Fx_ConstLight:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uC_ConstLight.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Dimmer:
+                                case global::ConfigLoader.FunctionTypes.Fx_Dimmer:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_Dimmer.GetSubSignals_Html(Fx, Fx.FunctionId); 
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Lightfx:
+                                case global::ConfigLoader.FunctionTypes.Fx_Light:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_LightFunction.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Toggle:
+                                case global::ConfigLoader.FunctionTypes.Fx_Toggle:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_ToggleFunction.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Monotoggle:
+                                case global::ConfigLoader.FunctionTypes.Fx_Monostable:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_MonostableFunction.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.RollerBlind:
-                                case ConfigLoader.FunctionTypes.RollerBlindReg:
+                                case global::ConfigLoader.FunctionTypes.Fx_Rollerblind:
+                                case global::ConfigLoader.FunctionTypes.Fx_Window:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_RollerBlind.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.SequenceFunction:
+                                case global::ConfigLoader.FunctionTypes.Fx_Sequence:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "","");
                                     sHtml += uc_Sequence.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.ThermostatRegulator:
+                                case global::ConfigLoader.FunctionTypes.Fx_TempReg:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "", "");
                                     sHtml += uc_TempReg.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.CarHeater:
+                                case global::ConfigLoader.FunctionTypes.Fx_CarHeating:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "", "");
                                     sHtml += uc_CarHeating.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Thermostat:
+                                case global::ConfigLoader.FunctionTypes.Fx_ThermoStat:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "", "");
                                     sHtml += uc_Thermostat.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Delay:
+                                case global::ConfigLoader.FunctionTypes.Fx_Timer:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "", "");
                                     sHtml += uc_Delay.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;
                                     break;
-                                case ConfigLoader.FunctionTypes.Servicesignal:
+                                case global::ConfigLoader.FunctionTypes.Fx_Watch:
                                     sHtml += AddTableCellData(FirstInColumn, FunctionName, "", "", "");
                                     sHtml += uc_RealTime.GetSubSignals_Html(Fx, Fx.FunctionId);
                                     sHtml = sHtml + GetHTMLSeperators(5) + CrLf;

@@ -1117,7 +1117,7 @@ namespace ZendeZo {
                             Pb.TargetPropertyIndex = Info.TargetPropertyIndex;
                             // For the offset setting type, the property index is forced to 0
                             // whatever the panel sent.
-                            if (Pb.SettingType == Touch_ValueSet.SetTypes.e_SetOffSet) {
+                            if (Pb.SettingType == Touch_ValueSet.SetTypes.TempControl) {
                                 Pb.TargetPropertyIndex = 0;
                             }
                             Pb.AnalinkRangeMin = Info.MinRange;

@@ -734,7 +734,7 @@ namespace ZendeZo.Communication
         {
             switch (e.Action)
             {
-                case CustomDispatchedMessage.CustomMessageActions.Cancel: 
+                case CustomDispatchedMessage.CustomMessageActions.CloseLiveData: 
                     this.Close();
                     break;
             }

@@ -100,7 +100,7 @@ namespace ZendeZo.Helpers
                     break;
 
                 case FindDupSignal.ChooseInputs_NoConstant:
-                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.NotSet);
+                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.UnAssigned);
                     possibleSig.AddRange(_signals.Search_DuplineSignals(typeOfSignals));
                         
                     break;
@@ -123,7 +123,7 @@ namespace ZendeZo.Helpers
 
                 case FindDupSignal.MirroredInput:
                     invertAllowed = true;
-                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.NotSet);
+                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.UnAssigned);
                     break;
 
                 case FindDupSignal.Analog_GetDups:                             //For analog  -> returns signals from Dup and Virtual modules 
@@ -147,7 +147,7 @@ namespace ZendeZo.Helpers
                     possibleSig.InsertRange(0, _signals.Search_DuplineSignals(typeOfSignals));
                     // Final order: NotSet functions, then signals of the requested kind, then
                     // ChooseInputs_NoConstant signals.
-                    possibleSig.InsertRange(0, _functions.GetFunctionsByType(FunctionTypes.NotSet));
+                    possibleSig.InsertRange(0, _functions.GetFunctionsByType(FunctionTypes.UnAssigned));
                     break;
 
                 case FindDupSignal.BitFilter:
@@ -194,7 +194,7 @@ namespace ZendeZo.Helpers
 
 
                 case FindDupSignal.ChooseInputs_Dimmer_NumberAcc:
-                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.NotSet);
+                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.UnAssigned);
                     possibleSig.InsertRange(0, _signals.Search_DuplineSignals(FindDupSignal.Input_NotSet));
                     // Final order: signals of the requested kind, then Input_NotSet signals, then
                     // NotSet functions.
@@ -204,7 +204,7 @@ namespace ZendeZo.Helpers
 
                 case FindDupSignal.ChooseInputs_NumberAcc:
                     invertAllowed = true;
-                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.NotSet);
+                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.UnAssigned);
                     possibleSig.InsertRange(0, _signals.Search_DuplineSignals(FindDupSignal.Input_NotSet));
                     possibleSig.InsertRange(0, _signals.Search_DuplineSignals(typeOfSignals));
                     break;
@@ -221,7 +221,7 @@ namespace ZendeZo.Helpers
                     invertAllowed = true;
                     
                     //Choose inputs (LD modules)  dup inputs and numberAccepted
-                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.NotSet);
+                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.UnAssigned);
                     // Unlike the other cases, this appends in call order after the functions and
                     // skips any signal already in the list, including repeats within one batch.
                     AddToPossibleSignalsWithoutDuplicate(possibleSig, _signals.Search_DuplineSignals(FindDupSignal.Input_NotSet));

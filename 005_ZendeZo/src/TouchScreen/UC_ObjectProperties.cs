@@ -517,7 +517,7 @@ namespace ZendeZo.TouchScreen
                         }
                         else
                         {
-                        	OrgData.SettingType = vs.SettingType = Touch_ValueSet.SetTypes.Nothing;
+                        	OrgData.SettingType = vs.SettingType = Touch_ValueSet.SetTypes.NotSet;
                         }
                         setStyleAndSize(OrgData.ObjFont);
                         setButtonForeColor(OrgData.ForeColor);
@@ -533,10 +533,10 @@ namespace ZendeZo.TouchScreen
                         // marked Nothing, so their preselections report nothing.
                         switch (vs.SettingType)
                         {
-                            case Touch_ValueSet.SetTypes.Nothing:
+                            case Touch_ValueSet.SetTypes.NotSet:
                                 setSourceSignal("", "ValueSet");
                                 break;
-                            case Touch_ValueSet.SetTypes.Analink:
+                            case Touch_ValueSet.SetTypes.AnaLinkLevel:
                                 setSourceSignal(SourceId, "ValueSet");
                                 setSetting_AnaLink(OrgData.TargetPropertyNumber);
                                 break;
@@ -544,11 +544,11 @@ namespace ZendeZo.TouchScreen
                                 setSourceSignal(SourceId, "ValueSet");
                                 setSetting_TempControl(OrgData.TargetPropertyNumber);
                                 break;
-                            case Touch_ValueSet.SetTypes.Timedelay:
+                            case Touch_ValueSet.SetTypes.TimeDelay:
                                 setSourceSignal(SourceId, "ValueSet");
                                 setSetting_Timedelay(OrgData.TargetPropertyNumber);
                                 break;
-                            case Touch_ValueSet.SetTypes.RTC:
+                            case Touch_ValueSet.SetTypes.Realtime:
                             	cbo_Set.Visible = true;
                             	Lbl_set.Visible = true;
                             	setSourceSignal(SourceId, "ValueSet");
@@ -621,9 +621,9 @@ namespace ZendeZo.TouchScreen
                     // below, but this order decides which entry wins when two functions share a
                     // name.
                     SourceSignals.InsertRange(0, myFunctions.GetFunctionsByType(FunctionTypes.AnaLinkOut));
-                    SourceSignals.InsertRange(0, myFunctions.GetFunctionsByType(FunctionTypes.Calendar));
-                    SourceSignals.InsertRange(0,myFunctions.GetFunctionsByType(FunctionTypes.Watch));
-                    SourceSignals.InsertRange(0,myFunctions.GetFunctionsByType(FunctionTypes.Timer));
+                    SourceSignals.InsertRange(0, myFunctions.GetFunctionsByType(FunctionTypes.Fx_Calendar));
+                    SourceSignals.InsertRange(0,myFunctions.GetFunctionsByType(FunctionTypes.Fx_Watch));
+                    SourceSignals.InsertRange(0,myFunctions.GetFunctionsByType(FunctionTypes.Fx_Timer));
                     break;
             }
 
@@ -773,7 +773,7 @@ namespace ZendeZo.TouchScreen
                                 // parameters and passes -1, so nothing is preselected. The user's
                                 // later pick is handled in cbo_TargetSignal_SelectedIndexChanged.
                                 setSetting_AnaLink(-1);
-                                NewObjData.SettingType = Touch_ValueSet.SetTypes.Analink;
+                                NewObjData.SettingType = Touch_ValueSet.SetTypes.AnaLinkLevel;
                                 NewObjData.TargetFxId = SelectSignal.Fx_ID;
                                 int AnaLinkID = myFunctions.GetAnaLinkSignalId(CalIdx);
                             	if (AnaLinkID >= 0)
@@ -803,7 +803,7 @@ namespace ZendeZo.TouchScreen
                             if (calledFxType.Name == "Fx_Watch")
                             {
                                 setSetting_Realtime(SelectSignal.Fx_ID, -1, -1);
-                                NewObjData.SettingType = Touch_ValueSet.SetTypes.RTC;
+                                NewObjData.SettingType = Touch_ValueSet.SetTypes.Realtime;
                                 NewObjData.TargetFxId = SelectSignal.Fx_ID;
                                 sendChanges();
                                 oldSignalSource.SetSignalUsed(SelectSignal, true, -1);
@@ -855,7 +855,7 @@ namespace ZendeZo.TouchScreen
                             if (calledFxType.Name == "Fx_Timer")
                             {
                                 setSetting_Timedelay(-1);
-                                NewObjData.SettingType = Touch_ValueSet.SetTypes.Timedelay;
+                                NewObjData.SettingType = Touch_ValueSet.SetTypes.TimeDelay;
                                 NewObjData.TargetFxId = SelectSignal.Fx_ID;
                                 sendChanges();
                                 oldSignalSource.SetSignalUsed(SelectSignal, true, -1);
@@ -1063,7 +1063,7 @@ namespace ZendeZo.TouchScreen
                     	// goes into TargetPropertyIndex, not TargetPropertyNumber.
                     	NewObjData.TargetPropertyIndex = cbo_TargetSignal.SelectedIndex;
                 	}
-                	else if (NewObjData.SettingType == Touch_ValueSet.SetTypes.RTC)
+                	else if (NewObjData.SettingType == Touch_ValueSet.SetTypes.Realtime)
                 	{
                     	// For the RTC the parameter index is the property number, and the settings
                     	// list for it is fetched again. Preselecting entry 0 fires
@@ -1694,7 +1694,7 @@ namespace ZendeZo.TouchScreen
 
             if (NewObjData.TpType != TpObjType.Nothing)
             {
-                if (NewObjData.SettingType == Touch_ValueSet.SetTypes.RTC)
+                if (NewObjData.SettingType == Touch_ValueSet.SetTypes.Realtime)
                 {
                     // RTC is checked first, so a value setter linked to a watch stores the chosen
                     // setting in TargetPropertyIndex.

@@ -84,7 +84,7 @@ namespace ZendeZo.UserControls
         {
             switch (e.Action)
             {
-                case CustomDispatchedMessage.CustomMessageActions.MultiGateFunctionNotifyLiveData:
+                case CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged:
                     // The broadcast's Tag is cast to bool, so this message has to carry a bool
                     // there.
                     UC_MultiGatesButtonDetails.Enabled = (bool)e.Tag;
@@ -116,20 +116,20 @@ namespace ZendeZo.UserControls
             // Only a rename needs a refresh, because the lists show signal names.
             switch (Info.IrqReason)
             {
-                case SignalConfig.EventReason.SignalRemoved:
+                case SignalConfig.EventReason.Signal_Removed:
                     break;
 
-                case SignalConfig.EventReason.NameChanged:
+                case SignalConfig.EventReason.Signal_Changed:
                     UpdateFormData();
                     break;
 
-                case SignalConfig.EventReason.TypeChanged:
+                case SignalConfig.EventReason.Signal_UsedByFunction:
                     break;
 
-                case SignalConfig.EventReason.ExtendedTypeChanged:
+                case SignalConfig.EventReason.Signal_NotUsed:
                     break;
 
-                case SignalConfig.EventReason.SignalAdded:
+                case SignalConfig.EventReason.Signal_Added:
                     break;
                 default:
                     break;
@@ -149,7 +149,7 @@ namespace ZendeZo.UserControls
 
             Group_Info.Text = s_MultiGate + " - " + mplc.Building + " " + mplc.Floor + " " + mplc.Room;
 
-            Fx = myFunctions.GetFunctionData(ThisFunctionId, FunctionTypes.MultiGate);
+            Fx = myFunctions.GetFunctionData(ThisFunctionId, FunctionTypes.Fx_MultiGate);
 
             // A function with no stored name, null or empty, takes the name from the location.
             if ((Fx.FunctionName == "") || (Fx.FunctionName == null))
@@ -388,7 +388,7 @@ namespace ZendeZo.UserControls
             int thisFxId = Fx.FunctionId;
 
             Fx_Signal myFxSig = new Fx_Signal();
-            myFxSig.Signal_Origin = (int)Signal_Sources.SS_FunctionIsTarget;
+            myFxSig.Signal_Origin = (int)SignalOrigins.Function;
             myFxSig.Fx_ID = thisFxId;
             Searchable_SignalList.Add(myFxSig);
 

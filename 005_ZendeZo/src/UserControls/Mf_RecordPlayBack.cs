@@ -79,7 +79,7 @@ namespace ZendeZo.UserControls
         /// </summary>
         private void OnCustomMessageDispatched(object sender, CustomDispatchedMessage e)
         {
-            if(e.Action == CustomDispatchedMessage.CustomMessageActions.UpdateLiveDataFilterEnability)
+            if(e.Action == CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
             {
                 this.UC_RecordPlayBackButtonDetails.Enabled = ((bool)e.Tag);
             }
@@ -108,11 +108,11 @@ namespace ZendeZo.UserControls
         {
             switch (ReasonSignalId.IrqReason)
             {
-                case ConfigLoader.SignalConfig.EventReason.SetTextSignal:
-                case ConfigLoader.SignalConfig.EventReason.SignalAdded:
-                case ConfigLoader.SignalConfig.EventReason.SignalHasChanged:
-                case ConfigLoader.SignalConfig.EventReason.SignalHasToGetIn:
-                case ConfigLoader.SignalConfig.EventReason.SignalMemberMoved:
+                case ConfigLoader.SignalConfig.EventReason.Signal_Added:
+                case ConfigLoader.SignalConfig.EventReason.Signal_Changed:
+                case ConfigLoader.SignalConfig.EventReason.Signal_Removed:
+                case ConfigLoader.SignalConfig.EventReason.Signal_UsedByFunction:
+                case ConfigLoader.SignalConfig.EventReason.Signal_NotUsed:
                     this.UpdateFormdata();
                     break;
                 default:

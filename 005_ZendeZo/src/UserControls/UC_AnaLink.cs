@@ -91,7 +91,7 @@ namespace ZendeZo.UserControls
         private void OnCustomMessageDispatched(object sender, CustomDispatchedMessage e)
         {
             // For this action Tag must hold a bool; the unboxing cast throws otherwise.
-            if (CustomDispatchedMessage.CustomMessageActions.EnableAndDisableIcon == e.Action)
+            if (CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged == e.Action)
             { UC_AnalinkButtonDetails.Enabled = (bool)e.Tag; }
         }
         #endregion
@@ -110,14 +110,14 @@ namespace ZendeZo.UserControls
         {
             switch (Info.IrqReason)
             {
-                case SignalConfig.EventReason.ChangeStatus:
+                case SignalConfig.EventReason.Signal_Changed:
                     UpdateFormData();
                     break;
-                case SignalConfig.EventReason.DelSignal:
+                case SignalConfig.EventReason.Signal_Removed:
                     break;
-                case SignalConfig.EventReason.DelSignalFromFunction:
+                case SignalConfig.EventReason.Signal_NotUsed:
                     break;
-                case SignalConfig.EventReason.NewSignal:
+                case SignalConfig.EventReason.Signal_Added:
                     break;
                 default:
                     break;
@@ -134,7 +134,7 @@ namespace ZendeZo.UserControls
             bool DataOk = true;
             switch (mplc.Function)
             {
-                case FunctionTypes.TempControl:
+                case FunctionTypes.Fx_AnaLink:
                     SensorToFind = FindDupSignal.TempSensorNoHtml;
                     G_FxAnaLink.Text = s_TempControl + " - " + mplc.Building
                         + " " + mplc.Floor + " " + mplc.Room;
@@ -143,21 +143,21 @@ namespace ZendeZo.UserControls
                     num_HighLimit.Increment = new decimal(0.5);
                     num_LowLimit.Increment = new decimal(0.5);
                     break;
-                case FunctionTypes.HumidityControl:
+                case FunctionTypes.Fx_AnaLink_Humid:
                     SensorToFind = FindDupSignal.HumiditySensorNoHtml;
                     G_FxAnaLink.Text = s_HumidityLevel + " - " + mplc.Building
                         + " " + mplc.Floor + " " + mplc.Room;
                     HelpToShow = "FxAnaLink_Humid";
                     L_Sensor.Text = s_HumiditySensor;
                     break;
-                case FunctionTypes.WindControl:
+                case FunctionTypes.Fx_AnaLink_Wind:
                     SensorToFind = FindDupSignal.WindSensorNoHtml;
                     G_FxAnaLink.Text = s_WindSpeed + " - " + mplc.Building
                         + " " + mplc.Floor + " " + mplc.Room;
                     HelpToShow = "FxAnaLink_Wind";
                     L_Sensor.Text = s_WindSensor;
                     break;
-                case FunctionTypes.LuxControl:
+                case FunctionTypes.Fx_AnaLink_Lux:
                     SensorToFind = FindDupSignal.LuxSensorNoHtml;
                     G_FxAnaLink.Text = s_LightLevel + " - " + mplc.Building
                         + " " + mplc.Floor + " " + mplc.Room;
@@ -179,7 +179,7 @@ namespace ZendeZo.UserControls
                 #region This is transformative to half degree
                 // Rounds the temperature limits to half units and writes the results into FxToEdit
                 // before they are shown.
-                if (mplc.Function == FunctionTypes.TempControl)
+                if (mplc.Function == FunctionTypes.Fx_AnaLink)
                 {
                     FxToEdit.Primary.HighLimit = SetTheValueToTheHalfScaling(FxToEdit.Primary.HighLimit);
                     FxToEdit.Primary.LowLimit = SetTheValueToTheHalfScaling(FxToEdit.Primary.LowLimit);
@@ -502,7 +502,7 @@ namespace ZendeZo.UserControls
                 // Non-lux limits are stored as integer tenths of the shown value, so 21.5 is
                 // stored as 215 and the cast truncates any finer digit. Lux limits are stored
                 // unscaled.
-                if (myAnaLink != FunctionTypes.LuxControl)
+                if (myAnaLink != FunctionTypes.Fx_AnaLink_Lux)
                     FxToEdit.Primary.HighLimit = (int)(num_HighLimit.Value * 10);
                 else
                     FxToEdit.Primary.HighLimit = (int)num_HighLimit.Value;
@@ -518,7 +518,7 @@ namespace ZendeZo.UserControls
                 // control down and re-enters num_HighLimit_ValueChanged.
                 if (num_LowLimit.Value < num_HighLimit.Value)
                     num_HighLimit.Value = num_LowLimit.Value;
-                if (myAnaLink != FunctionTypes.LuxControl)
+                if (myAnaLink != FunctionTypes.Fx_AnaLink_Lux)
                     FxToEdit.Primary.LowLimit = (int)(num_LowLimit.Value * 10);
                 else
                     FxToEdit.Primary.LowLimit = (int)num_LowLimit.Value;
@@ -534,7 +534,7 @@ namespace ZendeZo.UserControls
                 // num_SecondaryLowLimit_ValueChanged.
                 if (num_SecondaryHighLimit.Value > num_SecondaryLowLimit.Value)
                     num_SecondaryLowLimit.Value = num_SecondaryHighLimit.Value;
-                if (myAnaLink != FunctionTypes.LuxControl)
+                if (myAnaLink != FunctionTypes.Fx_AnaLink_Lux)
                     FxToEdit.Secondary.HighLimit = (int)(num_SecondaryHighLimit.Value * 10);
                 else
                     FxToEdit.Secondary.HighLimit = (int)num_SecondaryHighLimit.Value;
@@ -550,7 +550,7 @@ namespace ZendeZo.UserControls
                 // num_SecondaryHighLimit_ValueChanged.
                 if (num_SecondaryLowLimit.Value < num_SecondaryHighLimit.Value)
                     num_SecondaryHighLimit.Value = num_SecondaryLowLimit.Value;
-                if (myAnaLink != FunctionTypes.LuxControl)
+                if (myAnaLink != FunctionTypes.Fx_AnaLink_Lux)
                     FxToEdit.Secondary.LowLimit = (int)(num_SecondaryLowLimit.Value * 10);
                 else
                     FxToEdit.Secondary.LowLimit = (int)num_SecondaryLowLimit.Value;
@@ -580,7 +580,7 @@ namespace ZendeZo.UserControls
             Current.InsertRange(0, FxToEdit.StopInputs);
             int FxId = Fx.FunctionId;
             Fx_Signal FxFunction = new Fx_Signal();
-            FxFunction.Signal_Origin = Fx_Signal.SignalOrigins.Function;
+            FxFunction.Signal_Origin = (int)SignalOrigins.Function;
             FxFunction.Fx_ID = FxId;
             Current.Add(FxFunction);
             // Action comes from the list last entered, clicked or hovered. With UnSelected, as
@@ -775,7 +775,7 @@ namespace ZendeZo.UserControls
                     FxToEdit.EngUnit = s_EngUnit;
                     // Temperature steps by 0.5, which matches the half-unit rounding done on
                     // entry. Other non-lux types step by 0.1, and lux uses whole numbers.
-                    if (myAnaLink == FunctionTypes.TempControl)
+                    if (myAnaLink == FunctionTypes.Fx_AnaLink)
                     {
                         num_HighLimit.DecimalPlaces = 1;
                         num_LowLimit.DecimalPlaces = 1;
@@ -786,7 +786,7 @@ namespace ZendeZo.UserControls
                         num_SecondaryHighLimit.Increment = new decimal(0.5);
                         num_SecondaryLowLimit.Increment = new decimal(0.5);
                     }
-                    else if (myAnaLink != FunctionTypes.LuxControl)
+                    else if (myAnaLink != FunctionTypes.Fx_AnaLink_Lux)
                     {
                         num_HighLimit.DecimalPlaces = 1;
                         num_LowLimit.DecimalPlaces = 1;
@@ -839,7 +839,7 @@ namespace ZendeZo.UserControls
 
                         // The controls work in sensor units and storage works in tenths. A range
                         // of -20..60 becomes HighLimit -200 and LowLimit 600 for non-lux types.
-                        if (myAnaLink != FunctionTypes.LuxControl)
+                        if (myAnaLink != FunctionTypes.Fx_AnaLink_Lux)
                         {
                             MinVal *= 10;
                             MaxVal *= 10;
@@ -871,16 +871,16 @@ namespace ZendeZo.UserControls
 
                 switch (ObjData.FxType)
                 {
-                    case FunctionTypes.TempControl:
+                    case FunctionTypes.Fx_AnaLink:
                         Data += utils.GetHtmlSignal(AnaLink.Sensor, s_TemperaturSensor, ref Test);
                         break;
-                    case FunctionTypes.LuxControl:
+                    case FunctionTypes.Fx_AnaLink_Lux:
                         Data += utils.GetHtmlSignal(AnaLink.Sensor, s_LuxSensor, ref Test);
                         break;
-                    case FunctionTypes.WindControl:
+                    case FunctionTypes.Fx_AnaLink_Wind:
                         Data += utils.GetHtmlSignal(AnaLink.Sensor, s_WindSensor, ref Test);
                         break;
-                    case FunctionTypes.HumidityControl:
+                    case FunctionTypes.Fx_AnaLink_Humid:
                         Data += utils.GetHtmlSignal(AnaLink.Sensor, s_HumiditySensor, ref Test);
                         break;
                     default:
@@ -992,16 +992,16 @@ namespace ZendeZo.UserControls
             // set on entry.
             switch (myAnaLink)
             {
-                case FunctionTypes.TempControl:
+                case FunctionTypes.Fx_AnaLink:
                     L_Sensor.Text = s_TemperaturSensor;
                     break;
-                case FunctionTypes.LuxControl:
+                case FunctionTypes.Fx_AnaLink_Lux:
                     L_Sensor.Text = s_LuxSensor;
                     break;
-                case FunctionTypes.HumidityControl:
+                case FunctionTypes.Fx_AnaLink_Humid:
                     L_Sensor.Text = s_HumiditySensor;
                     break;
-                case FunctionTypes.WindControl:
+                case FunctionTypes.Fx_AnaLink_Wind:
                     L_Sensor.Text = s_WindSensor;
                     break;
                 default:

@@ -93,7 +93,7 @@ namespace ZendeZo.UserControls
 
        private void OnCustomMessageDispatched(object sender, CustomDispatchedMessage e)
        {
-           if (e.Action == CustomDispatchedMessage.CustomMessageActions.UpdateDetailButtonEnable)
+           if (e.Action == CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
            {
                // For this action e.Tag must be a boxed bool; any other value makes the unboxing
                // cast throw.
@@ -121,7 +121,7 @@ namespace ZendeZo.UserControls
            // Only the Changed reason reloads the form; other reasons are ignored.
            switch (Info.IrqReason)
            {
-               case SignalConfig.EventReason.Changed:
+               case SignalConfig.EventReason.Signal_Changed:
                    UpdateFormData();
                    break;
            }
@@ -513,7 +513,7 @@ namespace ZendeZo.UserControls
            // An entry of origin Function carrying this function's own id is added to the same
            // list.
            Fx_Signal fsd = new Fx_Signal();
-           fsd.Signal_Origin = Fx_Signal.SignalOrigin.Function;
+           fsd.Signal_Origin = (int)SignalOrigins.Function;
            fsd.Fx_ID = myOwnId;
            SignalsToCheck.Add(fsd);
 

@@ -111,10 +111,10 @@ namespace ZendeZo.UserControls
       {
          switch (ReasonSignalId.IrqReason)
          {
-            case ConfigLoader.SignalConfig.EventReason.SystemReloaded:
-            case ConfigLoader.SignalConfig.EventReason.TypeChanged:
-            case ConfigLoader.SignalConfig.EventReason.Activated:
-            case ConfigLoader.SignalConfig.EventReason.Deleted:
+            case ConfigLoader.SignalConfig.EventReason.Signal_Added:
+            case ConfigLoader.SignalConfig.EventReason.Signal_Changed:
+            case ConfigLoader.SignalConfig.EventReason.Signal_Removed:
+            case ConfigLoader.SignalConfig.EventReason.Signal_UsedByFunction:
                   UpdateFormData();
                break;
             default:

@@ -81,7 +81,7 @@ namespace ZendeZo.UserControls
 
         void OnCustomMessageDispatched(object sender, CustomDispatchedMessage e)
         {
-            if (e.Action == CustomDispatchedMessage.CustomMessageActions.cShowForm)
+            if (e.Action == CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
             {
                 // The cShowForm message is expected to carry a bool in Tag, which enables or
                 // disables the live-data button.
@@ -110,7 +110,7 @@ namespace ZendeZo.UserControls
         {
             switch (Info.IrqReason)
             {
-                case SignalConfig.EventReason.Signal:
+                case SignalConfig.EventReason.Signal_Changed:
                     {
                         // Any signal change redraws every list from FxToEdit. Before FxToShow has
                         // loaded a function, FxToEdit is null and nothing happens.
@@ -448,7 +448,7 @@ namespace ZendeZo.UserControls
                         StartForm.SignalTocheckCancelAdded.Add(item);
                     }
                     if (utils.AddListItem(ref list_StartSignals, ref TempStarSignal, NonAssigned, Cap,
-                        FindDupSignal.GroupType.Retriggered, ThisFxno))
+                        FindDupSignal.All_in, ThisFxno))
                     {
                         FxToEdit.StartSignals = TempStarSignal;
                         LockThisFx();
@@ -472,7 +472,7 @@ namespace ZendeZo.UserControls
                         StartForm.SignalTocheckCancelAdded.Add(item);
                     }
                     if (utils.AddListItem(ref list_StopSignals, ref TempStopSignal, NonAssigned, Cap,
-                        FindDupSignal.GroupType.Retriggered, ThisFxno))
+                        FindDupSignal.All_in, ThisFxno))
                     {
                         FxToEdit.StopSignals = TempStopSignal;
                         LockThisFx();
@@ -498,7 +498,7 @@ namespace ZendeZo.UserControls
                    // The existing list goes in by ref. Whatever comes back is appended to
                    // FxToEdit.SequenceOutPuts, with the hold state updated after each item.
                    ListOfReturnedSequences = utils.AddSequenceList(ref ListOfExisteningSequences, TempSequence, Cap,
-                       FindDupSignal.GroupType.None, list_SequenceOutPuts);
+                       FindDupSignal.AllOut, list_SequenceOutPuts);
                    if (ListOfReturnedSequences.Count > 0)
                     {
                         foreach (Sequence R_Fits in ListOfReturnedSequences)
@@ -601,13 +601,13 @@ namespace ZendeZo.UserControls
                 case State.StartSignals:
                     Cap[1] = L_StartSignals.Text;                   
                     List<Fx_Signal> TempStarSignal = FxToEdit.StartSignals;
-                    utils.EditSignal(ref list_StartSignals, ref TempStarSignal, Cap, FindDupSignal.GroupType.Retriggered, ThisFxno);
+                    utils.EditSignal(ref list_StartSignals, ref TempStarSignal, Cap, FindDupSignal.All_in, ThisFxno);
                     FxToEdit.StartSignals = TempStarSignal;
                     break;
                 case State.StopSignals:
                     Cap[1] = L_StopSignals.Text;
                     List<Fx_Signal> TempStopSignal = FxToEdit.StopSignals;
-                    utils.EditSignal(ref list_StopSignals, ref TempStopSignal, Cap, FindDupSignal.GroupType.Retriggered, ThisFxno);
+                    utils.EditSignal(ref list_StopSignals, ref TempStopSignal, Cap, FindDupSignal.All_in, ThisFxno);
                     FxToEdit.StopSignals = TempStopSignal;
                     break;
                 case State.SequenceOutput:
@@ -617,7 +617,7 @@ namespace ZendeZo.UserControls
                      List<Fx_Signal> NonAssigned = null;
                     List<Sequence> TempSequence = FxToEdit.SequenceOutPuts;
                     utils.EditSequenceSignal(ref TempSequence, ref NonAssigned, Cap,
-                        FindDupSignal.GroupType.None, ThisFxno);
+                        FindDupSignal.AllOut, ThisFxno);
                     // The list is rebuilt from scratch and skips entries without a signal. Rows
                     // line up with SequenceOutPuts indexes only while every entry has a signal.
                     int TheLoop = 0;

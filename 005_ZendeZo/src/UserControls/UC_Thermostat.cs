@@ -83,7 +83,7 @@ namespace ZendeZo.UserControls
         {
             // The button starts disabled and is enabled only by a CheckConnection message, whose
             // Tag must be a bool or the cast throws.
-            if (e.Action == Common.CustomDispatchedMessage.CustomMessageActions.CheckConnection)
+            if (e.Action == Common.CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
                 this.UC_ThermostatButtonDetails.Enabled = (bool)e.Tag;
         }
 
@@ -102,7 +102,7 @@ namespace ZendeZo.UserControls
                 default:
                     break;
                 // Only name changes refill the lists, since they display signal names.
-                case SignalConfig.EventReason.NameChange:
+                case SignalConfig.EventReason.Signal_Changed:
         
                     UpdateFormData();
                     break;

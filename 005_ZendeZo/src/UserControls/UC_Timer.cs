@@ -596,7 +596,7 @@ namespace ZendeZo.UserControls
 
         private void OnCustomMessageDispatched(object sender, CustomDispatchedMessage e)
         {
-            if (e.Action == CustomDispatchedMessage.CustomMessageActions.ResetAllUC_ButtonLiveData)
+            if (e.Action == CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
             {
                 // Every panel gets this broadcast; the message Tag must be a bool or the cast
                 // throws.
@@ -619,7 +619,7 @@ namespace ZendeZo.UserControls
         {
             switch (Info.IrqReason)
             {
-                case SignalConfig.EventReason.Name:
+                case SignalConfig.EventReason.Signal_Changed:
                     UpdateFormData();
                     break;
             }

@@ -98,7 +98,7 @@ namespace ZendeZo.UserControls
         {
             switch (e.Action)
             {
-                case CustomDispatchedMessage.CustomMessageActions.CanModifyGuiState:
+                case CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged:
                     // Tag must hold a bool. The button starts disabled and only this message
                     // enables it.
                     this.UC_ToogleButtonDetails.Enabled = (bool)(e.Tag);
@@ -123,7 +123,7 @@ namespace ZendeZo.UserControls
 		private void HandleChangedSignal(object o, SignalConfig.ChangeInfo Info)
 		{
 			switch (Info.IrqReason) {
-			case SignalConfig.EventReason.NameChanged:
+			case SignalConfig.EventReason.Signal_Changed:
 				this.UpdateFormData();
 				break;
 			}

@@ -167,7 +167,7 @@ namespace ZendeZo.UserControls
                 group_Holiday.Enabled = FxToEdit.EnableCalendar;
 
                 int CalendarId = -1;
-                PossibleCalendars = myFunctions.GetFunctionsByType(FunctionTypes.Calendar);
+                PossibleCalendars = myFunctions.GetFunctionsByType(FunctionTypes.Fx_Calendar);
 
                 // Make the possible calendars combobox
                 if (PossibleCalendars != null && PossibleCalendars.Count > 0)

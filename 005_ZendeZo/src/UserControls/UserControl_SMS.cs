@@ -99,11 +99,11 @@ namespace ZendeZo.UserControls
         {
             switch (myEventInfo.IrqReason)
             {
-                case SignalConfig.EventReason.cli_AreaNameChanged:
-                case SignalConfig.EventReason.cli_Signal_NameChanged:
-                case SignalConfig.EventReason.cli_Signal_UsingChanged:
-                case SignalConfig.EventReason.cli_FunctionUsingChanged:
-                case SignalConfig.EventReason.cli_FunctionNameChanged:
+                case SignalConfig.EventReason.Signal_Added:
+                case SignalConfig.EventReason.Signal_Changed:
+                case SignalConfig.EventReason.Signal_Removed:
+                case SignalConfig.EventReason.Signal_UsedByFunction:
+                case SignalConfig.EventReason.Signal_NotUsed:
                     
                     UpdateSMSIOlists();
                     break;

@@ -144,7 +144,7 @@ namespace ZendeZo.UserControls.LogControls
                             }
                             break;
 
-                        case DataLogType.Analog:
+                        case DataLogType.AnaLog:
                             BackColor = m_AnalogColor;
                             btn_Event.ContextMenuStrip = mnu_Analog_Events;
                             cbo_LogInterval.Visible = btn_Event.Visible = true;
@@ -186,7 +186,7 @@ namespace ZendeZo.UserControls.LogControls
 
                             break;
 
-                        case DataLogType.CounterAnalog:
+                        case DataLogType.Counter:
                             BackColor = m_CounterColor;
                             // Counter rows have no event menu; they log on the interval only.
                             btn_Event.ContextMenuStrip = null;
@@ -246,7 +246,7 @@ namespace ZendeZo.UserControls.LogControls
         {
             switch (m_logData.SignalType)
             { 
-                case DataLogType.Analog:
+                case DataLogType.AnaLog:
                     if (m_logData.EventType == 0)
                     {
                         cbo_LogInterval.Select();
@@ -256,7 +256,7 @@ namespace ZendeZo.UserControls.LogControls
                         num_Deltavalue.Select();
                     }
                     break;
-                case DataLogType.CounterAnalog:
+                case DataLogType.Counter:
                         num_Deltavalue.Select();
                     break;
             }
@@ -299,7 +299,7 @@ namespace ZendeZo.UserControls.LogControls
                         }
 
                         break;
-                    case DataLogType.Analog:
+                    case DataLogType.AnaLog:
                         switch (m_logData.EventType)
                         {
                             case 0:
