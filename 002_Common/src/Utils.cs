@@ -66,7 +66,7 @@ namespace Common
         /// Each entry is split on double spaces; leading parts matching a letter t, slash or p
         /// followed by three digits are removed.
         /// </summary>
-        public static IList<string> GetTextFromList(ListBox[] lstBoxes)
+        public static IList<string> GetTextFromList(params ListBox[] lstBoxes)
         {
             string item = string.Empty;
             IList<string> toret = new List<string>();

@@ -526,7 +526,7 @@ namespace ZendeZo
       // after Trim and ToUpper. Otherwise this returns false and the dialog stays open.
       if (cbo_ChannelOrTime.SelectedIndex >= 0)
       { 
-        myBusIos.ToChannelGroup(chanText, out group, out channel);
+        myBusIos.ToChannelGroup(chanText, ref group, ref channel);
         m_DuplineSignalToEdit.FxDup.ChannelGroup = group;
         m_DuplineSignalToEdit.FxDup.Channel = channel;
         // This runs after group and channel are set, so the check sees the chosen channel.
@@ -535,7 +535,7 @@ namespace ZendeZo
       }
       else
       { if (cbo_ChannelOrTime.Items.Contains(chanText))
-        { myBusIos.ToChannelGroup(chanText, out group, out channel);
+        { myBusIos.ToChannelGroup(chanText, ref group, ref channel);
           m_DuplineSignalToEdit.FxDup.ChannelGroup = group;
           m_DuplineSignalToEdit.FxDup.Channel = channel;
           mySignals.CheckModuleIdUsed(ref m_DuplineSignalToEdit);

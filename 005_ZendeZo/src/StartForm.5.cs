@@ -468,8 +468,8 @@ namespace ZendeZo
             string LoadDetailInfo="";
             if (MajorConfig.LoadConfiguration(FileToOpen, false,ref LoadDetailInfo))
             {
-                // recalculate free space in case it overflows
-                myMainTouchConfig.UpdateSpaceLeft();
+                // recalculate the touch ports, so the next free port follows the loaded panels
+                myMainTouchConfig.SetTouchIpAdresses();
                 string[] touchListPath = myMainTouchConfig.GetTouchSourceDir();
                 if (touchListPath != null && touchListPath.Length > 0)
                 {

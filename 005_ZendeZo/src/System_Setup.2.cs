@@ -432,8 +432,8 @@ namespace ZendeZo
             
   
 
-            StringCollection sInstall = myGlobalConfig.sInstallerInformation;
-            CurrentInf.InstallerInfo = CurrentInf.InstallerInfo.Convert(sInstall);
+            StringCollection sInstall = ZendeZo.Properties.Settings.Default.ls_InstallerInfo;
+            CurrentInf.Installer = CurrentInf.Installer.Convert(sInstall);
 
             if (!StartForm.isNewProject)
             {

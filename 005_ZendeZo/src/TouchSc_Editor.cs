@@ -2867,7 +2867,7 @@ namespace ZendeZo {
                     ToPaste = tpCopy.MakeCopy((Touch_SignalImage)ToCopy);
                     tpCopy = (Touch_SignalImage)ToPaste;
                     newSignal = namedSignal.ParseXferString((tpCopy).SignalTarget);
-                    namedSignal.SetSignalUsed(newSignal, true);
+                    namedSignal.SetSignalUsed(newSignal, true, -1);
                 }
                 if (ToCopy is Touch_NavigateButton) {
                     Touch_NavigateButton tpCopy = new Touch_NavigateButton();
@@ -2878,7 +2878,7 @@ namespace ZendeZo {
                     ToPaste = tpCopy.MakeCopy((Touch_SignalButton)ToCopy);
                     tpCopy = (Touch_SignalButton)ToPaste;
                     newSignal = namedSignal.ParseXferString((tpCopy).TargetSignal);
-                    namedSignal.SetSignalUsed(newSignal, true);
+                    namedSignal.SetSignalUsed(newSignal, true, -1);
                 }
                 if (ToCopy is Touch_URLButton) {
                     Touch_URLButton tpCopy = new Touch_URLButton();
@@ -2891,7 +2891,7 @@ namespace ZendeZo {
                     tpCopy = (Touch_ValueSet)ToPaste;
                     newSignal.Fx_ID = (tpCopy).TargetFxId;
                     newSignal.Signal_Origin = 1;
-                    namedSignal.SetSignalUsed(newSignal, true);
+                    namedSignal.SetSignalUsed(newSignal, true, -1);
                 }
 
                 if (ToCopy is Touch_Label) {
@@ -2903,14 +2903,14 @@ namespace ZendeZo {
                     ToPaste = tpCopy.MakeCopy((Touch_SignalLabel)ToCopy);
                     tpCopy = (Touch_SignalLabel)ToPaste;
                     newSignal = namedSignal.ParseXferString((tpCopy).SignalSource);
-                    namedSignal.SetSignalUsed(newSignal, true);
+                    namedSignal.SetSignalUsed(newSignal, true, -1);
                 }
                 if (ToCopy is Touch_ValueLabel) {
                     Touch_ValueLabel tpCopy = new Touch_ValueLabel();
                     ToPaste = tpCopy.MakeCopy((Touch_ValueLabel)ToCopy);
                     tpCopy = (Touch_ValueLabel)ToPaste;
                     newSignal = namedSignal.ParseXferString((tpCopy).SignalSource);
-                    namedSignal.SetSignalUsed(newSignal, true);
+                    namedSignal.SetSignalUsed(newSignal, true, -1);
                 }
 
                 // The copy is centred on the page. Example: on a 320 x 240 page, an 80 x 40 object

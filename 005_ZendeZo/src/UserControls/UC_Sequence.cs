@@ -497,7 +497,7 @@ namespace ZendeZo.UserControls
                    List<Sequence> ListOfReturnedSequences = FxToEdit.SequenceOutPuts;
                    // The existing list goes in by ref. Whatever comes back is appended to
                    // FxToEdit.SequenceOutPuts, with the hold state updated after each item.
-                   ListOfReturnedSequences = utils.AddSequenceList(ref ListOfExisteningSequences, TempSequence, Cap,
+                   ListOfReturnedSequences = utils.AddSequenceList(ref ListOfExisteningSequences, NonAssigned, Cap,
                        FindDupSignal.AllOut, list_SequenceOutPuts);
                    if (ListOfReturnedSequences.Count > 0)
                     {
@@ -533,7 +533,7 @@ namespace ZendeZo.UserControls
             // Mode 1 is the all-on variant and 2 the all-off one. The dialog may raise
             // SelectFunction several times, and each call appends one entry through
             // sv_SelectFunction.
-            pu_SequenceEntry Pop_SequenceEntry = new pu_SequenceEntry(Cap, NoneAssigned, null, 1);
+            pu_SequenceEntry Pop_SequenceEntry = new pu_SequenceEntry(Cap, NoneAssigned, new Sequence(), 1);
             Pop_SequenceEntry.SelectFunction += new pu_SequenceEntry.SequenceToAdd(sv_SelectFunction);
             Pop_SequenceEntry.ShowDialog();
             // Notify
@@ -554,7 +554,7 @@ namespace ZendeZo.UserControls
             List<Fx_Signal> NoneAssigned = new List<Fx_Signal>();
             NoneAssigned.InsertRange(0, FxToEdit.StartSignals);
             NoneAssigned.InsertRange(0, FxToEdit.StopSignals);
-            pu_SequenceEntry Pop_SequenceEntry = new pu_SequenceEntry(Cap, NoneAssigned, null, 2);
+            pu_SequenceEntry Pop_SequenceEntry = new pu_SequenceEntry(Cap, NoneAssigned, new Sequence(), 2);
             Pop_SequenceEntry.SelectFunction += new pu_SequenceEntry.SequenceToAdd(sv_SelectFunction);
             Pop_SequenceEntry.ShowDialog();
             // Notify

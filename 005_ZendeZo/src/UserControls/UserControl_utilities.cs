@@ -525,7 +525,7 @@ namespace ZendeZo.UserControls
 			{
 				// Each sequence confirmed in the popup is collected, marked used under its own
 				// Fx_ID and shown in the list at once, before the dialog closes.
-				Sequence newSequence = e.Sequence as Sequence;
+				Sequence newSequence = (Sequence)e.Sequence;
 				sequenceToAdd.Add(newSequence);
 				newSequence.Signal.SetSignalUsed(newSequence.Signal, true, newSequence.Signal.Fx_ID);
 				string s = FormatSequence(newSequence);

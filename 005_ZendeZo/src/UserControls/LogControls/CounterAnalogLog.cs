@@ -15,7 +15,6 @@ namespace ZendeZo.UserControls.LogControls
     {
         #region Event stuff
 
-        public delegate void SelectedLog(LogInformation logData);
         public event SelectedLog LogNoChanged;
         protected virtual void SetChanged(LogInformation logData)
         {
@@ -23,7 +22,6 @@ namespace ZendeZo.UserControls.LogControls
                 LogNoChanged(logData);
         }
 
-        public delegate void SelectNext(Control sender);
         public event SelectNext GotoNext;
         protected virtual void ToNext()
         {
@@ -31,7 +29,6 @@ namespace ZendeZo.UserControls.LogControls
                 GotoNext(this);
         }
 
-        public delegate void SelectPrevious(Control sender);
         public event SelectPrevious GotoPrevious;
         protected virtual void ToPrevious()
         {
