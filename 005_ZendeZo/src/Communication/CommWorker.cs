@@ -91,7 +91,7 @@ namespace ZendeZo.Communication
                 myCommands.Comm_Command_Irq += new ComCommandCenter.commandDelegate(myCommands_Comm_Command_Irq);   // Start or stop request on the connection.
 
                 m_UdpClientBroadcast = new UdpClient(new IPEndPoint(IPAddress.Any, 48005));
-                m_IpEndPoint = new IPEndPoint(IPAddress.Broadcast, (int)48005);
+                m_IpEndPoint = new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.s_DiscoveryAddress), (int)48005);   // broadcast unless the setting names another target
                 m_UdpClientBroadcast.EnableBroadcast = true;
 
                 // For reception of individual  replies
