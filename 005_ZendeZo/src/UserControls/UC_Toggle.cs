@@ -98,7 +98,7 @@ namespace ZendeZo.UserControls
         {
             switch (e.Action)
             {
-                case CustomDispatchedMessage.CustomMessageActions.CanModifyGuiState:
+                case CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged:
                     // Tag must hold a bool. The button starts disabled and only this message
                     // enables it.
                     this.UC_ToogleButtonDetails.Enabled = (bool)(e.Tag);
@@ -123,7 +123,7 @@ namespace ZendeZo.UserControls
 		private void HandleChangedSignal(object o, SignalConfig.ChangeInfo Info)
 		{
 			switch (Info.IrqReason) {
-			case SignalConfig.EventReason.NameChanged:
+			case SignalConfig.EventReason.Signal_Changed:
 				this.UpdateFormData();
 				break;
 			}
@@ -484,7 +484,7 @@ namespace ZendeZo.UserControls
 			if (_SelectedFxName.Count > 0)
 			{
 				StartForm.SetMyComandLiveDataFilter();
-				LiveData_v3 ld = new  LiveData_v3(StartForm.LiveData_Captions, _SelectedFxName);
+				LiveData_v2 ld = new  LiveData_v2(StartForm.LiveData_Captions, _SelectedFxName);
 				ld.Show();
 			}
 		}
