@@ -8,7 +8,6 @@ using ConfigLoader;
 using ProductDataLoader;
 using Xunit;
 using ZendeZo;
-using ZendeZo.UserControls;
 
 namespace Tests.ZendeZo.ModulePlace
 {

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-namespace ZendeZo.UserControls
+namespace ZendeZo
 {
     partial class UserControl_SignalList
     {

@@ -6,7 +6,7 @@ using ConfigLoader;
 using ProductDataLoader;
 using ZendeZo.Module_Configurator;
 
-namespace ZendeZo.UserControls
+namespace ZendeZo
 {
     /// <summary>
     /// The Edit Modules and Edit Functions screen: a tree of buildings, floors, rooms, locations and

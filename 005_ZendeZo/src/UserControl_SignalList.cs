@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using ConfigLoader;
 using ProductDataLoader;
 
-namespace ZendeZo.UserControls
+namespace ZendeZo
 {
     /// <summary>
     /// The Edit Signals screen: every placed module with the inputs and outputs the product
