@@ -88,8 +88,9 @@ namespace ZendeZo
         #endregion
 
         /// <summary>
-        /// What a tree node stands for: Kind is the place level, Modul or Function; Loc is the
-        /// ModuleConfig entry for modules and functions and the place path for places.
+        /// What a tree node stands for. The node's Tag is a ModuleLocation (the ModuleConfig entry of
+        /// a module or function, the path of a place), as the signal grids read it through
+        /// StartForm.tree; the first letter of the node's Name gives the kind.
         /// </summary>
         private class PlaceNode
         {
@@ -100,6 +101,25 @@ namespace ZendeZo
                 this.Kind = Kind;
                 this.Loc = Loc;
             }
+        }
+
+        private static PlaceNode AsPlace(TreeNode node)
+        {
+            if (node == null || !(node.Tag is ModuleLocation) || node.Name == "") return null;
+            Locations kind;
+            switch (node.Name[0])
+            {
+                case 'B': kind = Locations.Building; break;
+                case 'F': kind = Locations.Floor; break;
+                case 'R': kind = Locations.Room; break;
+                case 'L': kind = Locations.Lokation; break;
+                case 'C': kind = Locations.Cabinet; break;
+                case 'S': kind = Locations.SubCabinet; break;
+                case 'M': kind = Locations.Modul; break;
+                case 'X': kind = Locations.Function; break;
+                default: return null;
+            }
+            return new PlaceNode(kind, (ModuleLocation)node.Tag);
         }
 
         /// <summary>
@@ -176,14 +196,14 @@ namespace ZendeZo
                     {
                         TreeNode n = new TreeNode(ModuleText(ml));
                         n.Name = "M" + ml.ModuleId.ToString();
-                        n.Tag = new PlaceNode(Locations.Modul, ml);
+                        n.Tag = ml;
                         parent.Add(n);
                     }
                     else if (isFunction)
                     {
                         TreeNode n = new TreeNode(FunctionText(ml));
-                        n.Name = "F" + ml.FunctionId.ToString();
-                        n.Tag = new PlaceNode(Locations.Function, ml);
+                        n.Name = "X" + ml.FunctionId.ToString();
+                        n.Tag = ml;
                         parent.Add(n);
                     }
                 }
@@ -303,7 +323,7 @@ namespace ZendeZo
             }
             TreeNode child = new TreeNode(name);
             child.Name = key;
-            child.Tag = new PlaceNode(kind, path);
+            child.Tag = path;
             child.NodeFont = new Font(treeView_Places.Font, FontStyle.Bold);
             nodes.Add(child);
             return child;
@@ -410,7 +430,7 @@ namespace ZendeZo
         private PlaceNode SelectedPlaceNode()
         {
             if (treeView_Places.SelectedNode == null) return null;
-            return treeView_Places.SelectedNode.Tag as PlaceNode;
+            return AsPlace(treeView_Places.SelectedNode);
         }
 
         private void SelectNode(string key)
@@ -493,11 +513,11 @@ namespace ZendeZo
         {
             foreach (TreeNode n in node.Nodes)
             {
-                PlaceNode pn = n.Tag as PlaceNode;
+                PlaceNode pn = AsPlace(n);
                 if (pn != null && (pn.Kind == Locations.Modul || pn.Kind == Locations.Function)) return true;
                 if (PlaceHoldsItems(n)) return true;
             }
-            PlaceNode me = node.Tag as PlaceNode;
+            PlaceNode me = AsPlace(node);
             // Modules and functions of the other mode are not in the tree, so ask the data as well.
             foreach (ModuleLocation ml in myModules.UsedModules)
             {
@@ -536,7 +556,7 @@ namespace ZendeZo
             {
                 // A module or function node stands for its own place.
                 if (sel != null && treeView_Places.SelectedNode.Parent != null)
-                    sel = treeView_Places.SelectedNode.Parent.Tag as PlaceNode;
+                    sel = AsPlace(treeView_Places.SelectedNode.Parent);
                 else
                 {
                     MessageBox.Show(s_SelectPlace, button_Add.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -555,7 +575,7 @@ namespace ZendeZo
                 int fxId = myModules.Add_FxType(loc);
                 myFunctionConfig.CreateNewConfig(ti.FxType, fxId, name);
                 ShowCurrentModules(true);
-                SelectNode("F" + fxId.ToString());
+                SelectNode("X" + fxId.ToString());
             }
             else
             {
@@ -599,7 +619,7 @@ namespace ZendeZo
                         if (fd != null) fd.FunctionName = name;
                         myFunctionConfig.RaiseEventFxNameChanged(ml.FunctionId);
                         ShowCurrentModules(m_ShowFunctions);
-                        SelectNode("F" + ml.FunctionId.ToString());
+                        SelectNode("X" + ml.FunctionId.ToString());
                     }
                     break;
                 default:
@@ -711,12 +731,19 @@ namespace ZendeZo
 
         private void treeView_Places_AfterSelect(object sender, TreeViewEventArgs e)
         {
+            // The function editors' signal lists open on the floor and room picked here.
+            PlaceNode pn = AsPlace(e.Node);
+            if (pn != null)
+            {
+                StartForm.selectedFloor = pn.Loc.Floor;
+                StartForm.selectedRoom = pn.Loc.Room;
+            }
             RaiseSelectFunction(e.Node);
         }
 
         private void RaiseSelectFunction(TreeNode node)
         {
-            PlaceNode pn = node == null ? null : node.Tag as PlaceNode;
+            PlaceNode pn = AsPlace(node);
             if (pn != null && pn.Kind == Locations.Function && SelectFunction != null)
             {
                 SelectFunction(this, new ModuleInfo(pn.Loc));

@@ -197,6 +197,7 @@ namespace Tests.ZendeZo.ModulePlace
             Assert.Equal(FunctionTypes.Fx_Toggle, fx.Function);
             Assert.Equal("Kitchen toggle", fx.FunctionName);
             Assert.Equal("Wall", fx.Location);
+            Assert.Equal("Kitchen", StartForm.selectedRoom);   // the editors' signal lists open there
             Assert.Equal(FunctionTypes.Fx_Toggle, FunctionConfig.GetInstance().GetFunctionData(fx.FunctionId).FxType);
             // Modules are not function entries.
             Assert.DoesNotContain(All(ctl.treeView_Places.Nodes), n => n.Text.StartsWith("GTU8"));
