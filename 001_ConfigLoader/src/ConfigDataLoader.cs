@@ -42,7 +42,69 @@ namespace ConfigLoader
 		FxLightToFlash,
 		FxToStartRecord,
 		FxToRecord,
-		FxForNightSetback
+		FxForNightSetback,
+		// Selections the configurator's signal pickers ask for.
+		AllSignalByFiltered,
+		Amplifier,
+		Analog_DupValues,
+		Analog_GetDups,
+		Analog_NumbrHold,
+		BitFilter,
+		ChooseAllInputs,
+		ChooseDup_Number_NumberAcc,
+		ChooseInputs_Dimmer_NumberAcc,
+		ChooseInputs_NoConstant,
+		ChooseInputs_NumberAcc,
+		ChooseOutputs,
+		ChooseTimerTargets,
+		Debounce_Filter_NotSet_Number_NumberAcc_timer,
+		Digital_Input,
+		Digital_Output,
+		Find_for_Sms,
+		Fnksjon_Output,
+		GetInputs,
+		GetOutputs,
+		HumiditySensorNoHtml,
+		InputUnique,
+		Input_NotSet,
+		LoadShedding,
+		LuxSensorNoHtml,
+		MethodDup4_Inputs,
+		MinusTime,
+		MirroredInput,
+		NoDuplicate,
+		NumberAccepted,
+		On_ResetConstant,
+		Outdoor_Temp,
+		OutputsUnique,
+		PWM1_Active_Period,
+		PWM1_Fade_Time,
+		PWM1_Period_Time,
+		PWM2_Active_Period,
+		PWM2_Fade_Time,
+		PWM2_Period_Time,
+		PWM3_Active_Period,
+		PWM3_Fade_Time,
+		PWM3_Period_Time,
+		PWM4_Active_Period,
+		PWM4_Fade_Time,
+		PWM4_Period_Time,
+		PlusTime,
+		Protect,
+		SetpointOffset,
+		StartInputs,
+		TempSensorNoHtml,
+		ThermostatInput,
+		ThermostatNightSetback,
+		ThermostatTimeOut,
+		Time_TimeConstant,
+		TimerOutputs,
+		Toggle_Input,
+		Toggle_Output,
+		Value_TimeConstant,
+		WindSensorNoHtml,
+		ci_IsRecStartSigAccept_ID,
+		ci_IsSignalToRecord_ID
 	}
 
 	/// <summary>
@@ -119,7 +181,21 @@ namespace ConfigLoader
 		Fx_Toggle,
 		Fx_Monostable,
 		Fx_CarHeating,
-
+		// Kinds the configurator's touch, SMS and signal pickers ask for.
+		AnaLinkOut,
+		ChangeView,
+		DigitalInput,
+		DirectLinks,
+		Input,
+		READONLY,
+		READONLY_NO_BOUND,
+		READ_MSG,
+		READ_TEMPERATURE_CONTROL,
+		READ_THERMOSTAT,
+		SM_INOUT,
+		StatusFunction,
+		StatusOutput,
+		UpDown
 	}
 
 	/// <summary>
@@ -161,6 +237,75 @@ namespace ConfigLoader
 	}
 
 
+
+	/// <summary>
+	/// Direction of a bus channel as the product database gives it (ModuleSignals.IoDirection).
+	/// </summary>
+	public enum DataDirection : int
+	{
+		Output = 0,
+		Input = 1,
+		IO = 2
+	}
+
+	/// <summary>
+	/// Fx_Signal.Signal_Origin: a bus (external) signal or a function's own signal.
+	/// </summary>
+	public enum SignalOrigins : int
+	{
+		External = 0,
+		Function = 1
+	}
+
+	/// <summary>
+	/// Fx_Signal.FxSubSignal: the function's outputs that have their own name suffix.
+	/// </summary>
+	public enum SubSignals : int
+	{
+		Output1 = 1,
+		Output2 = 2,
+		Output3 = 3,
+		Output4 = 4
+	}
+
+	/// <summary>
+	/// Fx_Signal.Inverted.
+	/// </summary>
+	public enum InvertMode : int
+	{
+		NotInverted = 0,
+	}
+
+	/// <summary>
+	/// Header keys of one function entry; distinct bits, because the parser sums them.
+	/// </summary>
+	public enum Check : int
+	{
+		Fx_Type = 1,
+		Fx_Id = 2,
+		Fx_Name = 4,
+		Fx_UsedRefs = 8
+	}
+
+	public enum ParseChecks : int
+	{
+		ParseComplete = 16
+	}
+
+	public class ThermostatEnums
+	{
+		/// <summary>
+		/// Operating mode sent to the controller: 0 = heat, 1 = heat + A/F, 2 = cool, 3 = both,
+		/// 4 = both + A/F.
+		/// </summary>
+		public enum ThermMode_e : int
+		{
+			OPUS_HEAT = 0,
+			OPUS_HAF = 1,
+			OPUS_HC = 3,
+			OPUS_HCAF = 4
+		}
+	}
 
 	public struct SmsNumber
 	{

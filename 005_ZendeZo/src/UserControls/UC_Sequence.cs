@@ -81,7 +81,7 @@ namespace ZendeZo.UserControls
 
         void OnCustomMessageDispatched(object sender, CustomDispatchedMessage e)
         {
-            if (e.Action == CustomDispatchedMessage.CustomMessageActions.cShowForm)
+            if (e.Action == CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
             {
                 // The cShowForm message is expected to carry a bool in Tag, which enables or
                 // disables the live-data button.
@@ -110,7 +110,7 @@ namespace ZendeZo.UserControls
         {
             switch (Info.IrqReason)
             {
-                case SignalConfig.EventReason.Signal:
+                case SignalConfig.EventReason.Signal_Changed:
                     {
                         // Any signal change redraws every list from FxToEdit. Before FxToShow has
                         // loaded a function, FxToEdit is null and nothing happens.
@@ -448,7 +448,7 @@ namespace ZendeZo.UserControls
                         StartForm.SignalTocheckCancelAdded.Add(item);
                     }
                     if (utils.AddListItem(ref list_StartSignals, ref TempStarSignal, NonAssigned, Cap,
-                        FindDupSignal.GroupType.Retriggered, ThisFxno))
+                        FindDupSignal.All_in, ThisFxno))
                     {
                         FxToEdit.StartSignals = TempStarSignal;
                         LockThisFx();
@@ -472,7 +472,7 @@ namespace ZendeZo.UserControls
                         StartForm.SignalTocheckCancelAdded.Add(item);
                     }
                     if (utils.AddListItem(ref list_StopSignals, ref TempStopSignal, NonAssigned, Cap,
-                        FindDupSignal.GroupType.Retriggered, ThisFxno))
+                        FindDupSignal.All_in, ThisFxno))
                     {
                         FxToEdit.StopSignals = TempStopSignal;
                         LockThisFx();
@@ -497,8 +497,8 @@ namespace ZendeZo.UserControls
                    List<Sequence> ListOfReturnedSequences = FxToEdit.SequenceOutPuts;
                    // The existing list goes in by ref. Whatever comes back is appended to
                    // FxToEdit.SequenceOutPuts, with the hold state updated after each item.
-                   ListOfReturnedSequences = utils.AddSequenceList(ref ListOfExisteningSequences, TempSequence, Cap,
-                       FindDupSignal.GroupType.None, list_SequenceOutPuts);
+                   ListOfReturnedSequences = utils.AddSequenceList(ref ListOfExisteningSequences, NonAssigned, Cap,
+                       FindDupSignal.AllOut, list_SequenceOutPuts);
                    if (ListOfReturnedSequences.Count > 0)
                     {
                         foreach (Sequence R_Fits in ListOfReturnedSequences)
@@ -533,7 +533,7 @@ namespace ZendeZo.UserControls
             // Mode 1 is the all-on variant and 2 the all-off one. The dialog may raise
             // SelectFunction several times, and each call appends one entry through
             // sv_SelectFunction.
-            pu_SequenceEntry Pop_SequenceEntry = new pu_SequenceEntry(Cap, NoneAssigned, null, 1);
+            pu_SequenceEntry Pop_SequenceEntry = new pu_SequenceEntry(Cap, NoneAssigned, new Sequence(), 1);
             Pop_SequenceEntry.SelectFunction += new pu_SequenceEntry.SequenceToAdd(sv_SelectFunction);
             Pop_SequenceEntry.ShowDialog();
             // Notify
@@ -554,7 +554,7 @@ namespace ZendeZo.UserControls
             List<Fx_Signal> NoneAssigned = new List<Fx_Signal>();
             NoneAssigned.InsertRange(0, FxToEdit.StartSignals);
             NoneAssigned.InsertRange(0, FxToEdit.StopSignals);
-            pu_SequenceEntry Pop_SequenceEntry = new pu_SequenceEntry(Cap, NoneAssigned, null, 2);
+            pu_SequenceEntry Pop_SequenceEntry = new pu_SequenceEntry(Cap, NoneAssigned, new Sequence(), 2);
             Pop_SequenceEntry.SelectFunction += new pu_SequenceEntry.SequenceToAdd(sv_SelectFunction);
             Pop_SequenceEntry.ShowDialog();
             // Notify
@@ -601,13 +601,13 @@ namespace ZendeZo.UserControls
                 case State.StartSignals:
                     Cap[1] = L_StartSignals.Text;                   
                     List<Fx_Signal> TempStarSignal = FxToEdit.StartSignals;
-                    utils.EditSignal(ref list_StartSignals, ref TempStarSignal, Cap, FindDupSignal.GroupType.Retriggered, ThisFxno);
+                    utils.EditSignal(ref list_StartSignals, ref TempStarSignal, Cap, FindDupSignal.All_in, ThisFxno);
                     FxToEdit.StartSignals = TempStarSignal;
                     break;
                 case State.StopSignals:
                     Cap[1] = L_StopSignals.Text;
                     List<Fx_Signal> TempStopSignal = FxToEdit.StopSignals;
-                    utils.EditSignal(ref list_StopSignals, ref TempStopSignal, Cap, FindDupSignal.GroupType.Retriggered, ThisFxno);
+                    utils.EditSignal(ref list_StopSignals, ref TempStopSignal, Cap, FindDupSignal.All_in, ThisFxno);
                     FxToEdit.StopSignals = TempStopSignal;
                     break;
                 case State.SequenceOutput:
@@ -617,7 +617,7 @@ namespace ZendeZo.UserControls
                      List<Fx_Signal> NonAssigned = null;
                     List<Sequence> TempSequence = FxToEdit.SequenceOutPuts;
                     utils.EditSequenceSignal(ref TempSequence, ref NonAssigned, Cap,
-                        FindDupSignal.GroupType.None, ThisFxno);
+                        FindDupSignal.AllOut, ThisFxno);
                     // The list is rebuilt from scratch and skips entries without a signal. Rows
                     // line up with SequenceOutPuts indexes only while every entry has a signal.
                     int TheLoop = 0;
@@ -922,7 +922,7 @@ namespace ZendeZo.UserControls
             if (theFunctionName.Count > 0)
             {
                 StartForm.SetMyComandLiveDataFilter();
-                var LDetail = new LiveData_v3(StartForm.LiveData_Captions, theFunctionName);
+                var LDetail = new LiveData_v2(StartForm.LiveData_Captions, theFunctionName);
                 LDetail.Show();
             }
         }

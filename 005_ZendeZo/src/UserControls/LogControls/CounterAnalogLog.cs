@@ -8,7 +8,6 @@ using System.Resources;
 
 using ConfigLoader;
 using LanguageDataLoader;
-using ProgramSettings;
 
 namespace ZendeZo.UserControls.LogControls
 {
@@ -16,7 +15,6 @@ namespace ZendeZo.UserControls.LogControls
     {
         #region Event stuff
 
-        public delegate void SelectedLog(LogInformation logData);
         public event SelectedLog LogNoChanged;
         protected virtual void SetChanged(LogInformation logData)
         {
@@ -24,7 +22,6 @@ namespace ZendeZo.UserControls.LogControls
                 LogNoChanged(logData);
         }
 
-        public delegate void SelectNext(Control sender);
         public event SelectNext GotoNext;
         protected virtual void ToNext()
         {
@@ -32,7 +29,6 @@ namespace ZendeZo.UserControls.LogControls
                 GotoNext(this);
         }
 
-        public delegate void SelectPrevious(Control sender);
         public event SelectPrevious GotoPrevious;
         protected virtual void ToPrevious()
         {
@@ -79,10 +75,10 @@ namespace ZendeZo.UserControls.LogControls
             InitializeComponent();
             readCaptions();
             // Captions are re-read whenever the user picks another language.
-            myInf.UserSetNewLanguage += new ProgramSettings.ProgramUserSettings.UserSettingDelegate(myInf_UserSetNewLanguage);
+            myInf.UserSetNewLanguage += new ProgramUserSettings.UserSettingDelegate(myInf_UserSetNewLanguage);
         }
 
-        void myInf_UserSetNewLanguage(object sender, ProgramSettings.ProgramUserSettings.LanguageChanged Language)
+        void myInf_UserSetNewLanguage(object sender, ProgramUserSettings.LanguageChanged Language)
         {
             readCaptions();
         }
@@ -145,7 +141,7 @@ namespace ZendeZo.UserControls.LogControls
                             }
                             break;
 
-                        case DataLogType.Analog:
+                        case DataLogType.AnaLog:
                             BackColor = m_AnalogColor;
                             btn_Event.ContextMenuStrip = mnu_Analog_Events;
                             cbo_LogInterval.Visible = btn_Event.Visible = true;
@@ -187,7 +183,7 @@ namespace ZendeZo.UserControls.LogControls
 
                             break;
 
-                        case DataLogType.CounterAnalog:
+                        case DataLogType.Counter:
                             BackColor = m_CounterColor;
                             // Counter rows have no event menu; they log on the interval only.
                             btn_Event.ContextMenuStrip = null;
@@ -247,7 +243,7 @@ namespace ZendeZo.UserControls.LogControls
         {
             switch (m_logData.SignalType)
             { 
-                case DataLogType.Analog:
+                case DataLogType.AnaLog:
                     if (m_logData.EventType == 0)
                     {
                         cbo_LogInterval.Select();
@@ -257,7 +253,7 @@ namespace ZendeZo.UserControls.LogControls
                         num_Deltavalue.Select();
                     }
                     break;
-                case DataLogType.CounterAnalog:
+                case DataLogType.Counter:
                         num_Deltavalue.Select();
                     break;
             }
@@ -300,7 +296,7 @@ namespace ZendeZo.UserControls.LogControls
                         }
 
                         break;
-                    case DataLogType.Analog:
+                    case DataLogType.AnaLog:
                         switch (m_logData.EventType)
                         {
                             case 0:
