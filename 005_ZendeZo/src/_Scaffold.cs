@@ -5,44 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ConfigLoader;
 
-// SCAFFOLD UserControl_ModulePlace BEGIN
-namespace ZendeZo
-{
-    public class UserControl_ModulePlace : UserControl
-    {
-        public class ModuleInfo : EventArgs { public ModuleLocation Fid; }
-        public delegate void FxEditRequest(object sender, ModuleInfo e);
-        public event FxEditRequest SelectFunction;
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public static Dictionary<string, bool> _treeExpandState = new Dictionary<string, bool>();
-        public static Dictionary<string, bool> _signalTableState = new Dictionary<string, bool>();
-        public TreeView treeView_Places = new TreeView();
-        public void Init_ModulePlace(bool b) { }
-        public void ShowCurrentModules(bool b) { }
-        public void ClearFoundObjects() { }
-        public void ClearTextBoxSearch() { }
-        public void UpdateBusConsumesData() { }
-    }
-}
-// SCAFFOLD UserControl_ModulePlace END
-
-// SCAFFOLD UserControl_SignalList BEGIN
-namespace ZendeZo
-{
-    public class UserControl_SignalList : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public TreeView SignalTree = new TreeView();
-        public void Update_TreeSignals() { }
-        public void RefreshCbos() { }
-        public void ClearFoundObjects() { }
-        public void ClearTextBoxSearch() { }
-    }
-}
-// SCAFFOLD UserControl_SignalList END
-
 // SCAFFOLD UC_Light BEGIN
 namespace ZendeZo.UserControls
 {
