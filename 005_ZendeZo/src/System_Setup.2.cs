@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using ProductData;
+using ProductDataLoader;
 
 namespace ZendeZo
 {
@@ -432,8 +432,8 @@ namespace ZendeZo
             
   
 
-            StringCollection sInstall = myGlobalConfig.sInstallerInformation;
-            CurrentInf.InstallerInfo = CurrentInf.InstallerInfo.Convert(sInstall);
+            StringCollection sInstall = ZendeZo.Properties.Settings.Default.ls_InstallerInfo;
+            CurrentInf.Installer = CurrentInf.Installer.Convert(sInstall);
 
             if (!StartForm.isNewProject)
             {

@@ -596,7 +596,7 @@ namespace ZendeZo.UserControls
 
         private void OnCustomMessageDispatched(object sender, CustomDispatchedMessage e)
         {
-            if (e.Action == CustomDispatchedMessage.CustomMessageActions.ResetAllUC_ButtonLiveData)
+            if (e.Action == CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
             {
                 // Every panel gets this broadcast; the message Tag must be a bool or the cast
                 // throws.
@@ -619,7 +619,7 @@ namespace ZendeZo.UserControls
         {
             switch (Info.IrqReason)
             {
-                case SignalConfig.EventReason.Name:
+                case SignalConfig.EventReason.Signal_Changed:
                     UpdateFormData();
                     break;
             }
@@ -1134,7 +1134,7 @@ namespace ZendeZo.UserControls
             if (Subaddress.Count > 0)
             {
                 StartForm.SetMyComandLiveDataFilter();
-                LiveData_v3 ShowThis = new LiveData_v3(StartForm.LiveData_Captions, Subaddress);
+                LiveData_v2 ShowThis = new LiveData_v2(StartForm.LiveData_Captions, Subaddress);
                 ShowThis.Show();
             }
         }
