@@ -43,62 +43,6 @@ namespace ZendeZo
 }
 // SCAFFOLD UserControl_SignalList END
 
-// SCAFFOLD UC_Light BEGIN
-namespace ZendeZo.UserControls
-{
-    public class UC_Light : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public void FxToShow(ModuleLocation mplc) { }
-        public string GetHtmlConfig(FunctionData ObjData) { return ""; }
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo) { return ""; }
-    }
-}
-// SCAFFOLD UC_Light END
-
-// SCAFFOLD UC_Monostable BEGIN
-namespace ZendeZo.UserControls
-{
-    public class UC_Monostable : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public void FxToShow(ModuleLocation mplc) { }
-        public string GetHtmlConfig(FunctionData ObjData) { return ""; }
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo) { return ""; }
-    }
-}
-// SCAFFOLD UC_Monostable END
-
-// SCAFFOLD UC_Dimmer BEGIN
-namespace ZendeZo.UserControls
-{
-    public class UC_Dimmer : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public void FxToShow(ModuleLocation mplc) { }
-        public string GetHtmlConfig(FunctionData ObjData) { return ""; }
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo) { return ""; }
-    }
-}
-// SCAFFOLD UC_Dimmer END
-
-// SCAFFOLD UC_ConstLight BEGIN
-namespace ZendeZo.UserControls
-{
-    public class UC_ConstLight : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public void FxToShow(ModuleLocation mplc) { }
-        public string GetHtmlConfig(FunctionData ObjData) { return ""; }
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo) { return ""; }
-    }
-}
-// SCAFFOLD UC_ConstLight END
-
 // SCAFFOLD UC_Alarm BEGIN
 namespace ZendeZo.UserControls
 {

@@ -144,7 +144,7 @@ namespace ZendeZo.UserControls
 		private void HandleChangedSignal(object o, SignalConfig.ChangeInfo Info)
 		{
 			switch (Info.IrqReason) {
-			case SignalConfig.EventReason.NameChanged:
+			case SignalConfig.EventReason.Signal_Changed:
 				this.UpdateFormData();
 				break;
 			}
