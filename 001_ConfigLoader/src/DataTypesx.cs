@@ -822,7 +822,7 @@ namespace ConfigLoader
         protected int m_Em24Analog_2;
         protected int m_Em24Analog_3;
 
-        protected Fx_Signal Em24DataChannel
+        public Fx_Signal Em24DataChannel
         {
             get { return m_Em24DataChannel; }
             set { m_Em24DataChannel = value; }
@@ -926,13 +926,15 @@ namespace ConfigLoader
         }
 
         /// <summary>
-        /// Always returns an empty string, so nothing of this part is written to the configuration
-        /// text.
+        /// Writes the data channel as the EM24IO line that Load reads back; an unset channel
+        /// (Fx_ID below zero) writes nothing.
         /// </summary>
         public string Save(Fx_Energy Tmp)
         {
 
             string sRet = "";
+            if (Tmp != null && Tmp.m_Em24DataChannel != null && Tmp.m_Em24DataChannel.Fx_ID >= 0)
+                sRet += cEM24Channel + eq + Tmp.m_Em24DataChannel.getCfgString(Tmp.m_Em24DataChannel) + CrLf;
 
             return sRet;
         }

@@ -1300,7 +1300,7 @@ namespace ConfigLoader
                     Transfer += cFxUsage + eq + fd.FunctionUsed.ToString() + CrLf;
 
                     // The bool passed to Fx_Alarm.Save is true only for Fx_Alarm itself. Water and
-                    // Smoke use false. Energy has no case, so only its header lines are written.
+                    // Smoke use false.
                     switch (fd.FxType)
                     {
                         case FunctionTypes.Fx_Alarm:
@@ -1366,6 +1366,10 @@ namespace ConfigLoader
                         case FunctionTypes.Fx_Rollerblind:
                             Fx_Rollerblind fro = new Fx_Rollerblind();
                             Transfer += fro.Save((Fx_Rollerblind)fd.FunctionObject);
+                            break;
+                        case FunctionTypes.Fx_Energy:
+                            Fx_Energy fen = new Fx_Energy();
+                            Transfer += fen.Save((Fx_Energy)fd.FunctionObject);
                             break;
                         case FunctionTypes.Fx_Window:
                             Fx_Rollerblind frd = new Fx_Rollerblind();
