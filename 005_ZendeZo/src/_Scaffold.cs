@@ -99,62 +99,6 @@ namespace ZendeZo.UserControls
 }
 // SCAFFOLD UC_ConstLight END
 
-// SCAFFOLD UC_Alarm BEGIN
-namespace ZendeZo.UserControls
-{
-    public class UC_Alarm : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public void FxToShow(ModuleLocation mplc) { }
-        public string GetHtmlConfig(FunctionData ObjData) { return ""; }
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo) { return ""; }
-    }
-}
-// SCAFFOLD UC_Alarm END
-
-// SCAFFOLD UC_TempReg BEGIN
-namespace ZendeZo.UserControls
-{
-    public class UC_TempReg : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public void FxToShow(ModuleLocation mplc) { }
-        public string GetHtmlConfig(FunctionData ObjData) { return ""; }
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo) { return ""; }
-    }
-}
-// SCAFFOLD UC_TempReg END
-
-// SCAFFOLD UC_EnergyMeter BEGIN
-namespace ZendeZo.UserControls
-{
-    public class UC_EnergyMeter : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public void FxToShow(ModuleLocation mplc) { }
-        public string GetHtmlConfig(FunctionData ObjData) { return ""; }
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo) { return ""; }
-    }
-}
-// SCAFFOLD UC_EnergyMeter END
-
-// SCAFFOLD UC_RollerBlind BEGIN
-namespace ZendeZo.UserControls
-{
-    public class UC_RollerBlind : UserControl
-    {
-        public delegate void HelpReguest(string HelpWhat);
-        public event HelpReguest helprequired;
-        public void FxToShow(ModuleLocation mplc) { }
-        public string GetHtmlConfig(FunctionData ObjData) { return ""; }
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo) { return ""; }
-    }
-}
-// SCAFFOLD UC_RollerBlind END
-
 // SCAFFOLD Form_Help BEGIN
 namespace ZendeZo
 {
