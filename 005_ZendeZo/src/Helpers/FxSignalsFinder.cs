@@ -231,6 +231,10 @@ namespace ZendeZo.Helpers
                     AddToPossibleSignalsWithoutDuplicate(possibleSig, _signals.Search_DuplineSignals(FindDupSignal.Debounce_Filter_NotSet_Number_NumberAcc_timer));
                     break;
 
+                case FindDupSignal.FxRealTime:                                 //Clock signals: the watch functions
+                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.Fx_Watch);
+                    break;
+
                 default:
                     invertAllowed = true;
                     possibleSig = _signals.Search_DuplineSignals(typeOfSignals);
