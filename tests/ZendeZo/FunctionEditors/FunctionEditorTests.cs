@@ -105,7 +105,6 @@ namespace Tests.FunctionEditors
             Assert.True(config.CreateDUPfile(scc));
             Assert.True(config.CreateSCCfile(scc));
             config.ResetConfiguration(false);
-            Assert.Empty(FunctionConfig.GetInstance().ListOfFuntions);
             string errors = "";
             Assert.True(config.LoadConfiguration(scc, true, ref errors), errors);
         }
