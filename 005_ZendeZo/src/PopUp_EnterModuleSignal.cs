@@ -84,14 +84,14 @@ namespace ZendeZo
       
       cbo_UserEntry.Items.Clear();
       switch (Action)
-      { case Locations.Rooms:
+      { case Locations.Room:
           if (myInf.USER_Rooms != null)
           { foreach (string s in myInf.USER_Rooms)
              cbo_UserEntry.Items.Add(s);
           }
           break;
 
-        case Locations.PhysicalLocations:
+        case Locations.Lokation:
           if (myInf.USER_Locations != null)
           {
             foreach (string s in myInf.USER_Locations)
@@ -134,7 +134,7 @@ namespace ZendeZo
       // Both captions are error texts. The label shows only when a duplicate is found, and then in
       // red.
       L_ChannelOrTime.Text = FormCaptions[2];
-      if (LocToEdit == Locations.Rooms)
+      if (LocToEdit == Locations.Room)
       { L_ChannelOrTime.Text = FormCaptions[3]; }
 
       // A name unchanged from the one on entry is accepted without the duplicate test. That test
@@ -526,7 +526,7 @@ namespace ZendeZo
       // after Trim and ToUpper. Otherwise this returns false and the dialog stays open.
       if (cbo_ChannelOrTime.SelectedIndex >= 0)
       { 
-        myBusIos.ToChannelGroup(chanText, out group, out channel);
+        myBusIos.ToChannelGroup(chanText, ref group, ref channel);
         m_DuplineSignalToEdit.FxDup.ChannelGroup = group;
         m_DuplineSignalToEdit.FxDup.Channel = channel;
         // This runs after group and channel are set, so the check sees the chosen channel.
@@ -535,7 +535,7 @@ namespace ZendeZo
       }
       else
       { if (cbo_ChannelOrTime.Items.Contains(chanText))
-        { myBusIos.ToChannelGroup(chanText, out group, out channel);
+        { myBusIos.ToChannelGroup(chanText, ref group, ref channel);
           m_DuplineSignalToEdit.FxDup.ChannelGroup = group;
           m_DuplineSignalToEdit.FxDup.Channel = channel;
           mySignals.CheckModuleIdUsed(ref m_DuplineSignalToEdit);
