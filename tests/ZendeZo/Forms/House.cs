@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ConfigDataLoader;
+using ConfigLoader;
+using LanguageDataLoader;
+using ProductDataLoader;
+using Xunit;
+
+namespace Tests.ZendeZoForms
+{
+    /// <summary>
+    /// A small project as the configurator builds it on the product database it ships (a hall
+    /// with a keypad and a relay module, one signal each, and a toggle), and helpers to answer
+    /// the modal dialogs the configurator opens.
+    /// </summary>
+    public class House : IDisposable
+    {
+        static readonly FieldInfo language = typeof(LanguageLoader).GetField("LoadedLanguage", BindingFlags.Static | BindingFlags.NonPublic);
+        readonly object languageBefore = language.GetValue(null);
+        public void Dispose() { language.SetValue(null, languageBefore); }
+
+        public string Dir, Scc;
+        public int ButtonModule, LampModule, ToggleId;
+        public Fx_Signal Button, Lamp;
+
+        public static string Win(string path) { return path.Replace('/', '\\'); }
+
+        /// <summary>The data the configurator ships, copied next to the tests.</summary>
+        public static readonly string ConfigTool = Path.Combine(Path.GetDirectoryName(typeof(House).Assembly.Location), "ConfigTool");
+
+        public House()
+        {
+            Dir = Path.Combine(Path.GetTempPath(), "dupline-005-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Dir);
+            ModuleLoader.GetInstance().ReloadDatabase("eng", Win(Path.Combine(ConfigTool, "Product_DB")));
+
+            GlobalConfiguration global = GlobalConfiguration.GetInstance();
+            global.UploadProjectFromController = false;
+            global.NewProject = false;
+            MainConfig.GetConfiguration().ResetConfiguration(false);
+            Scc = Win(Dir) + "\\House.scc";
+            global.SCC_file = Scc;
+            global.ProjectName = "House";
+            global.GSMmodem = true;
+
+            ModuleConfig modules = ModuleConfig.GetInstance();
+            ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
+            modules.Add_Place_ToConfig(hall);
+            ButtonModule = modules.Add_Module(new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }, "BACC-KEYPAD-DC");
+            LampModule = modules.Add_Module(new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }, "BDA-RE13A");
+            Button = AddSignal(ButtonModule, "BACC-KEYPAD-DC", 0, 1, "Hall button");
+            Lamp = AddSignal(LampModule, "BDA-RE13A", 1, 0, "Hall lamp");
+            ToggleId = AddFunction(FunctionTypes.Fx_Toggle, "Hall toggle");
+            Fx_Toggle toggle = (Fx_Toggle)FunctionConfig.GetInstance().GetFunctionData(ToggleId).FunctionObject;
+            toggle.Inputs.Add(Button);
+            toggle.Outputs.Add(Lamp);
+        }
+
+        Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
+        {
+            SignalConfig signals = SignalConfig.GetInstance();
+            DuplineSignal ds = new DuplineSignal();
+            ds.FxDup.Fx_ID = signals.SignalCount;
+            ds.FxDup.ModulId = module;
+            ds.FxDup.ChannelGroup = group;
+            ds.FxDup.Channel = channel;
+            ds.FxDup.SignalName = name;
+            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
+            ds.FxDup.Direction = ds.ModuleData.IoDirection;
+            ds.SignalReadyForUse = true;
+            signals.Add_DuplineSignal(ds);
+            return ds.FxDup.GetCopy(ds.FxDup);
+        }
+
+        public int AddFunction(FunctionTypes type, string name)
+        {
+            int id = ModuleConfig.GetInstance().Add_FxType(new ModuleLocation { Function = type, FunctionName = name, Building = "Home", Floor = "Ground", Room = "Hall" });
+            Assert.True(FunctionConfig.GetInstance().CreateNewConfig(type, id, name));
+            return id;
+        }
+
+        /// <summary>Saves the project as the configurator does and loads it back.</summary>
+        public void SaveAndLoad()
+        {
+            MainConfig config = MainConfig.GetConfiguration();
+            Assert.True(config.CreateDUPfile(Scc));
+            Assert.True(config.CreateSCCfile(Scc));
+            config.ResetConfiguration(false);
+            string errors = "";
+            Assert.True(config.LoadConfiguration(Scc, true, ref errors), errors);
+        }
+
+        /// <summary>
+        /// Runs answer on the first shown form of type T, from a timer of the modal loop that the
+        /// code under test opens next.
+        /// </summary>
+        public static void WhenShown<T>(Action<T> answer) where T : Form
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                t.Stop();
+                t.Dispose();
+                answer(f);
+            };
+            t.Start();
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Calls a handler the designer wires (a click on a list or a menu item).</summary>
+        public static void Raise(object control, string handler, object sender)
+        {
+            control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { sender, EventArgs.Empty });
+        }
+    }
+}
