@@ -177,7 +177,7 @@ namespace ZendeZo.UserControls
             /// Una volta configurato il numero di telefono, andiamo ad occuparci del segnale da ricevere.
             /// Prendiamo quindi le funzioni con il codice 30, SM-IN/SM-OUT
             /// </summary>
-            this.SelectList = this.myFunctions.GetFunctionsByType(FunctionTypes.SM_INOUT);
+            this.SelectList = this.myFunctions.GetFunctionsByType(FunctionTypes.Fx_ToSMS);
 
             if (SMSOUT == true)
             {

@@ -99,16 +99,36 @@ namespace Tests.ZendeZoForms
         /// </summary>
         public static void WhenShown<T>(Action<T> answer) where T : Form
         {
+            WhenShown<T>(f => true, answer);
+        }
+
+        public static void WhenShown<T>(Func<T, bool> which, Action<T> answer) where T : Form
+        {
             Timer t = new Timer { Interval = 50 };
             t.Tick += (s, e) =>
             {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && which(x));
                 if (f == null) return;
                 t.Stop();
                 t.Dispose();
                 answer(f);
             };
             t.Start();
+        }
+
+        /// <summary>A message box the code under test shows; answer closes it.</summary>
+        public static void WhenMessageBox(Action<Form> answer)
+        {
+            WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), answer);
+        }
+
+        /// <summary>Shows a page in a window, as StartForm shows its pages.</summary>
+        public static T Shown<T>(T page) where T : Control
+        {
+            Form window = new Form();
+            window.Controls.Add(page);
+            window.Show();
+            return page;
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
