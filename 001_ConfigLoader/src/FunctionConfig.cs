@@ -761,8 +761,11 @@ namespace ConfigLoader
                         }
                     }
                     break;
-                // Same as Fx_ToSMS but keeps car heating functions.
+                // Same as Fx_ToSMS but keeps car heating functions. The touch editor's on/off
+                // pickers (signal button, on/off label, signal image) list these too.
                 case FunctionTypes.Fx_ToSMSCar:
+                case FunctionTypes.StatusFunction:
+                case FunctionTypes.StatusOutput:
                     foreach (FunctionData fd in m_ListOfFunctions)
                     {
                         if (fd.FxType != FunctionTypes.Fx_DataLinkSynch && fd.FxType != FunctionTypes.Fx_LightSynch)
@@ -779,6 +782,8 @@ namespace ConfigLoader
                 // FxSubSignal is not set in the analog, record and flash lists. It keeps whatever
                 // Fx_Signal defaults to.
                 case FunctionTypes.Fx_AllAnalogs:
+                case FunctionTypes.Input:
+                case FunctionTypes.AnaLinkOut:
                     foreach (FunctionData fd in m_ListOfFunctions)
                     {
                         if (fd.FxType == FunctionTypes.Fx_AnaLink

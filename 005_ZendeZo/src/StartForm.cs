@@ -717,6 +717,11 @@ namespace ZendeZo
         case ModuleConfig.EventReason.Module_Added:
           TouchShortcut.Enabled = Btn_TouchScreen.Enabled = mEdit_TOUCH_screen.Enabled = myModules.TouchScreenExist();
           break;
+        case ModuleConfig.EventReason.TouchScreen_Added:
+          // A placed touch screen gets its panel, named as the module, and a Touch_<id> folder
+          // with a default Touch.cfg of the smallest panel size.
+          myMainTouchConfig.Add_Panel(myModules.Get_ModulePlace(myEventInfo.ModuleId).FunctionName, myProgramUserSettings.Folder_Project, myEventInfo.ModuleId, 320, 240);
+          break;
       }
     } // End sub
 
