@@ -126,9 +126,8 @@ namespace ZendeZo.TouchScreen
 
         private void UC_ObjectProperties_Load(object sender, EventArgs e)
         {
-            // The panel starts hidden and nothing in this class shows it. The load size of 225 by
-            // 500 replaces the designer's 225 by 565.
-            this.Visible = false;
+            // The host hides the panel before it is first shown and shows it with Visible, which
+            // is when this runs. The load size of 225 by 500 replaces the designer's 225 by 565.
             this.Width = 225;
             this.Height = 500;
         }

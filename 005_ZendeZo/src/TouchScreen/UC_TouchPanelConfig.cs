@@ -259,13 +259,12 @@ namespace ZendeZo.TouchScreen
         #endregion
 
         /// <summary>
-        /// Hide this control and set its size when it is loaded.
+        /// Set the size of this control when it is loaded, which is when the host first shows it.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void UC_TouchPanelConfig_Load(object sender, EventArgs e)
         {
-            this.Visible = false;
             this.Width = 225;
             this.Height = 200;
         }

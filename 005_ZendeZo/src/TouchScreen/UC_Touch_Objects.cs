@@ -16,9 +16,8 @@ namespace ZendeZo.TouchScreen
 
         private void UC_Touch_Objects_Load(object sender, EventArgs e)
         {
-            // Hidden on load, so the host must set Visible to show it. The size set here replaces
+            // This runs when the host first sets Visible to show it. The size set here replaces
             // the designer's 227 x 407.
-            this.Visible = false;
             // fixed Width 
             this.Width = 225;
             this.Height = 400;

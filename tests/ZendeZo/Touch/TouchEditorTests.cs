@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ConfigDataLoader;
 using ConfigLoader;
+using LanguageDataLoader;
 using ProductDataLoader;
 using Xunit;
 using ZendeZo;
@@ -34,6 +35,7 @@ namespace Tests.ZendeZo.Touch
             Directory.CreateDirectory(dir);
             File.WriteAllLines(Path.Combine(dir, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
+                "[Module];GTU8;1;Input;;;Wall;1;Push button;8 inputs",
                 "[Module];BTM-T10-230;9;Touch;800;480;Wall;1;Touch panel;Panel" });
             ModuleLoader.GetInstance().ReloadDatabase("eng", Win(dir));
             GlobalConfiguration global = GlobalConfiguration.GetInstance();
@@ -61,9 +63,26 @@ namespace Tests.ZendeZo.Touch
 
         static int Uses(int id) { return FunctionConfig.GetInstance().GetFunctionData(id).FunctionUsed; }
 
-        /// <summary>Places a touch screen module as the module screen does; the program gives it its panel.</summary>
+        static StartForm main;
+
+        /// <summary>
+        /// Places a touch screen module as the module screen does; the main window, which follows
+        /// the module events, gives it its panel. Its discovery goes to this machine.
+        /// </summary>
         static int PlacePanel()
         {
+            if (main == null)
+            {
+                // The start reads the language file shipped beside the program.
+                if (LanguageLoader.GetInstance().NoLanguagesFound() == 0)
+                {
+                    typeof(LanguageLoader).GetField("LoadedLanguage", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                    LanguageLoader.GetInstance(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigTool", "Language", "Languages.csv"));
+                }
+                object settings = typeof(StartForm).Assembly.GetType("ZendeZo.Properties.Settings").GetProperty("Default").GetValue(null);
+                settings.GetType().GetProperty("Item").SetValue(settings, "127.0.0.1", new object[] { "s_DiscoveryAddress" });
+                main = new StartForm();
+            }
             return ModuleConfig.GetInstance().Add_Module(new ModuleLocation { Building = "Home", Room = "Hall", Location = "Wall" }, "BTM-T10-230");
         }
 
