@@ -26,7 +26,14 @@ namespace Tests.Libraries
             File.WriteAllLines(file, new[] {
                 "[Language];English;Deutsch", "[LangShort];eng;ger",
                 "Mf_Save;Save;Speichern", "Mf_Open;Open;", "Mf_Short;Only" });
+            // The loader is a process-wide singleton that reads its file only when it is made, and
+            // other parts' tests make it without a file: start from none and put it back after.
+            var field = typeof(LanguageLoader).GetField("LoadedLanguage", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            object before = field.GetValue(null);
+            field.SetValue(null, null);
             LanguageLoader lang = LanguageLoader.GetInstance(file);
+            try
+            {
 
             Assert.Equal(2, lang.NoLanguagesFound());
             Assert.True(lang.SetLanguage("ger"));
@@ -38,6 +45,8 @@ namespace Tests.Libraries
             Assert.Equal("Speichern", lang.GetText("Mf_Save", "x"));
             Assert.True(lang.SetLanguage("eng"));
             Assert.Equal("Save", lang.GetText("Mf_Save", "x"));
+            }
+            finally { field.SetValue(null, before); }
         }
 
         [Fact]
