@@ -57,7 +57,7 @@ namespace Tests.Controller
         /// (and the bus synch functions the configurator adds, on B1 and B2 of each bus).
         /// Returns the .dup file 001 writes.
         /// </summary>
-        string WriteProject(int lightOutputChannel, int? internetTimeZone = null)
+        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false)
         {
             File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
@@ -76,6 +76,7 @@ namespace Tests.Controller
             global.SCC_file = dir + "\\House.scc";
             global.UpdateInternetDateTime = internetTimeZone.HasValue;
             global.InternetSyncDateTime = internetTimeZone ?? 0;
+            global.TcpModbus = modbusTcp;
 
             ModuleConfig modules = ModuleConfig.GetInstance();
             ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
@@ -290,6 +291,38 @@ namespace Tests.Controller
 
             WaitFor(() => { Thread.Sleep(2000); return controllerTime().Year != 2031; }, 70, "the internet time sync");
             Assert.InRange((controllerTime() - DateTime.UtcNow.AddHours(2)).TotalSeconds, -3, 3);
+        }
+    
+        /// <summary>One Modbus TCP request to unit 1 (bus 0); returns the reply PDU after the unit id.</summary>
+        static byte[] Modbus(NetworkStream stream, params byte[] pdu)
+        {
+            byte[] request = new byte[] { 0, 7, 0, 0, 0, (byte)(pdu.Length + 1), 1 }.Concat(pdu).ToArray();
+            stream.Write(request, 0, request.Length);
+            byte[] header = new BinaryReader(stream).ReadBytes(7);
+            Assert.Equal(new byte[] { 0, 7, 0, 0, 0, header[5], 1 }, header);
+            byte[] reply = new BinaryReader(stream).ReadBytes(header[5] - 1);
+            Assert.Equal(header[5] - 1, reply.Length);
+            return reply;
+        }
+
+        [Fact]
+        public void ModbusTcpForcesABusChannelAndReadsTheOutputItSwitched()
+        {
+            StartController(WriteProject(0, modbusTcp: true));
+            TcpClient modbus = null;
+            WaitFor(() => { try { modbus = new TcpClient("10.200.0.2", 502); return true; } catch (SocketException) { Thread.Sleep(500); return false; } }, 15, "the Modbus TCP port");
+            using (modbus)
+            {
+                NetworkStream stream = modbus.GetStream();
+                stream.ReadTimeout = 5000;
+
+                // 05: force channel A1 of bus 0 (0x1500 + 0) on, as the push button would
+                Assert.Equal(0x05, Modbus(stream, 0x05, 0x15, 0x00, 0xFF, 0x00)[0]);
+                WaitFor(() => Outputs().Contains("0:C1"), 5, "the light output C1");
+
+                // 01: read output bit C1 (1280 + group 2 * 8 + channel 0)
+                WaitFor(() => Modbus(stream, 0x01, 0x05, 0x10, 0x00, 0x01).SequenceEqual(new byte[] { 0x01, 0x01, 0x01 }), 5, "output C1 read back as on");
+            }
         }
     }
 }

@@ -347,8 +347,11 @@ namespace ModBusProtocol
                 {
                     if (m_ReceivedTlgrQueue.Count != 0)
                     {
-                        m_ReveivedTelegramBytes = m_ReceivedTlgrQueue.Dequeue();
-                        FromEthernet = m_TelegramFromEthernet.Dequeue();
+                        lock (m_ReceivedTlgrQueue) // the receive handlers fill both queues under this lock
+                        {
+                            m_ReveivedTelegramBytes = m_ReceivedTlgrQueue.Dequeue();
+                            FromEthernet = m_TelegramFromEthernet.Dequeue();
+                        }
                         BusNumber = 4;
                         if (m_ValidAddressForBus0Present && m_ReveivedTelegramBytes[0] == SmartHouseController.GlobalApplicationConfigClass.main_ModbusIdBus0) { BusNumber = 0; }
                         else if (m_ValidAddressForBus1Present && m_ReveivedTelegramBytes[0] == SmartHouseController.GlobalApplicationConfigClass.main_ModbusIdBus1) { BusNumber = 1; }
