@@ -31,6 +31,7 @@ namespace Tests.Controller
         readonly string run = Path.Combine(Repo, "run", "controller-test");
         readonly string project = Path.Combine(Path.GetTempPath(), "dupline-006-" + Guid.NewGuid().ToString("N"));
         Process controller, timeServer;
+        readonly StringBuilder controllerErrors = new StringBuilder();
         int lightId, dimmerId, timerId, watchId;
 
         string Config { get { return Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig.dup"); } }
@@ -98,6 +99,7 @@ namespace Tests.Controller
             watchId = AddFunction(FunctionTypes.Fx_Watch, "Night watch");
 
             Assert.True(MainConfig.GetConfiguration().CreateDUPfile(global.SCC_file));
+            Assert.True(MainConfig.GetConfiguration().CreateSCCfile(global.SCC_file));
             return Path.Combine(project, "DuplineConfig.dup");
         }
 
@@ -130,7 +132,10 @@ namespace Tests.Controller
         {
             ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Repo, "006_DuplineComplexFunctions", "start") + "\" \"" + config + "\" \"" + run + "\"");
             start.UseShellExecute = false;
+            start.RedirectStandardError = true;
             controller = Process.Start(start);
+            controller.ErrorDataReceived += (sender, line) => { lock (controllerErrors) controllerErrors.AppendLine(line.Data); };
+            controller.BeginErrorReadLine();
             WaitFor(() => File.Exists(Path.Combine(run, "devices", "dupline-out")), 30, "the bus scan to start");
         }
 
@@ -323,6 +328,25 @@ namespace Tests.Controller
                 // 01: read output bit C1 (1280 + group 2 * 8 + channel 0)
                 WaitFor(() => Modbus(stream, 0x01, 0x05, 0x10, 0x00, 0x01).SequenceEqual(new byte[] { 0x01, 0x01, 0x01 }), 5, "output C1 read back as on");
             }
+        }
+    
+        [Fact]
+        public void ProjectOnAnSdCardIsCopiedAndTheControllerRestartsWithIt()
+        {
+            StartController(WriteProject(0));
+            string card = Path.Combine(run, "SD Memory Card");
+            File.Copy(WriteProject(2), Path.Combine(card, "DuplineConfig.dup"));
+            File.Copy(Path.Combine(project, "House.scc"), Path.Combine(card, "House.scc"));
+            File.WriteAllText(Path.Combine(run, "devices", "gpio-in"), "B30=0");   // card detect pin low: card in
+
+            WaitFor(() => { lock (controllerErrors) return controllerErrors.ToString().Contains("reboot"); }, 60, "the restart after the update");
+            File.WriteAllText(Path.Combine(run, "devices", "gpio-in"), "B30=1");
+            Assert.Equal(File.ReadAllBytes(Path.Combine(card, "DuplineConfig.dup")), File.ReadAllBytes(Config));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(card, "House.scc")), File.ReadAllBytes(Path.Combine(run, "NandFlash", "SmartHouse", "ToolConfig.scc")));
+
+            Thread.Sleep(5000);
+            SetInputs("0:A1");
+            WaitFor(() => Outputs().Contains("0:C3"), 20, "the light output C3 of the project on the card");
         }
     }
 }
