@@ -58,12 +58,13 @@ namespace Tests.Controller
         /// (and the bus synch functions the configurator adds, on B1 and B2 of each bus).
         /// Returns the .dup file 001 writes.
         /// </summary>
-        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false)
+        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false)
         {
             File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
                 "[Module];GTU8;1;Input;;;Wall;1;Push button;8 inputs",
-                "[Module];GAO4;7;Output;;;DIN;1;Relay;4 outputs" });
+                "[Module];GAO4;7;Output;;;DIN;1;Relay;4 outputs",
+                "[Module];BTM-T10-230;9;Touch;800;480;Wall;1;Touch panel;Panel" });
             File.WriteAllLines(Path.Combine(project, "ModuleSignals.csv"), new[] {
                 "; signals", "",
                 "[S];GTU8;1;1;DI;Push;btn;0;1;;1;;Button 1;",
@@ -97,6 +98,8 @@ namespace Tests.Controller
             timer.StopInputs.Add(AddSignal(inputs, "GTU8", 0, 2, "Stairs stop"));
             timer.TimerOutputs.Add(AddSignal(outputs, "GAO4", 2, 1, "Stairs lamp"));
             watchId = AddFunction(FunctionTypes.Fx_Watch, "Night watch");
+            if (touchPanel)
+                Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall, "BTM-T10-230"), 800, 480));
 
             Assert.True(MainConfig.GetConfiguration().CreateDUPfile(global.SCC_file));
             Assert.True(MainConfig.GetConfiguration().CreateSCCfile(global.SCC_file));
@@ -128,8 +131,11 @@ namespace Tests.Controller
 
         static object Function(int id) { return FunctionConfig.GetInstance().GetFunctionData(id).FunctionObject; }
 
+        /// <summary>Starts the controller with the project's .dup and its .scc, as the configurator sends them.</summary>
         void StartController(string config)
         {
+            Directory.CreateDirectory(Path.Combine(run, "NandFlash", "SmartHouse"));
+            File.Copy(Path.Combine(project, "House.scc"), Path.Combine(run, "NandFlash", "SmartHouse", "ToolConfig.Scc"));
             ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Repo, "006_DuplineComplexFunctions", "start") + "\" \"" + config + "\" \"" + run + "\"");
             start.UseShellExecute = false;
             start.RedirectStandardError = true;
@@ -342,11 +348,51 @@ namespace Tests.Controller
             WaitFor(() => { lock (controllerErrors) return controllerErrors.ToString().Contains("reboot"); }, 60, "the restart after the update");
             File.WriteAllText(Path.Combine(run, "devices", "gpio-in"), "B30=1");
             Assert.Equal(File.ReadAllBytes(Path.Combine(card, "DuplineConfig.dup")), File.ReadAllBytes(Config));
-            Assert.Equal(File.ReadAllBytes(Path.Combine(card, "House.scc")), File.ReadAllBytes(Path.Combine(run, "NandFlash", "SmartHouse", "ToolConfig.scc")));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(card, "House.scc")), File.ReadAllBytes(Path.Combine(run, "NandFlash", "SmartHouse", "ToolConfig.Scc")));
 
             Thread.Sleep(5000);
             SetInputs("0:A1");
             WaitFor(() => Outputs().Contains("0:C3"), 20, "the light output C3 of the project on the card");
+        }
+    
+        [Fact]
+        public void TouchPanelSetsTheTimerDelayIntoTheConfigAndStartsIt()
+        {
+            string dup = WriteProject(0, touchPanel: true);
+            int port = int.Parse(File.ReadAllLines(dup).First(line => line.StartsWith("Touch_")).Split(',')[1]);
+            StartController(dup);
+
+            TcpClient panel = null;
+            WaitFor(() =>
+            {
+                using (UdpClient udp = new UdpClient())
+                {
+                    byte[] hello = Encoding.ASCII.GetBytes("TouchScreen MG Connect");
+                    udp.Send(hello, hello.Length, new IPEndPoint(IPAddress.Parse("10.200.0.2"), port));
+                }
+                try { panel = new TcpClient("10.200.0.2", port + 1); return true; } catch (SocketException) { Thread.Sleep(1000); return false; }
+            }, 20, "the touch panel connection");
+            using (panel)
+            {
+                BinaryWriter writer = new BinaryWriter(panel.GetStream());
+                BinaryReader reader = new BinaryReader(panel.GetStream());
+                foreach (uint value in new uint[] { 21, (uint)timerId, 0, 0, 1 })   // on delay 1 s
+                    writer.Write(value);
+                Assert.True(reader.ReadBoolean());
+                foreach (uint value in new uint[] { 20, (uint)timerId, 0, 0 })
+                    writer.Write(value);
+                Assert.Equal(1, reader.ReadInt32());
+
+                writer.Write(23u); writer.Write((uint)timerId); writer.Write(0u); writer.Write(true);   // start
+                Assert.True(reader.ReadBoolean());
+                Stopwatch onDelay = Stopwatch.StartNew();
+                WaitFor(() => Outputs().Contains("0:C2"), 4, "the timer output C2");
+                Assert.InRange(onDelay.Elapsed.TotalSeconds, 0.7, 2);
+                writer.Write(22u); writer.Write((uint)timerId);
+                Assert.True(reader.ReadBoolean());
+            }
+            string changed = Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig_Changed.dup");
+            WaitFor(() => File.ReadAllLines(changed).Select(line => line.Trim()).Contains("OnDelay=1"), 10, "the new delay in the config");
         }
     }
 }

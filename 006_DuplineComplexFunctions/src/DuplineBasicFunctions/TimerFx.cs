@@ -399,16 +399,19 @@ namespace DuplineBasicFunctions
             return 0;
         }
 
+        /// <summary>
+        /// From a touch screen, which writes the change to the config files itself.
+        /// </summary>
         public bool SetParameterValue(int ParamNr, int ParamIndex, int NewValue)
         {
             if (ParamNr == 0 && NewValue >= 0)
             {
-                SetNewOnDelay((uint)NewValue);
+                SetOnDelay((uint)NewValue);
                 return true;
             }
             if (ParamNr == 1 && NewValue >= 0)
             {
-                SetNewOffDelay((uint)NewValue);
+                SetOffDelay((uint)NewValue);
                 return true;
             }
             return false;

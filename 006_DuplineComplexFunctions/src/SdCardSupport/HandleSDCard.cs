@@ -27,7 +27,7 @@ namespace SdCardSupport
 
         // Config files file path and name on local machine
         private string m_ConfigLocalFilePath = "\\NandFlash\\SmartHouse\\SmartHouseConfig.dup";
-        private string m_MgToolConfigLocalFilePath = "\\NandFlash\\SmartHouse\\ToolConfig.scc";
+        private string m_MgToolConfigLocalFilePath = "\\NandFlash\\SmartHouse\\ToolConfig.Scc";
         private string m_LocalPathForTsConfigs = "\\NandFlash\\SmartHouse\\";
 
         // Firmware file path and name on local machine (must end in .exe)

@@ -225,6 +225,7 @@ namespace TouschScreenConnectionHandling
 						sender	= new UdpClient(new IPEndPoint(IPAddress.Any, m_SendPort));
 
 						// Send back UDP packet containing the connection name of this unit
+						m_MgTsEndPoint = new IPEndPoint(groupEP.Address, m_SendPort);	// answer the panel that asked
 						byte[] tHubConnectString = Encoding.Default.GetBytes(m_ConnectionName);
 
 						for (int i = 0; i < 5; i++)																										// Extra loop to allow device to boot more reliably
