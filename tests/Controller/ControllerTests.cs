@@ -247,6 +247,13 @@ namespace Tests.Controller
             WaitFor(() => !Outputs().Contains("0:C2"), 7, "the timer output C2 to go off");
             Assert.InRange(offDelay.Elapsed.TotalSeconds, 2.5, 5);
             Assert.Contains("0:C1", Outputs());
+
+            // a stop during the on delay cancels it
+            SetInputs("0:A2");
+            Thread.Sleep(500);
+            SetInputs("0:A3");
+            Thread.Sleep(2500);
+            Assert.DoesNotContain("0:C2", Outputs());
         }
     
         [Fact]
