@@ -31,6 +31,7 @@ namespace Tests.Controller
         readonly string run = Path.Combine(Repo, "run", "controller-test");
         readonly string project = Path.Combine(Path.GetTempPath(), "dupline-006-" + Guid.NewGuid().ToString("N"));
         Process controller, timeServer;
+        readonly StringBuilder controllerErrors = new StringBuilder();
         int lightId, dimmerId, timerId, watchId;
 
         string Config { get { return Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig.dup"); } }
@@ -57,12 +58,13 @@ namespace Tests.Controller
         /// (and the bus synch functions the configurator adds, on B1 and B2 of each bus).
         /// Returns the .dup file 001 writes.
         /// </summary>
-        string WriteProject(int lightOutputChannel, int? internetTimeZone = null)
+        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false)
         {
             File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
                 "[Module];GTU8;1;Input;;;Wall;1;Push button;8 inputs",
-                "[Module];GAO4;7;Output;;;DIN;1;Relay;4 outputs" });
+                "[Module];GAO4;7;Output;;;DIN;1;Relay;4 outputs",
+                "[Module];BTM-T10-230;9;Touch;800;480;Wall;1;Touch panel;Panel" });
             File.WriteAllLines(Path.Combine(project, "ModuleSignals.csv"), new[] {
                 "; signals", "",
                 "[S];GTU8;1;1;DI;Push;btn;0;1;;1;;Button 1;",
@@ -76,6 +78,7 @@ namespace Tests.Controller
             global.SCC_file = dir + "\\House.scc";
             global.UpdateInternetDateTime = internetTimeZone.HasValue;
             global.InternetSyncDateTime = internetTimeZone ?? 0;
+            global.TcpModbus = modbusTcp;
 
             ModuleConfig modules = ModuleConfig.GetInstance();
             ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
@@ -95,8 +98,11 @@ namespace Tests.Controller
             timer.StopInputs.Add(AddSignal(inputs, "GTU8", 0, 2, "Stairs stop"));
             timer.TimerOutputs.Add(AddSignal(outputs, "GAO4", 2, 1, "Stairs lamp"));
             watchId = AddFunction(FunctionTypes.Fx_Watch, "Night watch");
+            if (touchPanel)
+                Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall, "BTM-T10-230"), 800, 480));
 
             Assert.True(MainConfig.GetConfiguration().CreateDUPfile(global.SCC_file));
+            Assert.True(MainConfig.GetConfiguration().CreateSCCfile(global.SCC_file));
             return Path.Combine(project, "DuplineConfig.dup");
         }
 
@@ -125,11 +131,17 @@ namespace Tests.Controller
 
         static object Function(int id) { return FunctionConfig.GetInstance().GetFunctionData(id).FunctionObject; }
 
+        /// <summary>Starts the controller with the project's .dup and its .scc, as the configurator sends them.</summary>
         void StartController(string config)
         {
+            Directory.CreateDirectory(Path.Combine(run, "NandFlash", "SmartHouse"));
+            File.Copy(Path.Combine(project, "House.scc"), Path.Combine(run, "NandFlash", "SmartHouse", "ToolConfig.Scc"));
             ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Repo, "006_DuplineComplexFunctions", "start") + "\" \"" + config + "\" \"" + run + "\"");
             start.UseShellExecute = false;
+            start.RedirectStandardError = true;
             controller = Process.Start(start);
+            controller.ErrorDataReceived += (sender, line) => { lock (controllerErrors) controllerErrors.AppendLine(line.Data); };
+            controller.BeginErrorReadLine();
             WaitFor(() => File.Exists(Path.Combine(run, "devices", "dupline-out")), 30, "the bus scan to start");
         }
 
@@ -235,6 +247,13 @@ namespace Tests.Controller
             WaitFor(() => !Outputs().Contains("0:C2"), 7, "the timer output C2 to go off");
             Assert.InRange(offDelay.Elapsed.TotalSeconds, 2.5, 5);
             Assert.Contains("0:C1", Outputs());
+
+            // a stop during the on delay cancels it
+            SetInputs("0:A2");
+            Thread.Sleep(500);
+            SetInputs("0:A3");
+            Thread.Sleep(2500);
+            Assert.DoesNotContain("0:C2", Outputs());
         }
     
         [Fact]
@@ -290,6 +309,97 @@ namespace Tests.Controller
 
             WaitFor(() => { Thread.Sleep(2000); return controllerTime().Year != 2031; }, 70, "the internet time sync");
             Assert.InRange((controllerTime() - DateTime.UtcNow.AddHours(2)).TotalSeconds, -3, 3);
+        }
+    
+        /// <summary>One Modbus TCP request to unit 1 (bus 0); returns the reply PDU after the unit id.</summary>
+        static byte[] Modbus(NetworkStream stream, params byte[] pdu)
+        {
+            byte[] request = new byte[] { 0, 7, 0, 0, 0, (byte)(pdu.Length + 1), 1 }.Concat(pdu).ToArray();
+            stream.Write(request, 0, request.Length);
+            byte[] header = new BinaryReader(stream).ReadBytes(7);
+            Assert.Equal(new byte[] { 0, 7, 0, 0, 0, header[5], 1 }, header);
+            byte[] reply = new BinaryReader(stream).ReadBytes(header[5] - 1);
+            Assert.Equal(header[5] - 1, reply.Length);
+            return reply;
+        }
+
+        [Fact]
+        public void ModbusTcpForcesABusChannelAndReadsTheOutputItSwitched()
+        {
+            StartController(WriteProject(0, modbusTcp: true));
+            TcpClient modbus = null;
+            WaitFor(() => { try { modbus = new TcpClient("10.200.0.2", 502); return true; } catch (SocketException) { Thread.Sleep(500); return false; } }, 15, "the Modbus TCP port");
+            using (modbus)
+            {
+                NetworkStream stream = modbus.GetStream();
+                stream.ReadTimeout = 5000;
+
+                // 05: force channel A1 of bus 0 (0x1500 + 0) on, as the push button would
+                Assert.Equal(0x05, Modbus(stream, 0x05, 0x15, 0x00, 0xFF, 0x00)[0]);
+                WaitFor(() => Outputs().Contains("0:C1"), 5, "the light output C1");
+
+                // 01: read output bit C1 (1280 + group 2 * 8 + channel 0)
+                WaitFor(() => Modbus(stream, 0x01, 0x05, 0x10, 0x00, 0x01).SequenceEqual(new byte[] { 0x01, 0x01, 0x01 }), 5, "output C1 read back as on");
+            }
+        }
+    
+        [Fact]
+        public void ProjectOnAnSdCardIsCopiedAndTheControllerRestartsWithIt()
+        {
+            StartController(WriteProject(0));
+            string card = Path.Combine(run, "SD Memory Card");
+            File.Copy(WriteProject(2), Path.Combine(card, "DuplineConfig.dup"));
+            File.Copy(Path.Combine(project, "House.scc"), Path.Combine(card, "House.scc"));
+            File.WriteAllText(Path.Combine(run, "devices", "gpio-in"), "B30=0");   // card detect pin low: card in
+
+            WaitFor(() => { lock (controllerErrors) return controllerErrors.ToString().Contains("reboot"); }, 60, "the restart after the update");
+            File.WriteAllText(Path.Combine(run, "devices", "gpio-in"), "B30=1");
+            Assert.Equal(File.ReadAllBytes(Path.Combine(card, "DuplineConfig.dup")), File.ReadAllBytes(Config));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(card, "House.scc")), File.ReadAllBytes(Path.Combine(run, "NandFlash", "SmartHouse", "ToolConfig.Scc")));
+
+            Thread.Sleep(5000);
+            SetInputs("0:A1");
+            WaitFor(() => Outputs().Contains("0:C3"), 20, "the light output C3 of the project on the card");
+        }
+    
+        [Fact]
+        public void TouchPanelSetsTheTimerDelayIntoTheConfigAndStartsIt()
+        {
+            string dup = WriteProject(0, touchPanel: true);
+            int port = int.Parse(File.ReadAllLines(dup).First(line => line.StartsWith("Touch_")).Split(',')[1]);
+            StartController(dup);
+
+            TcpClient panel = null;
+            WaitFor(() =>
+            {
+                using (UdpClient udp = new UdpClient())
+                {
+                    byte[] hello = Encoding.ASCII.GetBytes("TouchScreen MG Connect");
+                    udp.Send(hello, hello.Length, new IPEndPoint(IPAddress.Parse("10.200.0.2"), port));
+                }
+                try { panel = new TcpClient("10.200.0.2", port + 1); return true; } catch (SocketException) { Thread.Sleep(1000); return false; }
+            }, 20, "the touch panel connection");
+            using (panel)
+            {
+                BinaryWriter writer = new BinaryWriter(panel.GetStream());
+                BinaryReader reader = new BinaryReader(panel.GetStream());
+                foreach (uint value in new uint[] { 21, (uint)timerId, 0, 0, 1 })   // on delay 1 s
+                    writer.Write(value);
+                Assert.True(reader.ReadBoolean());
+                foreach (uint value in new uint[] { 20, (uint)timerId, 0, 0 })
+                    writer.Write(value);
+                Assert.Equal(1, reader.ReadInt32());
+
+                writer.Write(23u); writer.Write((uint)timerId); writer.Write(0u); writer.Write(true);   // start
+                Assert.True(reader.ReadBoolean());
+                Stopwatch onDelay = Stopwatch.StartNew();
+                WaitFor(() => Outputs().Contains("0:C2"), 4, "the timer output C2");
+                Assert.InRange(onDelay.Elapsed.TotalSeconds, 0.7, 2);
+                writer.Write(22u); writer.Write((uint)timerId);
+                Assert.True(reader.ReadBoolean());
+            }
+            string changed = Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig_Changed.dup");
+            WaitFor(() => File.ReadAllLines(changed).Select(line => line.Trim()).Contains("OnDelay=1"), 10, "the new delay in the config");
         }
     }
 }
