@@ -718,10 +718,14 @@ namespace ZendeZo
           TouchShortcut.Enabled = Btn_TouchScreen.Enabled = mEdit_TOUCH_screen.Enabled = myModules.TouchScreenExist();
           break;
         case ModuleConfig.EventReason.TouchScreen_Added:
-          // A placed touch screen gets its panel, named as the module, and a Touch_<id> folder
-          // with a default Touch.cfg of the smallest panel size.
-          myMainTouchConfig.Add_Panel(myModules.Get_ModulePlace(myEventInfo.ModuleId).FunctionName, myProgramUserSettings.Folder_Project, myEventInfo.ModuleId, 320, 240);
-          break;
+          {
+            // A placed touch screen gets its panel, named as the module, and a Touch_<id> folder
+            // with a default Touch.cfg of the screen size its product data gives.
+            ModuleLocation touch = myModules.Get_ModulePlace(myEventInfo.ModuleId);
+            ModuleBasic screen = ModuleLoader.GetInstance().getModuleInfo(touch.TypeNumber);
+            myMainTouchConfig.Add_Panel(touch.FunctionName, myProgramUserSettings.Folder_Project, touch.ModuleId, screen.Xresolution, screen.Yresolution);
+            break;
+          }
       }
     } // End sub
 

@@ -171,7 +171,7 @@ namespace Tests.ZendeZo.Touch
 
             Assert.Equal(new[] { "Touch_" + panel }, Main_TouchConfig.GetInstance().GetTouchDirs());
             Assert.Contains("Touch_" + panel + ",", File.ReadAllText(scc));
-            Assert.Contains("PanelName=BTM-T10-230 Hall Wall\r\nScreenSize=320,240", File.ReadAllText(Path.Combine(dir, "House", "Touch_" + panel, "Touch.cfg")));
+            Assert.Contains("PanelName=BTM-T10-230 Hall Wall\r\nScreenSize=800,480", File.ReadAllText(Path.Combine(dir, "House", "Touch_" + panel, "Touch.cfg")));
         }
 
         [Fact]
