@@ -783,7 +783,7 @@ namespace ConfigDataLoader
 
                     strArrayLines = null;
                     str = null;
-                    string TouchRoot = FileName.Substring(0, FileName.LastIndexOf('\\'));
+                    string TouchRoot = FileName.Substring(0, FileName.LastIndexOfAny(new char[] { '\\', '/' }));   // either separator, so a Mono path works too
                     IsFunctionsOrTouchUsingOtherFunctions(TouchRoot);       //NB Need the Touch loaded first
 
                     SetDLS();
