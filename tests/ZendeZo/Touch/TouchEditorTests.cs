@@ -33,11 +33,8 @@ namespace Tests.ZendeZo.Touch
         {
             dir = Path.Combine(Path.GetTempPath(), "dupline-005f-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.WriteAllLines(Path.Combine(dir, "ModuleList_eng.csv"), new[] {
-                "; product list", "[SupplyOption];1;Dupline bus",
-                "[Module];GTU8;1;Input;;;Wall;1;Push button;8 inputs",
-                "[Module];BTM-T10-230;9;Touch;800;480;Wall;1;Touch panel;Panel" });
-            ModuleLoader.GetInstance().ReloadDatabase("eng", Win(dir));
+            // The product list shipped with the program, with its touch screen.
+            ModuleLoader.GetInstance().ReloadDatabase("eng", Win(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigTool", "Product_DB")));
             GlobalConfiguration global = GlobalConfiguration.GetInstance();
             global.UploadProjectFromController = false;
             global.NewProject = false;
@@ -83,7 +80,7 @@ namespace Tests.ZendeZo.Touch
                 settings.GetType().GetProperty("Item").SetValue(settings, "127.0.0.1", new object[] { "s_DiscoveryAddress" });
                 main = new StartForm();
             }
-            return ModuleConfig.GetInstance().Add_Module(new ModuleLocation { Building = "Home", Room = "Hall", Location = "Wall" }, "BTM-T10-230");
+            return ModuleConfig.GetInstance().Add_Module(new ModuleLocation { Building = "Home", Room = "Hall", Location = "Wall" }, "TOUCH7");
         }
 
         static TouchSc_Editor OpenEditor()
@@ -171,7 +168,7 @@ namespace Tests.ZendeZo.Touch
 
             Assert.Equal(new[] { "Touch_" + panel }, Main_TouchConfig.GetInstance().GetTouchDirs());
             Assert.Contains("Touch_" + panel + ",", File.ReadAllText(scc));
-            Assert.Contains("PanelName=BTM-T10-230 Hall Wall\r\nScreenSize=800,480", File.ReadAllText(Path.Combine(dir, "House", "Touch_" + panel, "Touch.cfg")));
+            Assert.Contains("PanelName=TOUCH7 Hall Wall\r\nScreenSize=800,480", File.ReadAllText(Path.Combine(dir, "House", "Touch_" + panel, "Touch.cfg")));
         }
 
         [Fact]
