@@ -277,7 +277,9 @@ namespace ZendeZo {
                         FileNameElements = ImgFileName.Split(new char[] { '\\' });
                         ImgFileName = FileNameElements[FileNameElements.Length - 1];
                     }
-                    Img.Save(m_Tpfile + "\\" + ImgFileName, ImageFormat.Jpeg);
+                    // Written through a file stream, whose path the runtime maps like every other
+                    // file path here (a GDI+ file name is taken as it is).
+                    using (System.IO.FileStream ImgFile = System.IO.File.Create(m_Tpfile + "\\" + ImgFileName)) Img.Save(ImgFile, ImageFormat.Jpeg);
                 } catch {
                     Logger.AddToLog("Touch Editor", "Save Image Failed", ImgFileName);
                 }
@@ -293,7 +295,7 @@ namespace ZendeZo {
             if (Img != null && m_Tpfile != "") {
                 try {
                     Bitmap Resized = new Bitmap(Img, newWidth, newHeigth);
-                    Resized.Save(m_Tpfile + "\\" + ImgFileName, ImageFormat.Jpeg);
+                    using (System.IO.FileStream ImgFile = System.IO.File.Create(m_Tpfile + "\\" + ImgFileName)) Resized.Save(ImgFile, ImageFormat.Jpeg);
                 } catch {
                     Logger.AddToLog("Touch Editor", "Save Image Failed", ImgFileName);
                 }
@@ -312,7 +314,7 @@ namespace ZendeZo {
                 foreach (Touch_Page CurPage in touchConfig.Panel_Pages) {
                     if (CurPage.PageData.BackImageName != "") {
                         try {
-                            CurPage.PageData.BackGroundImage = new Bitmap(Image.FromFile(m_Tpfile + "\\" + CurPage.PageData.BackImageName));
+                            CurPage.PageData.BackGroundImage = new Bitmap(Common.Utils.GetImageFromFile(m_Tpfile + "\\" + CurPage.PageData.BackImageName));
                         } catch {
                             Logger.AddToLog("Touch Editor", "Touch-Page Images not loaded",TpName);
                         }

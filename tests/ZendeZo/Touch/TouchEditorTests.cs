@@ -91,9 +91,13 @@ namespace Tests.ZendeZo.Touch
             return editor;
         }
 
-        /// <summary>Adds a page through the toolbar; a timer types its name into PU_PageName.</summary>
+        /// <summary>
+        /// Adds a page through the toolbar; a timer types its name into PU_PageName and picks the
+        /// background shipped in Touch_DB, as its image dialog does.
+        /// </summary>
         static void AddPage(TouchSc_Editor editor, string name)
         {
+            string background = Win(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigTool", "Touch_DB", "Backgrounds", "Background.JPG"));
             bool answered = false;
             Timer t = new Timer { Interval = 30 };
             t.Tick += (s, e) =>
@@ -101,6 +105,7 @@ namespace Tests.ZendeZo.Touch
                 foreach (PU_PageName f in Application.OpenForms.OfType<PU_PageName>().Where(f => f.Visible).ToList())
                 {
                     Find(f, "txt_PageName").Text = name;
+                    typeof(PU_PageName).GetMethod("getBackGroundImage", Any).Invoke(f, new object[] { background });
                     ((Button)Find(f, "button_ok")).PerformClick();
                     answered = true;
                 }
@@ -180,7 +185,8 @@ namespace Tests.ZendeZo.Touch
             Assert.Equal(0, Uses(lampId));   // used once, by the button
 
             string cfg = File.ReadAllText(Path.Combine(dir, "House", "Touch_" + panel, "Touch.cfg"));
-            Assert.Contains("PageName=Home", cfg);
+            Assert.Contains("PageName=Home\r\nPagebackColor=0\r\nPageBackImg=Background.JPG", cfg);
+            Assert.True(File.Exists(Path.Combine(dir, "House", "Touch_" + panel, "Background.JPG")));
             Assert.Contains("ObjectType=Touch_SignalButton\r\nPosition=" + saved[0].Left + "," + saved[0].Top + "\r\nSize=" + saved[0].Width + "," + saved[0].Height, cfg);
             Assert.Contains("Text=Lamp\r\nTargetSignal=1," + lampId + ",0", cfg);
             Assert.Contains("ObjectType=Touch_Label", cfg);
@@ -192,6 +198,7 @@ namespace Tests.ZendeZo.Touch
 
             TouchSc_Editor editor = OpenEditor();
             Assert.Equal("Home", Field<ToolStripComboBox>(editor, "ts_SelectPage").Text);
+            Assert.Equal(new Size(800, 480), Field<Panel>(editor, "PagePanel").BackgroundImage.Size);
             Control[] shown = Field<Panel>(editor, "PagePanel").Controls.Cast<Control>().ToArray();
             Touch_SignalButton button = shown.OfType<Touch_SignalButton>().Single();
             Assert.Equal(saved[0].Bounds, button.Bounds);
