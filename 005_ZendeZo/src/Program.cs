@@ -35,10 +35,6 @@ namespace ZendeZo
                 foreach (string o_Arg in args)
                 {
                     UpCaseArg = o_Arg.ToUpper();
-                    // Every argument, flags included, is appended with a trailing space, so a path
-                    // split by the shell is rebuilt. For example "DEBUG", "C:\My", "House.scc"
-                    // gives "DEBUG C:\My House.scc".
-                    TempStartFile += o_Arg + " ";
 
                     if (UpCaseArg == "DEBUG")
                     {
@@ -50,7 +46,11 @@ namespace ZendeZo
                     if (UpCaseArg == "LOCAL")
                     {
                         useLocalFolder = true;
+                        continue;
                     }
+                    // The other arguments are joined with a space, so a path split by the shell
+                    // is rebuilt. For example "DEBUG", "C:\My", "House.scc" gives "C:\My House.scc".
+                    TempStartFile += o_Arg + " ";
                 }
 
                 StartUpFileName = TempStartFile.TrimEnd();

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ZendeZo;
+
+namespace Tests.ZendeZo
+{
+    /// <summary>
+    /// Runs the configurator's main window on one UI thread for the tests. Modal dialogs and
+    /// message boxes that the program opens are answered by a timer on that thread: the test
+    /// names the answer, every message box text is recorded.
+    /// </summary>
+    static class ConfiguratorApp
+    {
+        static Thread uiThread;
+        static Control marshal;
+        public static readonly List<string> Messages = new List<string>();
+        /// <summary>Answers a modal form; returns true when it handled it.</summary>
+        public static Func<Form, bool> OnDialog;
+        public static DialogResult MessageAnswer = DialogResult.No;
+        public static readonly string DataDir = Path.GetDirectoryName(typeof(StartForm).Assembly.Location);
+
+        static readonly object startLock = new object();
+
+        /// <summary>Prepares the start once and runs the UI thread (outside the static constructor,
+        /// whose lock the UI thread would wait for).</summary>
+        static void Start()
+        {
+            if (marshal != null) return;
+            // The start checks the .NET 3.5 registry key; under Mono it is a folder.
+            string reg = Path.Combine(Path.GetTempPath(), "zendezo-registry");
+            Directory.CreateDirectory(Path.Combine(reg, "LocalMachine/software/microsoft/net framework setup/ndp/v3.5"));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", reg);
+            // Discovery goes to this machine only, and the data folders are the test output's.
+            Program.useLocalFolder = true;
+            Program.m_AltDataFolder = DataDir;
+            global::ZendeZo.Properties.Settings.Default.s_DiscoveryAddress = "127.0.0.1";
+            global::ZendeZo.Properties.Settings.Default.b_ReloadLastOnStart = false;
+
+            var ready = new ManualResetEvent(false);
+            uiThread = new Thread(() =>
+            {
+                marshal = new Control();
+                marshal.CreateControl();
+                IntPtr h = marshal.Handle;
+                StartDialogTimer();
+                ready.Set();
+                Application.Run();
+            });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
+            ready.WaitOne();
+        }
+
+        /// <summary>Starts the answering timer on the calling (UI) thread.</summary>
+        public static void StartDialogTimer()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 150 };
+            timer.Tick += (s, e) => AnswerDialogs();
+            timer.Start();
+        }
+
+        static void AnswerDialogs()
+        {
+            foreach (Form f in new List<Form>(FormsOf(Application.OpenForms)))
+            {
+                if (!f.Visible || !f.Modal) continue;
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text != null)
+                {
+                    Messages.Add((string)text.GetValue(f));
+                    f.DialogResult = MessageAnswer;
+                    f.Close();
+                }
+                else if (OnDialog == null || !OnDialog(f))
+                {
+                    f.DialogResult = DialogResult.Cancel;
+                    f.Close();
+                }
+            }
+        }
+
+        static IEnumerable<Form> FormsOf(FormCollection forms)
+        {
+            foreach (Form f in forms) yield return f;
+        }
+
+        /// <summary>Runs f on the UI thread and waits for it.</summary>
+        public static T Ui<T>(Func<T> f)
+        {
+            lock (startLock) Start();
+            IAsyncResult ar = marshal.BeginInvoke(f);
+            if (!ar.AsyncWaitHandle.WaitOne(120000)) throw new TimeoutException("UI call did not return");
+            return (T)marshal.EndInvoke(ar);
+        }
+
+        public static void Ui(Action a)
+        {
+            Ui<object>(() => { a(); return null; });
+        }
+
+        /// <summary>Lets the UI thread handle its events for a while.</summary>
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end) { Ui(() => Application.DoEvents()); Thread.Sleep(20); }
+        }
+
+        /// <summary>Opens the main window as the program does and waits until it is shown.</summary>
+        public static StartForm Open()
+        {
+            Messages.Clear();
+            OnDialog = null;
+            MessageAnswer = DialogResult.No;
+            StartForm form = Ui(() => { var s = new StartForm(); s.Show(); return s; });
+            Pump(1500);
+            return form;
+        }
+
+        /// <summary>Stops the communication worker and drops the window without the exit dialog.</summary>
+        public static void Close(StartForm form)
+        {
+            Ui(() =>
+            {
+                form.CommWorker.CancelAsync();
+                StartForm.myCommands.IssueCommand(global::ZendeZo.Communication.ComandList.Stop, "", false);
+                form.Hide();
+                form.Dispose();
+            });
+            Pump(300);
+        }
+
+        /// <summary>Calls a private method of the form on the UI thread.</summary>
+        public static object Call(object target, string method, params object[] args)
+        {
+            return Ui(() => target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
+                .Invoke(target, args));
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+        }
+
+        /// <summary>Chooses a menu entry by its Tag, as the menus and buttons do.</summary>
+        public static void Menu(StartForm form, string tag)
+        {
+            Call(form, "MenuEvent", new ToolStripMenuItem { Tag = tag }, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Answers the next file dialog with a path: its file name box gets the path and its
+        /// Open/Save button is pressed.
+        /// </summary>
+        public static bool AnswerFileDialog(Form f, string path)
+        {
+            if (!f.GetType().FullName.Contains("FileDialog")) return false;
+            ComboBox name = null;
+            Button ok = null;
+            Find(f, ref name, ref ok);
+            name.Text = path;
+            ok.PerformClick();
+            return true;
+        }
+
+        static void Find(Control c, ref ComboBox name, ref Button ok)
+        {
+            foreach (Control k in c.Controls)
+            {
+                if (k is ComboBox && ((ComboBox)k).DropDownStyle == ComboBoxStyle.DropDown && k.GetType() == typeof(ComboBox) && name == null) name = (ComboBox)k;
+                if (k is Button && (k.Text.Replace("&", "") == "Open" || k.Text.Replace("&", "") == "Save")) ok = (Button)k;
+                Find(k, ref name, ref ok);
+            }
+        }
+
+        public static string NewDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zendezo-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+}
