@@ -21,6 +21,7 @@ namespace Tests.ZendeZo
         /// <summary>Answers a modal form; returns true when it handled it.</summary>
         public static Func<Form, bool> OnDialog;
         public static DialogResult MessageAnswer = DialogResult.No;
+        public static string LastDialog = "";
         public static readonly string DataDir = Path.GetDirectoryName(typeof(StartForm).Assembly.Location);
 
         static readonly object startLock = new object();
@@ -76,7 +77,7 @@ namespace Tests.ZendeZo
                     f.DialogResult = MessageAnswer;
                     f.Close();
                 }
-                else if (OnDialog == null || !OnDialog(f))
+                else if ((LastDialog += f.GetType().FullName + ";") != null && (OnDialog == null || !OnDialog(f)))
                 {
                     f.DialogResult = DialogResult.Cancel;
                     f.Close();
@@ -158,10 +159,10 @@ namespace Tests.ZendeZo
         /// </summary>
         public static bool AnswerFileDialog(Form f, string path)
         {
-            if (!f.GetType().FullName.Contains("FileDialog")) return false;
             ComboBox name = null;
             Button ok = null;
             Find(f, ref name, ref ok);
+            if (name == null || ok == null) return false;
             name.Text = path;
             ok.PerformClick();
             return true;

@@ -467,7 +467,7 @@ namespace ConfigDataLoader
             // The file is renamed to "DuplineConfig.dup"
 
             System.String myString = FileName;
-            System.String[] myStrings = myString.Split('\\');
+            System.String[] myStrings = myString.Split('\\', '/');   // either separator, so a Mono path works too
 
             if (myStrings.Length > 1)
             {
