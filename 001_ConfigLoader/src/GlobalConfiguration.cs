@@ -403,7 +403,7 @@ public int GetDataLinkSynch(int BusNumber)
                 }
                 else
                 {
-                    String[] s = m_SCC_file.Split('\\');
+                    String[] s = m_SCC_file.Split('\\', '/');   // either separator, so a Mono path works too
                     if (s.Length > 1)
                     {
                         String temp = s[s.Length - 1];

@@ -21,7 +21,6 @@ namespace Tests.ZendeZo
         /// <summary>Answers a modal form; returns true when it handled it.</summary>
         public static Func<Form, bool> OnDialog;
         public static DialogResult MessageAnswer = DialogResult.No;
-        public static string LastDialog = "";
         public static readonly string DataDir = Path.GetDirectoryName(typeof(StartForm).Assembly.Location);
 
         static readonly object startLock = new object();
@@ -77,7 +76,7 @@ namespace Tests.ZendeZo
                     f.DialogResult = MessageAnswer;
                     f.Close();
                 }
-                else if ((LastDialog += f.GetType().FullName + ";") != null && (OnDialog == null || !OnDialog(f)))
+                else if (OnDialog == null || !OnDialog(f))
                 {
                     f.DialogResult = DialogResult.Cancel;
                     f.Close();

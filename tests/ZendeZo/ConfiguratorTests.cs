@@ -21,6 +21,13 @@ namespace Tests.ZendeZo
             Menu(form, "New_Projet");
         }
 
+        /// <summary>Changes the project file by hand, in front of its lock line.</summary>
+        static void Edit(string scc)
+        {
+            string text = File.ReadAllText(scc);
+            File.WriteAllText(scc, text.Replace("[END SIGNALS]", "[END SIGNALS]\r\n; edited by hand"), System.Text.Encoding.Unicode);
+        }
+
         static string SaveAs(StartForm form, string dir)
         {
             string scc = Path.Combine(dir, "House.scc");
@@ -65,7 +72,7 @@ namespace Tests.ZendeZo
                 string dir = NewDir();
                 NewProject(form);
                 string scc = SaveAs(form, dir);
-                Assert.True(File.Exists(scc), string.Join("|", Messages) + " SCC=" + Global.SCC_file + " files=" + string.Join(",", Directory.GetFiles(dir)) + " dlg=" + LastDialog);
+                Assert.True(File.Exists(scc));
                 Assert.True(File.Exists(Path.Combine(dir, "DuplineConfig.dup")));
                 Assert.Equal(scc, Global.SCC_file);
 
@@ -92,7 +99,7 @@ namespace Tests.ZendeZo
                 Menu(form, "Open_Project");
                 Assert.Equal(scc, Global.SCC_file);
 
-                File.AppendAllText(scc, "[EDITED]\r\n");
+                Edit(scc);
                 Messages.Clear();
                 Menu(form, "Open_Project");
                 Pump(300);
@@ -141,6 +148,49 @@ namespace Tests.ZendeZo
                 Assert.Contains("ShowGraphicsModuleAndSignal=" + !before, File.ReadAllText(file));
             }
             finally { Close(form); File.Delete(file); }
+        }
+
+        /// <summary>
+        /// Starts the configurator as its own process (own HOME for its user settings, discovery
+        /// at this machine) in a fresh working folder, lets it run a few seconds and ends it.
+        /// </summary>
+        static string RunProgram(string home, params string[] args)
+        {
+            string exe = Path.Combine(DataDir, "ZendeZo.exe");
+            string hash = BitConverter.ToString(System.Security.Cryptography.SHA1.Create()
+                .ComputeHash(System.Text.Encoding.UTF8.GetBytes("file://" + exe))).Replace("-", "").ToLower();
+            string cfg = Path.Combine(home, ".local/share/ZendeZo/ZendeZo.exe_Url_" + hash);
+            Directory.CreateDirectory(cfg);
+            if (!File.Exists(Path.Combine(cfg, "user.config")))
+                File.WriteAllText(Path.Combine(cfg, "user.config"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><configSections><sectionGroup name=\"userSettings\" type=\"System.Configuration.UserSettingsGroup, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\"><section name=\"ZendeZo.Properties.Settings\" type=\"System.Configuration.ClientSettingsSection, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" requirePermission=\"false\" /></sectionGroup></configSections><userSettings><ZendeZo.Properties.Settings><setting name=\"s_DiscoveryAddress\" serializeAs=\"String\"><value>127.0.0.1</value></setting></ZendeZo.Properties.Settings></userSettings></configuration>");
+            var psi = new System.Diagnostics.ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))
+            { UseShellExecute = false, WorkingDirectory = home };
+            psi.EnvironmentVariables["HOME"] = home;
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            using (var p = System.Diagnostics.Process.Start(psi))
+            {
+                if (!p.WaitForExit(8000)) { p.Kill(); p.WaitForExit(); }
+            }
+            return File.ReadAllText(Path.Combine(cfg, "user.config"));
+        }
+
+        [Fact]
+        public void CommandLineOpensTheNamedProjectAndLocalUsesTheFixedFolder()
+        {
+            string scc;
+            StartForm form = Open();
+            try { NewProject(form); scc = SaveAs(form, NewDir()); }
+            finally { Close(form); }
+            Edit(scc);
+
+            // DEBUG is a flag, not part of the name: the edited file itself is read (and refused).
+            string home = NewDir();
+            RunProgram(home, "DEBUG", scc);
+            Assert.Contains("File Hash key error\t" + scc, File.ReadAllText(Path.Combine(home, "ConfigError.log")));
+
+            string settings = RunProgram(NewDir(), "LOCAL");
+            Assert.Contains(@"C:\C_Job\SmartHouseFiles", settings);
         }
 
         [Fact]
