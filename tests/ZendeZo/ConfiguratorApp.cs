@@ -34,6 +34,9 @@ namespace Tests.ZendeZo
             string reg = Path.Combine(Path.GetTempPath(), "zendezo-registry");
             Directory.CreateDirectory(Path.Combine(reg, "LocalMachine/software/microsoft/net framework setup/ndp/v3.5"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", reg);
+            // The settings of this test run are kept in a folder of their own (Mono keeps user
+            // settings under XDG_DATA_HOME), apart from other runs.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", NewDir());
             // Discovery goes to this machine only, and the data folders are the test output's.
             Program.useLocalFolder = true;
             Program.m_AltDataFolder = DataDir;
@@ -110,28 +113,35 @@ namespace Tests.ZendeZo
             while (DateTime.Now < end) { Ui(() => Application.DoEvents()); Thread.Sleep(20); }
         }
 
-        /// <summary>Opens the main window as the program does and waits until it is shown.</summary>
+        static StartForm shared;
+
+        /// <summary>
+        /// Opens the main window as the program does and waits until it is shown. The window is
+        /// opened once and kept for all tests, as the program keeps it for its whole run (its
+        /// controls stay subscribed to the program's static events).
+        /// </summary>
         public static StartForm Open()
         {
             Messages.Clear();
             OnDialog = null;
             MessageAnswer = DialogResult.No;
-            StartForm form = Ui(() => { var s = new StartForm(); s.Show(); return s; });
-            Pump(1500);
-            return form;
+            if (shared == null)
+            {
+                shared = Ui(() => { var s = new StartForm(); s.Show(); return s; });
+                Pump(1500);
+            }
+            return shared;
         }
 
-        /// <summary>Stops the communication worker and drops the window without the exit dialog.</summary>
+        /// <summary>Ends a test: the window stays open, without unsaved changes.</summary>
         public static void Close(StartForm form)
         {
-            Ui(() =>
-            {
-                form.CommWorker.CancelAsync();
-                StartForm.myCommands.IssueCommand(global::ZendeZo.Communication.ComandList.Stop, "", false);
-                form.Hide();
-                form.Dispose();
-            });
-            Pump(300);
+            OnDialog = null;
+            MessageAnswer = DialogResult.No;
+            Call(form, "MarkFileChanged", false);
+            // The window keeps its own language texts; the shared language instance is dropped so
+            // that other tests read their own language file (GetInstance reads only on creation).
+            typeof(LanguageDataLoader.LanguageLoader).GetField("LoadedLanguage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         /// <summary>Calls a private method of the form on the UI thread.</summary>

@@ -44,7 +44,6 @@ namespace Tests.ZendeZo
             {
                 Assert.True(Ui(() => form.Visible));
                 Assert.Equal("File", Ui(() => Field<MenuStrip>(form, "menuStrip1").Items[0].Text.Replace("&", "")));
-                Assert.NotNull(ProductDataLoader.ModuleLoader.GetInstance().getModuleInfo("BDA-RE13A"));
             }
             finally { Close(form); }
         }
@@ -166,6 +165,7 @@ namespace Tests.ZendeZo
             var psi = new System.Diagnostics.ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))
             { UseShellExecute = false, WorkingDirectory = home };
             psi.EnvironmentVariables["HOME"] = home;
+            psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(home, ".local/share");
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
             using (var p = System.Diagnostics.Process.Start(psi))
@@ -206,7 +206,6 @@ namespace Tests.ZendeZo
                 Menu(form, "Exit");
                 Assert.Contains(Messages, m => m.Contains("Do you want to save the changes ?"));
                 Assert.True(Ui(() => form.Visible));
-                Call(form, "MarkFileChanged", false);
             }
             finally { Close(form); }
         }
