@@ -31,9 +31,6 @@ namespace Tests.ZendeZo.Touch
         /// <summary>A saved project "House" with a light function "Lamp" and no touch panel.</summary>
         public TouchEditorTests()
         {
-            // One main window follows the module events, as in the program: windows of earlier
-            // tests are closed but still subscribed.
-            typeof(ModuleConfig).GetField("ModuleChanged", Any).SetValue(ModuleConfig.GetInstance(), null);
             main = Open();
             dir = NewDir();
             ModuleLoader.GetInstance().ReloadDatabase("eng", Win(Path.Combine(DataDir, "ConfigTool", "Product_DB")));
