@@ -467,7 +467,7 @@ namespace ConfigDataLoader
             // The file is renamed to "DuplineConfig.dup"
 
             System.String myString = FileName;
-            System.String[] myStrings = myString.Split('\\');
+            System.String[] myStrings = myString.Split('\\', '/');   // either separator, so a Mono path works too
 
             if (myStrings.Length > 1)
             {
@@ -783,7 +783,7 @@ namespace ConfigDataLoader
 
                     strArrayLines = null;
                     str = null;
-                    string TouchRoot = FileName.Substring(0, FileName.LastIndexOf('\\'));
+                    string TouchRoot = FileName.Substring(0, FileName.LastIndexOfAny(new char[] { '\\', '/' }));   // either separator, so a Mono path works too
                     IsFunctionsOrTouchUsingOtherFunctions(TouchRoot);       //NB Need the Touch loaded first
 
                     SetDLS();
