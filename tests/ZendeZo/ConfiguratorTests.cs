@@ -194,6 +194,26 @@ namespace Tests.ZendeZo
         }
 
         [Fact]
+        public void ProjectSettingsDialogStoresItsValuesInTheProject()
+        {
+            StartForm form = Open();
+            try
+            {
+                NewProject(form);
+                OnDialog = f =>
+                {
+                    if (!(f is System_Setup)) return false;
+                    Field<TextBox>(f, "T_ProjectDescription").Text = "Test house";
+                    Field<Button>(f, "button_Ok").PerformClick();
+                    return true;
+                };
+                Menu(form, "Edit_ProjectSetting");
+                Assert.Equal("Test house", Global.Description);
+            }
+            finally { Close(form); }
+        }
+
+        [Fact]
         public void ExitAsksToSaveAChangedProject()
         {
             StartForm form = Open();
