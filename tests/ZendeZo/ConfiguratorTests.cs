@@ -194,21 +194,40 @@ namespace Tests.ZendeZo
         }
 
         [Fact]
-        public void ProjectSettingsDialogStoresItsValuesInTheProject()
+        public void ProjectSettingsDialogStoresItsValuesAndWritesTheIPSettingsFile()
         {
             StartForm form = Open();
             try
             {
+                string dir = NewDir();
                 NewProject(form);
+                bool filled = false;
                 OnDialog = f =>
                 {
+                    var owner = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    FolderBrowserDialog folder = owner == null ? null : owner.GetValue(f) as FolderBrowserDialog;
+                    if (folder != null) { folder.SelectedPath = dir; Field<Button>(folder, "okButton").PerformClick(); return true; }
                     if (!(f is System_Setup)) return false;
+                    if (filled) return true;
+                    filled = true;
                     Field<TextBox>(f, "T_ProjectDescription").Text = "Test house";
-                    Field<Button>(f, "button_Ok").PerformClick();
+                    Field<CheckBox>(f, "EnableDHCPcheckBox").Checked = false;
+                    string[] ip = { "10", "0", "0", "5" };
+                    for (int i = 0; i < 4; i++) Field<TextBox>(f, "IPTextBox" + (i + 1)).Text = ip[i];
+                    // The file button opens a folder dialog: pressed after this answer returns.
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        f.GetType().GetMethod("BrnCreateContrConfigFile_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(f, new object[] { f, EventArgs.Empty });
+                        Field<Button>(f, "button_Ok").PerformClick();
+                    }));
                     return true;
                 };
                 Menu(form, "Edit_ProjectSetting");
                 Assert.Equal("Test house", Global.Description);
+                string[] lines = File.ReadAllLines(Path.Combine(dir, "IPSettings.txt"));
+                Assert.Equal("disableDHCP", lines[0]);
+                Assert.Equal("10.0.0.5", lines[1]);
             }
             finally { Close(form); }
         }
