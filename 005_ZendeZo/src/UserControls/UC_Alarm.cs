@@ -197,10 +197,13 @@ namespace ZendeZo.UserControls
             this.myFunctions.SetFxHoldData(this.ThisFunctionId, holds);
         }
 
+        /// <summary>
+        /// Smoke and water alarms have help topics of their own, named after their type.
+        /// </summary>
         private void button_help_Click(object sender, EventArgs e)
         {
             if (helprequired != null)
-                helprequired(cThisFormName);
+                helprequired(IsIntruder || this.FxToEdit == null ? cThisFormName : this.Fx.FxType.ToString());
         }
 
         #region list and name events

@@ -18,7 +18,7 @@ namespace ZendeZo.UserControls
         public delegate void HelpReguest(string HelpWhat);
         public event HelpReguest helprequired;
 
-        private const string cThisFormName = "Fx_Rollerblind";
+        private const string cThisFormName = "Fx_RollerBlind";
 
         private Fx_Rollerblind FxToEdit;
 
@@ -162,7 +162,7 @@ namespace ZendeZo.UserControls
         private void button_help_Click(object sender, EventArgs e)
         {
             if (helprequired != null)
-                helprequired(cThisFormName);
+                helprequired(this.Fx.FxType == FunctionTypes.Fx_Window ? "Fx_Window" : cThisFormName);
         }
 
         #region list, name and value events
