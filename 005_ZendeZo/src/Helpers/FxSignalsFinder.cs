@@ -231,7 +231,7 @@ namespace ZendeZo.Helpers
                     AddToPossibleSignalsWithoutDuplicate(possibleSig, _signals.Search_DuplineSignals(FindDupSignal.Debounce_Filter_NotSet_Number_NumberAcc_timer));
                     break;
 
-                case FindDupSignal.FxRealTime:                                 //Clock signals: the watch functions
+                case FindDupSignal.FxRealTime:                                 //Watch functions (light editors)
                     possibleSig = _functions.GetFunctionsByType(FunctionTypes.Fx_Watch);
                     break;
 

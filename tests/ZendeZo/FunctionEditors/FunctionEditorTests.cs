@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,8 +17,8 @@ namespace Tests.FunctionEditors
     /// The alarm, temperature regulator, energy meter and roller blind editors: a function is
     /// created, its signals and settings are set, the project is saved and loaded back the way
     /// the configurator does it, and the editor and the function report show the same settings.
-    /// Signals are put in the function as the signal dialog puts them; settings go through the
-    /// editor's own boxes.
+    /// One signal of each function is picked in the signal dialog, the others are put in the
+    /// function as the dialog puts them; settings go through the editor's own boxes.
     /// </summary>
     public class FunctionEditorTests : IDisposable
     {
@@ -36,12 +37,14 @@ namespace Tests.FunctionEditors
             Directory.CreateDirectory(dir);
             File.WriteAllLines(Path.Combine(dir, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
-                "[Module];GTU8;1;Input;;;Wall;1;Push button;8 inputs",
-                "[Module];GAO4;7;Output;;;DIN;1;Relay;4 outputs" });
+                "[Module];BACC-KEYPAD-DC;1;Input;;;Wall;1;Keypad;Keypad;0.3",
+                "[Module];BSI-TEMANA;4;Input;;;Wall;1;Temp;Temperature sensor;0.3",
+                "[Module];BDA-RE13A;8;Output;;;DIN;1;Relay;Relay output;0.5" });
             File.WriteAllLines(Path.Combine(dir, "ModuleSignals.csv"), new[] {
                 "; signals", "",
-                "[S];GTU8;1;1;DI;Push;btn;0;1;;1;;Button 1;",
-                "[S];GAO4;1;0;DO;Relay;lamp;0;1;;1;;Relay 1;" });
+                "[S];BACC-KEYPAD-DC;1;1;Digital;SW;;0;1;;1;;Key 1;",
+                "[S];BSI-TEMANA;1;1;AnaLink;TEMP;;-40;80;C;1;;Temperature;",
+                "[S];BDA-RE13A;1;0;Digital;SW;;0;1;;1;;Relay;" });
             ModuleLoader.GetInstance().ReloadDatabase("eng", Win(dir));
 
             GlobalConfiguration global = GlobalConfiguration.GetInstance();
@@ -53,12 +56,10 @@ namespace Tests.FunctionEditors
 
             ModuleConfig modules = ModuleConfig.GetInstance();
             modules.Add_Place_ToConfig(Place());
-            int inputs = modules.Add_Module(Place(), "GTU8");
-            int outputs = modules.Add_Module(Place(), "GAO4");
-            button = AddSignal(inputs, "GTU8", 0, 1, "Hall button");
-            sensor = AddSignal(inputs, "GTU8", 0, 2, "Hall sensor");
-            lamp = AddSignal(outputs, "GAO4", 1, 0, "Hall lamp");
-            motor = AddSignal(outputs, "GAO4", 1, 1, "Blind motor");
+            button = AddSignal(modules.Add_Module(Place(), "BACC-KEYPAD-DC"), "BACC-KEYPAD-DC", 0, 1, "Hall button");
+            sensor = AddSignal(modules.Add_Module(Place(), "BSI-TEMANA"), "BSI-TEMANA", 0, 2, "Hall sensor");
+            lamp = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 0, "Hall lamp");
+            motor = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 1, "Blind motor");
         }
 
         static ModuleLocation Place() { return new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }; }
@@ -96,6 +97,35 @@ namespace Tests.FunctionEditors
 
         static decimal Value(Control editor, string name) { return Box<NumericUpDown>(editor, name).Value; }
 
+        /// <summary>
+        /// Shows the editor in a window and picks the first signal the dialog offers for a list,
+        /// as a user clicking the list, choosing "Add signal", ticking the row and pressing Ok.
+        /// </summary>
+        static void AddThroughDialog(Control editor, string list)
+        {
+            Form host = new Form();
+            host.Controls.Add(editor);
+            host.Show();
+            ListBox box = Box<ListBox>(editor, list);
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+            Timer pick = new Timer { Interval = 300 };
+            pick.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "PopUp_FxSignalEntry" && f.Visible);
+                if (dialog == null)
+                    return;
+                pick.Stop();
+                DataGridView grid = dialog.Controls.Find("dtgSignals", true).Cast<DataGridView>().Single();
+                ((DataRowView)grid.Rows[0].DataBoundItem).Row["IsSelected"] = true;
+                dialog.Controls.Find("button_ok", true).Cast<Button>().Single().PerformClick();
+            };
+            pick.Start();
+            box.ContextMenuStrip.Items["m_AddSignal"].PerformClick();
+            pick.Stop();
+            host.Controls.Remove(editor);
+            host.Close();
+        }
+
         static string[] Items(Control editor, string name) { return Box<ListBox>(editor, name).Items.Cast<object>().Select(o => o.ToString()).ToArray(); }
 
         /// <summary>Saves the project to .scc and .dup, empties the configuration and loads the .scc back.</summary>
@@ -120,8 +150,8 @@ namespace Tests.FunctionEditors
             ModuleLocation at = AddFunction(FunctionTypes.Fx_Alarm, "House alarm");
             UC_Alarm editor = new UC_Alarm();
             editor.FxToShow(at);
+            AddThroughDialog(editor, "list_AlarmInputs");
             Fx_Alarm alarm = (Fx_Alarm)Function(at);
-            alarm.AlarmInputs.Add(button);
             alarm.ZoneStartInput = sensor;
             alarm.SirenOutput = lamp;
             editor.FxToShow(at);
@@ -135,12 +165,12 @@ namespace Tests.FunctionEditors
             UC_Alarm reloaded = new UC_Alarm();
             reloaded.FxToShow(at);
             Assert.Equal(new decimal[] { 30, 180, 3, 500 }, new[] { "num_ArmTime", "num_SirenTime", "num_FilterZone", "num_FlashInterval" }.Select(n => Value(reloaded, n)));
-            Assert.Equal(new[] { "Hall button" }, Items(reloaded, "list_AlarmInputs"));
+            Assert.Equal(new[] { "t0  Hall button" }, Items(reloaded, "list_AlarmInputs"));   // intruder inputs carry a disarm time
             Assert.Equal(new[] { "Hall sensor" }, Items(reloaded, "list_ZoneStart"));
             Assert.Equal(new[] { "Hall lamp" }, Items(reloaded, "list_Siren"));
             string html = Report(reloaded.GetHtmlConfig, at);
             Assert.Contains("<td>Arming time</td><td>30  sec.</td>", html);
-            Assert.Contains("<td>Alarm inputs</td><td>Hall button Disarm time 0 PIR pulses 0</td>", html);
+            Assert.Contains("<td>Alarm inputs</td><td>t0  Hall button Disarm time 0 PIR pulses 0</td>", html);
             Assert.Contains("<td>Hall sensor</td>", html);
             Assert.Contains("<td>Siren output</td><td>Hall lamp</td>", html);
         }
@@ -151,8 +181,8 @@ namespace Tests.FunctionEditors
             ModuleLocation at = AddFunction(FunctionTypes.Fx_TempReg, "Hall heating");
             UC_TempReg editor = new UC_TempReg();
             editor.FxToShow(at);
+            AddThroughDialog(editor, "list_TempSource");
             Fx_TempControl reg = (Fx_TempControl)Function(at);
-            reg.TemperaturSource = sensor;
             reg.HeatOutputs.Add(lamp);
             editor.FxToShow(at);
             Set(editor, "num_HeatSetpoint", 21.5m);
@@ -185,8 +215,7 @@ namespace Tests.FunctionEditors
             ModuleLocation at = AddFunction(FunctionTypes.Fx_Energy, "Main meter");
             UC_EnergyMeter editor = new UC_EnergyMeter();
             editor.FxToShow(at);
-            ((Fx_Energy)Function(at)).Em24DataChannel = sensor;
-            editor.FxToShow(at);
+            AddThroughDialog(editor, "list_DataChannel");
             Assert.Equal(6, Items(editor, "list_LogSignals").Length);
 
             SaveAndLoadBack();
@@ -206,8 +235,8 @@ namespace Tests.FunctionEditors
             ModuleLocation at = AddFunction(FunctionTypes.Fx_Rollerblind, "Hall blind");
             UC_RollerBlind editor = new UC_RollerBlind();
             editor.FxToShow(at);
+            AddThroughDialog(editor, "list_RollUp");
             Fx_Rollerblind blind = (Fx_Rollerblind)Function(at);
-            blind.RollUpInputs.Add(button);
             blind.MotorUpOutput = motor;
             blind.LuxSensor = sensor;
             editor.FxToShow(at);
