@@ -105,6 +105,16 @@ namespace ZendeZo.Helpers
                         
                     break;
 
+                case FindDupSignal.FxToStartRecord:                         //Playback start: bus inputs and functions
+                    invertAllowed = true;
+                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.All);
+                    possibleSig.InsertRange(0, _signals.Search_DuplineSignals(FindDupSignal.All_in));
+                    break;
+
+                case FindDupSignal.FxToRecord:                              //Recorded: light, toggle, monostable, dimmer, roller blind functions
+                    possibleSig = _functions.GetFunctionsByType(FunctionTypes.Fx_ToRecord);
+                    break;
+
                 case FindDupSignal.ChooseTimerTargets:                      //Drop down all views
                     possibleSig = _functions.GetFunctionsByType(FunctionTypes.ChangeView);
                     break;

@@ -267,7 +267,7 @@ namespace ZendeZo.UserControls
                     }
                     // Only when AddListItem reports a change is the list written back and
                     // FxDataChanged raised; with no change nothing is stored.
-                    if (this.utils.AddListItem(ref this.list_RecordStart, ref RecordStartSignals, FilterSignals, this.Cap, ConfigLoader.FindDupSignal.ci_IsRecStartSigAccept_ID,ci_ThisFxId))
+                    if (this.utils.AddListItem(ref this.list_RecordStart, ref RecordStartSignals, FilterSignals, this.Cap, ConfigLoader.FindDupSignal.FxToStartRecord,ci_ThisFxId))
                     {
                         this.myRecordPlayBack.RecordStart = RecordStartSignals;
                         myFunctions.RaiseEventFxDataChanged(ci_ThisFxId);
@@ -284,7 +284,7 @@ namespace ZendeZo.UserControls
                         StartForm.SignalTocheck.Add(Sig);
                         StartForm.SignalTocheckCancelAdded.Add(Sig);
                     }
-                    if (this.utils.AddListItem(ref this.list_SignalToRecord, ref SignalToRecord, FilterSignals, this.Cap, ConfigLoader.FindDupSignal.ci_IsSignalToRecord_ID, ci_ThisFxId))
+                    if (this.utils.AddListItem(ref this.list_SignalToRecord, ref SignalToRecord, FilterSignals, this.Cap, ConfigLoader.FindDupSignal.FxToRecord, ci_ThisFxId))
                     {
                         this.myRecordPlayBack.SignalToRecord = SignalToRecord;
                         myFunctions.RaiseEventFxDataChanged(ci_ThisFxId);
@@ -314,14 +314,14 @@ namespace ZendeZo.UserControls
             {
                 this.Cap[1] = this.s_StartPlay;
                 List<ConfigLoader.Fx_Signal> Rec_StartSignals = this.myRecordPlayBack.RecordStart;
-                this.utils.EditSignal(ref this.list_RecordStart, ref Rec_StartSignals, this.Cap, ConfigLoader.FindDupSignal.ci_IsRecStartSigAccept_ID, ci_ThisFxId);
+                this.utils.EditSignal(ref this.list_RecordStart, ref Rec_StartSignals, this.Cap, ConfigLoader.FindDupSignal.FxToStartRecord, ci_ThisFxId);
                 this.myRecordPlayBack.RecordStart = Rec_StartSignals;
             }
             if (this.Action == State.SignalToRecord)
             {
                 this.Cap[1] = this.s_Record;
                 List<ConfigLoader.Fx_Signal> SignalToRecord = this.myRecordPlayBack.SignalToRecord;
-                this.utils.EditSignal(ref this.list_SignalToRecord, ref SignalToRecord, this.Cap, ConfigLoader.FindDupSignal.ci_IsSignalToRecord_ID, ci_ThisFxId);
+                this.utils.EditSignal(ref this.list_SignalToRecord, ref SignalToRecord, this.Cap, ConfigLoader.FindDupSignal.FxToRecord, ci_ThisFxId);
                 this.myRecordPlayBack.SignalToRecord = SignalToRecord;
             }
         }

@@ -105,9 +105,17 @@ namespace Tests.ZendeZoForms
         public static void WhenShown<T>(Func<T, bool> which, Action<T> answer) where T : Form
         {
             Timer t = new Timer { Interval = 50 };
+            DateTime give_up = DateTime.Now.AddSeconds(20);
             t.Tick += (s, e) =>
             {
                 T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && which(x));
+                if (f == null && DateTime.Now > give_up)
+                {
+                    // The expected window never came: close what the code opened instead, so the
+                    // test fails on its asserts rather than hanging.
+                    t.Stop();
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray()) open.Close();
+                }
                 if (f == null) return;
                 t.Stop();
                 t.Dispose();
