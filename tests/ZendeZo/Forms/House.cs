@@ -57,6 +57,9 @@ namespace Tests.ZendeZoForms
             Fx_Toggle toggle = (Fx_Toggle)FunctionConfig.GetInstance().GetFunctionData(ToggleId).FunctionObject;
             toggle.Inputs.Add(Button);
             toggle.Outputs.Add(Lamp);
+            // As the toggle editor does when it takes a signal.
+            Button.SetSignalUsed(Button, true, ToggleId);
+            Lamp.SetSignalUsed(Lamp, true, ToggleId);
         }
 
         Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
