@@ -1,78 +1,66 @@
-using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using ZendeZo;
+using ZendeZo.Communication;
+using static Tests.ZendeZo.ConfiguratorApp;
 
 namespace Tests.ZendeZoForms
 {
     public class ComSelectTests
     {
-        static string Status(string label)
-        {
-            return ((ToolStripItem)typeof(StartForm).GetField(label, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Configurator.Form)).Text;
-        }
-
         /// <summary>
-        /// Two controllers on this machine answer the running configurator's search; it asks which
-        /// one to use, and the one chosen (the second by address) becomes the worker's target,
-        /// named in the status bar.
+        /// The controllers that answered the search (as the worker records them) are offered; the
+        /// one chosen, the second by address, is queued to the worker as its target by index and
+        /// named for the status bar. A single answer is taken without asking.
         /// </summary>
         [Fact]
         public void TheChosenControllerBecomesTheTarget()
         {
-            StartForm main = Configurator.Form;
-            bool answering = true;
-            int kitchenPort = 0;
-            Thread controllers = new Thread(() =>
+            List<int[]> queued = new List<int[]>();
+            ComCommandCenter.commandDelegate record = (s, c) => queued.Add(new[] { c.CommandNumber, c.Target });
+            StartForm.myCommands.Comm_Command_Irq += record;
+            try
             {
-                using (UdpClient hall = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0)))
-                using (UdpClient kitchen = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.3"), 0)))
+                string[] offered = null;
+                House.Answer<ComSelect>(dlg =>
                 {
-                    kitchenPort = ((IPEndPoint)kitchen.Client.LocalEndPoint).Port;
-                    IPEndPoint tool = new IPEndPoint(IPAddress.Loopback, 48006);
-                    byte[] a = Encoding.ASCII.GetBytes("ZendeZo:Hall:00-11-22-33-44-55:3.02.04:DHCP");
-                    byte[] b = Encoding.ASCII.GetBytes("ZendeZo:Kitchen:00-11-22-33-44-66:3.02.04:DHCP");
-                    while (answering)
-                    {
-                        hall.Send(a, a.Length, tool);
-                        kitchen.Send(b, b.Length, tool);
-                        // One answer per search, as a controller gives; the worker ends its search
-                        // after a quiet half second.
-                        Thread.Sleep(3000);
-                    }
-                }
-            });
-            controllers.IsBackground = true;
-            controllers.Start();
+                    ListView list = House.Find<ListView>(dlg, "list_Controllers");
+                    offered = list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text + " " + i.SubItems[2].Text + " " + i.SubItems[3].Text).ToArray();
+                    list.Items[1].Selected = true;
+                    House.Find<Button>(dlg, "btn_Connect").PerformClick();
+                });
+                DialogResult chosen = Ui(() =>
+                {
+                    StartForm.myCommands.ClearUdpList();
+                    StartForm.myCommands.AddNewUdp("Kitchen", "00-11-22-33-44-66", "3.02.04", "DHCP", new IPEndPoint(IPAddress.Parse("127.0.0.3"), 48006));
+                    StartForm.myCommands.AddNewUdp("Hall", "00-11-22-33-44-55", "3.02.04", "DHCP", new IPEndPoint(IPAddress.Parse("127.0.0.2"), 48006));
+                    return ComSelect.showme("Select one of the controllers on the list.", "Connect", "Cancel", "Refresh", "Controllers", "IP Address", "Name");
+                });
+                Assert.Equal(DialogResult.OK, chosen);
+                Assert.Equal(new[] { "127.0.0.2 Hall 00:11:22:33:44:55 3.02.04", "127.0.0.3 Kitchen 00:11:22:33:44:66 3.02.04" }, offered);
+                Assert.Equal(new[] { (int)ComandList.Select_Target, 1 }, Assert.Single(queued));
+                Assert.Equal("Kitchen", ComSelect.controllerName);
 
-            string[] offered = null;
-            bool chosen = false;
-            House.WhenShown<Form>(f => f.GetType().Name == "ComSelect", dlg =>
-            {
-                ListView list = House.Find<ListView>(dlg, "list_Controllers");
-                offered = list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text + " " + i.SubItems[2].Text).ToArray();
-                list.Items[1].Selected = true;
-                House.Find<Button>(dlg, "btn_Connect").PerformClick();
-                answering = false;
-                chosen = true;
-            });
-            DateTime until = DateTime.Now.AddSeconds(30);
-            while (!(chosen && Status("TS_IpPort").Contains("127.0.0.3")) && DateTime.Now < until)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
+                queued.Clear();
+                OnDialog = f => false;
+                chosen = Ui(() =>
+                {
+                    StartForm.myCommands.ClearUdpList();
+                    StartForm.myCommands.AddNewUdp("Hall", "00-11-22-33-44-55", "3.02.04", "DHCP", new IPEndPoint(IPAddress.Parse("127.0.0.2"), 48006));
+                    return ComSelect.showme("", "", "", "", "", "", "");
+                });
+                Assert.Equal(DialogResult.OK, chosen);
+                Assert.Equal(new[] { (int)ComandList.Select_Target, 0 }, Assert.Single(queued));
+                Assert.Equal("Hall", ComSelect.controllerName);
             }
-            answering = false;
-
-            Assert.Equal(new[] { "127.0.0.2 Hall 00:11:22:33:44:55", "127.0.0.3 Kitchen 00:11:22:33:44:66" }, offered);
-            Assert.Equal("Ip: 127.0.0.3:" + kitchenPort, Status("TS_IpPort"));
-            Assert.Equal("Kitchen", Status("ControllerNameText"));
+            finally
+            {
+                StartForm.myCommands.Comm_Command_Irq -= record;
+                Ui(() => StartForm.myCommands.ClearUdpList());
+            }
         }
     }
 }

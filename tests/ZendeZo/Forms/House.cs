@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +9,7 @@ using ConfigLoader;
 using LanguageDataLoader;
 using ProductDataLoader;
 using Xunit;
+using Tests.ZendeZo;
 
 namespace Tests.ZendeZoForms
 {
@@ -16,11 +18,9 @@ namespace Tests.ZendeZoForms
     /// with a keypad and a relay module, one signal each, and a toggle), and helpers to answer
     /// the modal dialogs the configurator opens.
     /// </summary>
-    public class House : IDisposable
+    public class House
     {
         static readonly FieldInfo language = typeof(LanguageLoader).GetField("LoadedLanguage", BindingFlags.Static | BindingFlags.NonPublic);
-        readonly object languageBefore = language.GetValue(null);
-        public void Dispose() { language.SetValue(null, languageBefore); }
 
         public string Dir, Scc;
         public int ButtonModule, LampModule, ToggleId;
@@ -33,6 +33,19 @@ namespace Tests.ZendeZoForms
 
         public House()
         {
+            ConfiguratorApp.OnDialog = null;
+            ConfiguratorApp.Ui(Build);
+        }
+
+        void Build()
+        {
+            // The configurator reads its language file at the start; 001 may have made the
+            // language singleton without a file before.
+            if (LanguageLoader.GetInstance().NoLanguagesFound() == 0)
+            {
+                language.SetValue(null, null);
+                LanguageLoader.GetInstance(Win(Path.Combine(ConfigTool, "Language", "Languages.csv")));
+            }
             Dir = Path.Combine(Path.GetTempPath(), "dupline-005-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
             ModuleLoader.GetInstance().ReloadDatabase("eng", Win(Path.Combine(ConfigTool, "Product_DB")));
@@ -88,6 +101,11 @@ namespace Tests.ZendeZoForms
         /// <summary>Saves the project as the configurator does and loads it back.</summary>
         public void SaveAndLoad()
         {
+            ConfiguratorApp.Ui(SaveAndLoadNow);
+        }
+
+        void SaveAndLoadNow()
+        {
             MainConfig config = MainConfig.GetConfiguration();
             Assert.True(config.CreateDUPfile(Scc));
             Assert.True(config.CreateSCCfile(Scc));
@@ -97,43 +115,27 @@ namespace Tests.ZendeZoForms
         }
 
         /// <summary>
-        /// Runs answer on the first shown form of type T, from a timer of the modal loop that the
-        /// code under test opens next.
+        /// Answers the configurator's next modal dialog of type T (the harness answers all
+        /// others, and every message box); answer runs once per dialog.
         /// </summary>
-        public static void WhenShown<T>(Action<T> answer) where T : Form
+        public static void Answer<T>(Action<T> answer) where T : Form
         {
-            WhenShown<T>(f => true, answer);
+            Answer<T>(f => true, answer);
         }
 
-        public static void WhenShown<T>(Func<T, bool> which, Action<T> answer) where T : Form
+        public static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
         {
-            Timer t = new Timer { Interval = 50 };
-            DateTime give_up = DateTime.Now.AddSeconds(20);
-            t.Tick += (s, e) =>
+            HashSet<Form> answered = new HashSet<Form>();
+            ConfiguratorApp.OnDialog = f =>
             {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && which(x));
-                if (f == null && DateTime.Now > give_up)
-                {
-                    // The expected window never came: close what the code opened instead, so the
-                    // test fails on its asserts rather than hanging.
-                    t.Stop();
-                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray()) open.Close();
-                }
-                if (f == null) return;
-                t.Stop();
-                t.Dispose();
-                answer(f);
+                T dialog = f as T;
+                if (dialog == null || !which(dialog)) return false;
+                if (answered.Add(f)) answer(dialog);
+                return true;
             };
-            t.Start();
         }
 
-        /// <summary>A message box the code under test shows; answer closes it.</summary>
-        public static void WhenMessageBox(Action<Form> answer)
-        {
-            WhenShown<Form>(f => f.GetType().Name.Contains("MessageBox"), answer);
-        }
-
-        /// <summary>Shows a page in a window, as StartForm shows its pages.</summary>
+        /// <summary>Shows a page in a window, as StartForm shows its pages (on the UI thread).</summary>
         public static T Shown<T>(T page) where T : Control
         {
             Form window = new Form();

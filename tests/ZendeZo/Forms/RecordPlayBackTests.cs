@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ConfigLoader;
 using Xunit;
 using ZendeZo.UserControls;
+using static Tests.ZendeZo.ConfiguratorApp;
 
 namespace Tests.ZendeZoForms
 {
@@ -29,16 +30,21 @@ namespace Tests.ZendeZoForms
         [Fact]
         public void SimulatedOccupationRecordsItsSettingsInTheProject()
         {
-            Mf_RecordPlayBack page = Shown(new Mf_RecordPlayBack());
+            Mf_RecordPlayBack page = Ui(() => Shown(new Mf_RecordPlayBack()));
             string[] startOffered = null, recordOffered = null;
 
-            Raise(page, "common_List_Click_Enter_Hover", Find<ListBox>(page, "list_RecordStart"));
-            WhenShown<PopUp_FxSignalEntry>(dlg => startOffered = Pick(dlg, "Hall button"));
-            Raise(page, "m_Add_Click", page);
-
-            Raise(page, "common_List_Click_Enter_Hover", Find<ListBox>(page, "list_SignalToRecord"));
-            WhenShown<PopUp_FxSignalEntry>(dlg => recordOffered = Pick(dlg, "Hall toggle"));
-            Raise(page, "m_Add_Click", page);
+            Answer<PopUp_FxSignalEntry>(dlg => startOffered = Pick(dlg, "Hall button"));
+            Ui(() =>
+            {
+                Raise(page, "common_List_Click_Enter_Hover", Find<ListBox>(page, "list_RecordStart"));
+                Raise(page, "m_Add_Click", page);
+            });
+            Answer<PopUp_FxSignalEntry>(dlg => recordOffered = Pick(dlg, "Hall toggle"));
+            Ui(() =>
+            {
+                Raise(page, "common_List_Click_Enter_Hover", Find<ListBox>(page, "list_SignalToRecord"));
+                Raise(page, "m_Add_Click", page);
+            });
 
             Assert.Contains(startOffered, n => n.EndsWith("Hall toggle"));
             Assert.DoesNotContain("Hall lamp", startOffered);
@@ -52,9 +58,12 @@ namespace Tests.ZendeZoForms
             Fx_Signal recorded = Assert.Single(rec.SignalToRecord);
             Assert.Equal(ToggleId, recorded.Fx_ID);
             Assert.Equal(1, recorded.Signal_Origin);
-            Mf_RecordPlayBack reopened = Shown(new Mf_RecordPlayBack());
-            Assert.Single(Find<ListBox>(reopened, "list_RecordStart").Items);
-            Assert.Single(Find<ListBox>(reopened, "list_SignalToRecord").Items);
+            int[] shown = Ui(() =>
+            {
+                Mf_RecordPlayBack reopened = Shown(new Mf_RecordPlayBack());
+                return new[] { Find<ListBox>(reopened, "list_RecordStart").Items.Count, Find<ListBox>(reopened, "list_SignalToRecord").Items.Count };
+            });
+            Assert.Equal(new[] { 1, 1 }, shown);
         }
     }
 }

@@ -1,96 +1,153 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ConfigLoader;
 using Xunit;
 using ZendeZo;
+using static Tests.ZendeZo.ConfiguratorApp;
 
 namespace Tests.ZendeZoForms
 {
     /// <summary>
-    /// The View menu, Available modules, the welcome page and About, clicked in the running
-    /// configurator on a project it opened.
+    /// The View menu, Available modules, the welcome page and About, chosen from the menus of
+    /// the running configurator.
     /// </summary>
     public class ReportsTests : House
     {
+        static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+            {
+                yield return item;
+                foreach (ToolStripMenuItem sub in Items(item.DropDownItems)) yield return sub;
+            }
+        }
+
+        /// <summary>The item of the View menu (or Help menu) with that tag.</summary>
+        static ToolStripMenuItem MenuItem(StartForm form, string tag)
+        {
+            return Items(Field<MenuStrip>(form, "menuStrip1").Items)
+                .First(m => (m.Tag as string) == tag && !m.Name.StartsWith("mPrint"));
+        }
+
         /// <summary>
         /// Clicks the View menu item with that tag; returns the text of the window it opens. (The
         /// data log report is not among them: the configurator hides its menu items.)
         /// </summary>
-        static string Report(string tag)
+        static string Report(StartForm form, string tag)
         {
-            StartForm main = Configurator.Form;
-            Form_Help[] before = main.OwnedForms.OfType<Form_Help>().ToArray();
-            Configurator.Menu(m => (m.Tag as string) == tag && m.Name.Replace("_", "").StartsWith("mView")).PerformClick();
-            Form_Help shown = main.OwnedForms.OfType<Form_Help>().Except(before).Single();
-            string text = Find<TextBox>(shown, "txt_Page").Text;
-            shown.Close();
-            return text;
+            return Ui(() =>
+            {
+                Form_Help[] before = form.OwnedForms.OfType<Form_Help>().ToArray();
+                MenuItem(form, tag).PerformClick();
+                Form_Help shown = form.OwnedForms.OfType<Form_Help>().Except(before).Single();
+                string text = Find<TextBox>(shown, "txt_Page").Text;
+                shown.Close();
+                return text;
+            });
         }
 
         static ConfigDataLoader.MainConfig Project { get { return ConfigDataLoader.MainConfig.GetConfiguration(); } }
 
+        /// <summary>
+        /// One main window for these tests, left open: as in the program, its pages stay
+        /// subscribed to the configuration, which a disposed window's pages cannot serve.
+        /// </summary>
+        static StartForm main;
+        static Form_Help splash;
+        static string welcome;
+        static StartForm Main()
+        {
+            OnDialog = null;
+            if (main != null) return main;
+            // Opened as ConfiguratorApp.Open does, with the welcome page on.
+            StartForm.myProgramUserSettings.ShowWelcomeScreen = true;
+            main = Ui(() =>
+            {
+                StartForm s = new StartForm();
+                splash = s.OwnedForms.OfType<Form_Help>().SingleOrDefault();
+                if (splash != null) welcome = Find<TextBox>(splash, "txt_Page").Text;
+                s.Show();
+                return s;
+            });
+            StartForm.myProgramUserSettings.ShowWelcomeScreen = false;
+            Pump(1500);
+            return main;
+        }
+
         [Fact]
         public void EveryViewReportShowsTheOpenProject()
         {
-            GsmConfig.GetInstance().AddPhoneNo("+4512345678");
-            RecordPlayback.GetInstance().RecordStart.Add(Button);
-            Assert.True(Project.CreateDUPfile(Scc));
-            Assert.True(Project.CreateSCCfile(Scc));
-            Project.ResetConfiguration(false);
-            Configurator.Open(Scc);
+            Ui(() =>
+            {
+                GsmConfig.GetInstance().AddPhoneNo("+4512345678");
+                RecordPlayback.GetInstance().RecordStart.Add(Button);
+                Assert.True(Project.CreateDUPfile(Scc));
+                Assert.True(Project.CreateSCCfile(Scc));
+                Project.ResetConfiguration(false);
+            });
+            StartForm form = Main();
+            {
+                // File > recent file (the item is hidden while the recent list is empty).
+                ToolStripMenuItem recent = Ui(() => Items(Field<MenuStrip>(form, "menuStrip1").Items).First(m => m.Name == "mFile_Resent1"));
+                recent.Tag = Scc;
+                Call(form, "ResentFiles", recent, EventArgs.Empty);
 
-            Assert.Contains("Hall button", Report("View_Signals"));
-            Assert.Contains("IO 1: 0: A2", Report("View_Signals"));
-            string modules = Report("View_Modules");
-            Assert.Contains("BACC-KEYPAD-DC", modules);
-            Assert.Contains("BDA-RE13A", modules);
-            Assert.Contains("BH4-CTRLAG", modules);
-            // Controller, keypad, relay module and GSM modem.
-            Assert.Matches(@"Sum\s+-\s+4", Report("View_CountModules"));
-            string unusedIo = Report("View_UnusedIOs");
-            Assert.Contains("Key 2", unusedIo);
-            Assert.DoesNotContain("Key 1", unusedIo);
-            Assert.DoesNotContain("Hall button", Report("View_UnusedSignals"));
-            Assert.Matches(@"Hall toggle\s+On/Off signals\s+Hall button", Report("View_Functions"));
-            Assert.Matches(@"Hall button\s+Hall toggle", Report("SignalsWhereUsed"));
-            Assert.Contains("Hall toggle", Report("FunctionSubSignals"));
-            Assert.Matches(@"Hall\s+Hall button", Report("View_RecordPlayBack"));
-            Assert.Contains("+4512345678", Report("View_SmsSetup"));
+                Assert.Contains("IO 1: 0: A2     Hall button", Report(form, "View_Signals"));
+                string modules = Report(form, "View_Modules");
+                Assert.Contains("BACC-KEYPAD-DC", modules);
+                Assert.Contains("BDA-RE13A", modules);
+                Assert.Contains("BH4-CTRLAG", modules);
+                // Controller, keypad, relay module and GSM modem.
+                Assert.Matches(@"Sum\s+-\s+4", Report(form, "View_CountModules"));
+                string unusedIo = Report(form, "View_UnusedIOs");
+                Assert.Contains("Key 2", unusedIo);
+                Assert.DoesNotContain("Key 1", unusedIo);
+                Assert.DoesNotContain("Hall button", Report(form, "View_UnusedSignals"));
+                Assert.Matches(@"Hall toggle\s+On/Off signals\s+Hall button", Report(form, "View_Functions"));
+                Assert.Matches(@"Hall button\s+Hall toggle", Report(form, "SignalsWhereUsed"));
+                Assert.Contains("Hall toggle", Report(form, "FunctionSubSignals"));
+                Assert.Matches(@"Hall\s+Hall button", Report(form, "View_RecordPlayBack"));
+                Assert.Contains("+4512345678", Report(form, "View_SmsSetup"));
+            }
         }
 
         [Fact]
         public void AvailableModulesListsTheProductDatabase()
         {
-            string[] all = null, touch = null;
-            WhenShown<Form_ModuleSelector>(dlg =>
+            StartForm form = Main();
             {
-                ListView list = Find<ListView>(dlg, "list_Modules");
-                all = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-                Find<ComboBox>(dlg, "cbo_ProductGroup").SelectedIndex = 9;
-                touch = list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[4].Text).ToArray();
-                dlg.Close();
-            });
-            Configurator.Menu(m => (m.Tag as string) == "View_Component_List").PerformClick();
+                string[] all = null, touch = null;
+                Answer<Form_ModuleSelector>(dlg =>
+                {
+                    ListView list = Find<ListView>(dlg, "list_Modules");
+                    all = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                    Find<ComboBox>(dlg, "cbo_ProductGroup").SelectedIndex = 9;
+                    touch = list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[4].Text).ToArray();
+                    dlg.Close();
+                });
+                Ui(() => MenuItem(form, "View_Component_List").PerformClick());
 
-            Assert.Equal(8, all.Length);
-            Assert.Contains("BSI-TEMANA", all);
-            Assert.Equal(new[] { "BTS-TOUCH7 24 VDC" }, touch);
+                Assert.Equal(8, all.Length);
+                Assert.Contains("BSI-TEMANA", all);
+                Assert.Equal(new[] { "BTS-TOUCH7 24 VDC" }, touch);
+            }
         }
 
         [Fact]
         public void HelpOpensItsPageAndAboutShowsTheVersion()
         {
-            StartForm main = Configurator.Form;
-            // The welcome page shipped under Help\eng, shown at the start, closes by itself.
-            Assert.Contains("Welcome to the configuration tool", Configurator.SplashText);
+            StartForm form = Main();
+            // The start showed the welcome page shipped under Help\eng; it closes by itself.
+            Assert.Contains("Welcome to the configuration tool", welcome);
             DateTime until = DateTime.Now.AddSeconds(5);
-            while (!Configurator.Splash.IsDisposed && DateTime.Now < until) Application.DoEvents();
-            Assert.True(Configurator.Splash.IsDisposed);
+            while (!Ui(() => splash.IsDisposed) && DateTime.Now < until) Pump(100);
+            Assert.True(Ui(() => splash.IsDisposed));
 
             string version = null;
-            WhenShown<Form>(f => f.GetType().Name == "AboutBox1", dlg => { version = Find<Label>(dlg, "labelVersion").Text; dlg.Close(); });
-            Configurator.Menu(m => (m.Tag as string) == "Help_About").PerformClick();
+            Answer<Form>(f => f.GetType().Name == "AboutBox1", dlg => { version = Find<Label>(dlg, "labelVersion").Text; dlg.Close(); });
+            Ui(() => MenuItem(form, "Help_About").PerformClick());
             Assert.Equal("Version " + GlobalConfiguration.GetInstance().Toolversion, version);
         }
     }
