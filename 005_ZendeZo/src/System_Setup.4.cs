@@ -288,6 +288,7 @@ namespace ZendeZo
 
 				myGlobalConfig.WebServerPassword						= textBox_password.Text;
 				myGlobalConfig.WebServerUsername						= textBox_username.Text;
+				myGlobalConfig.WebStyle									= textBoxWebStyle.Text;
 				Sortinglevel											= this.comboBoxWsLanguage.SelectedIndex;
 
 				Sortinglevel											= this.comboBoxWsLanguage.SelectedIndex;

@@ -897,6 +897,8 @@ namespace ZendeZo
             ZendeZo.ProgramSettings.WebStyleEntry newStyle = new ZendeZo.ProgramSettings.WebStyleEntry(StyleCodes);
             newStyle.ShowDialog();
             this.textBoxWebStyle.Text = newStyle.newStyle;
+            // The web server block saves every web server field, the style with them.
+            if (newStyle.newStyle != StyleCodes) UserWeb_Changed = true;
 
         }
 

@@ -135,6 +135,47 @@ namespace Tests.ZendeZoForms
             }
         }
 
+        /// <summary>
+        /// Project settings > Web Style: the style picked in its dialog is taken when the settings
+        /// are closed with OK, and the project, saved at once, loads back with it.
+        /// </summary>
+        [Fact]
+        public void WebStyleIsPickedAndSavedWithTheProject()
+        {
+            StartForm form = Main();
+            Ui(() => { Assert.True(Project.CreateSCCfile(Scc)); GlobalConfiguration.GetInstance().NewProject = false; });
+            string before = GlobalConfiguration.GetInstance().WebStyle;
+            HashSet<Form> answered = new HashSet<Form>();
+            OnDialog = f =>
+            {
+                if (f is System_Setup && answered.Add(f))
+                    // Posted, so that the style dialog it opens is answered in turn.
+                    f.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        Raise(f, "buttonShowStyle_Click", f);
+                        Raise(f, "button_Ok_Click", f);
+                    }));
+                else if (f is global::ZendeZo.ProgramSettings.WebStyleEntry && answered.Add(f))
+                {
+                    Find<ComboBox>(f, "cbo_Style").Text = "Style2";
+                    Find<Button>(f, "button_ok").PerformClick();
+                }
+                return f is System_Setup || f is global::ZendeZo.ProgramSettings.WebStyleEntry;
+            };
+            Ui(() => MenuItem(form, "Edit_ProjectSetting").PerformClick());
+            OnDialog = null;
+
+            Assert.NotEqual("Style2", before);
+            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
+            Ui(() =>
+            {
+                Project.ResetConfiguration(false);
+                string errors = "";
+                Assert.True(Project.LoadConfiguration(Scc, true, ref errors), errors);
+            });
+            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
+        }
+
         [Fact]
         public void HelpOpensItsPageAndAboutShowsTheVersion()
         {
