@@ -62,16 +62,16 @@ namespace Tests.ZendeZoForms
             OnDialog = null;
             if (main != null) return main;
             // Opened as ConfiguratorApp.Open does, with the welcome page on.
-            StartForm.myProgramUserSettings.ShowWelcomeScreen = true;
             main = Ui(() =>
             {
+                StartForm.myProgramUserSettings.ShowWelcomeScreen = true;
                 StartForm s = new StartForm();
+                StartForm.myProgramUserSettings.ShowWelcomeScreen = false;
                 splash = s.OwnedForms.OfType<Form_Help>().SingleOrDefault();
                 if (splash != null) welcome = Find<TextBox>(splash, "txt_Page").Text;
                 s.Show();
                 return s;
             });
-            StartForm.myProgramUserSettings.ShowWelcomeScreen = false;
             Pump(1500);
             return main;
         }
