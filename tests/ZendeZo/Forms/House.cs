@@ -10,6 +10,7 @@ using LanguageDataLoader;
 using ProductDataLoader;
 using Xunit;
 using Tests.ZendeZo;
+using ZendeZo;
 
 namespace Tests.ZendeZoForms
 {
@@ -18,8 +19,11 @@ namespace Tests.ZendeZoForms
     /// with a keypad and a relay module, one signal each, and a toggle), and helpers to answer
     /// the modal dialogs the configurator opens.
     /// </summary>
-    public class House
+    public class House : IDisposable
     {
+        /// <summary>Ends the test as the harness does (the language instance is dropped).</summary>
+        public void Dispose() { ConfiguratorApp.Close(Main); }
+
         static readonly FieldInfo language = typeof(LanguageLoader).GetField("LoadedLanguage", BindingFlags.Static | BindingFlags.NonPublic);
 
         public string Dir, Scc;
@@ -33,9 +37,13 @@ namespace Tests.ZendeZoForms
 
         public House()
         {
-            ConfiguratorApp.OnDialog = null;
             ConfiguratorApp.Ui(Build);
+            // The main window is made once, with the language file read, and kept open.
+            Main = ConfiguratorApp.Open();
         }
+
+        /// <summary>The configurator's main window (shared by all tests).</summary>
+        public StartForm Main;
 
         void Build()
         {

@@ -50,32 +50,6 @@ namespace Tests.ZendeZoForms
 
         static ConfigDataLoader.MainConfig Project { get { return ConfigDataLoader.MainConfig.GetConfiguration(); } }
 
-        /// <summary>
-        /// One main window for these tests, left open: as in the program, its pages stay
-        /// subscribed to the configuration, which a disposed window's pages cannot serve.
-        /// </summary>
-        static StartForm main;
-        static Form_Help splash;
-        static string welcome;
-        static StartForm Main()
-        {
-            OnDialog = null;
-            if (main != null) return main;
-            // Opened as ConfiguratorApp.Open does, with the welcome page on.
-            main = Ui(() =>
-            {
-                StartForm.myProgramUserSettings.ShowWelcomeScreen = true;
-                StartForm s = new StartForm();
-                StartForm.myProgramUserSettings.ShowWelcomeScreen = false;
-                splash = s.OwnedForms.OfType<Form_Help>().SingleOrDefault();
-                if (splash != null) welcome = Find<TextBox>(splash, "txt_Page").Text;
-                s.Show();
-                return s;
-            });
-            Pump(1500);
-            return main;
-        }
-
         [Fact]
         public void EveryViewReportShowsTheOpenProject()
         {
@@ -87,7 +61,7 @@ namespace Tests.ZendeZoForms
                 Assert.True(Project.CreateSCCfile(Scc));
                 Project.ResetConfiguration(false);
             });
-            StartForm form = Main();
+            StartForm form = Main;
             {
                 // File > recent file (the item is hidden while the recent list is empty).
                 ToolStripMenuItem recent = Ui(() => Items(Field<MenuStrip>(form, "menuStrip1").Items).First(m => m.Name == "mFile_Resent1"));
@@ -116,7 +90,7 @@ namespace Tests.ZendeZoForms
         [Fact]
         public void AvailableModulesListsTheProductDatabase()
         {
-            StartForm form = Main();
+            StartForm form = Main;
             {
                 string[] all = null, touch = null;
                 Answer<Form_ModuleSelector>(dlg =>
@@ -142,54 +116,75 @@ namespace Tests.ZendeZoForms
         [Fact]
         public void WebStyleIsPickedAndSavedWithTheProject()
         {
-            StartForm form = Main();
-            Ui(() => { Assert.True(Project.CreateSCCfile(Scc)); GlobalConfiguration.GetInstance().NewProject = false; });
-            string before = GlobalConfiguration.GetInstance().WebStyle;
-            HashSet<Form> answered = new HashSet<Form>();
-            OnDialog = f =>
+            StartForm form = Main;
             {
-                if (f is System_Setup && answered.Add(f))
-                    // Posted, so that the style dialog it opens is answered in turn.
-                    f.BeginInvoke((MethodInvoker)(() =>
-                    {
-                        Raise(f, "buttonShowStyle_Click", f);
-                        Raise(f, "button_Ok_Click", f);
-                    }));
-                else if (f is global::ZendeZo.ProgramSettings.WebStyleEntry && answered.Add(f))
+                Ui(() => { Assert.True(Project.CreateSCCfile(Scc)); GlobalConfiguration.GetInstance().NewProject = false; });
+                string before = GlobalConfiguration.GetInstance().WebStyle;
+                HashSet<Form> answered = new HashSet<Form>(), seen = new HashSet<Form>();
+                OnDialog = f =>
                 {
-                    Find<ComboBox>(f, "cbo_Style").Text = "Style2";
-                    Find<Button>(f, "button_ok").PerformClick();
-                }
-                return f is System_Setup || f is global::ZendeZo.ProgramSettings.WebStyleEntry;
-            };
-            Ui(() => MenuItem(form, "Edit_ProjectSetting").PerformClick());
-            OnDialog = null;
+                    // The settings dialog is answered on the tick after it is seen, once it has
+                    // filled its fields; posted, so that the style dialog it opens is answered in
+                    // turn.
+                    if (f is System_Setup && !seen.Add(f) && answered.Add(f))
+                        f.BeginInvoke((MethodInvoker)(() =>
+                        {
+                            Raise(f, "buttonShowStyle_Click", f);
+                            Raise(f, "button_Ok_Click", f);
+                        }));
+                    else if (f is global::ZendeZo.ProgramSettings.WebStyleEntry && answered.Add(f))
+                    {
+                        Find<ComboBox>(f, "cbo_Style").Text = "Style2";
+                        Find<Button>(f, "button_ok").PerformClick();
+                    }
+                    return f is System_Setup || f is global::ZendeZo.ProgramSettings.WebStyleEntry;
+                };
+                Ui(() => MenuItem(form, "Edit_ProjectSetting").PerformClick());
+                OnDialog = null;
 
-            Assert.NotEqual("Style2", before);
-            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
-            Ui(() =>
-            {
-                Project.ResetConfiguration(false);
-                string errors = "";
-                Assert.True(Project.LoadConfiguration(Scc, true, ref errors), errors);
-            });
-            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
+                Assert.NotEqual("Style2", before);
+                Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
+                Ui(() =>
+                {
+                    Project.ResetConfiguration(false);
+                    string errors = "";
+                    Assert.True(Project.LoadConfiguration(Scc, true, ref errors), errors);
+                });
+                Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
+            }
         }
 
         [Fact]
         public void HelpOpensItsPageAndAboutShowsTheVersion()
         {
-            StartForm form = Main();
-            // The start showed the welcome page shipped under Help\eng; it closes by itself.
-            Assert.Contains("Welcome to the configuration tool", welcome);
-            DateTime until = DateTime.Now.AddSeconds(5);
-            while (!Ui(() => splash.IsDisposed) && DateTime.Now < until) Pump(100);
-            Assert.True(Ui(() => splash.IsDisposed));
+            // A start with the welcome page on: it shows the page shipped under Help\eng, which
+            // closes by itself. (That window is hidden afterwards, not disposed: its controls stay
+            // subscribed to the configuration, as in the program.)
+            Form_Help splash = null;
+            string welcome = null;
+            StartForm form = Ui(() =>
+            {
+                StartForm.myProgramUserSettings.ShowWelcomeScreen = true;
+                StartForm s = new StartForm();
+                StartForm.myProgramUserSettings.ShowWelcomeScreen = false;
+                splash = s.OwnedForms.OfType<Form_Help>().SingleOrDefault();
+                if (splash != null) welcome = Find<TextBox>(splash, "txt_Page").Text;
+                s.Show();
+                return s;
+            });
+            try
+            {
+                Assert.Contains("Welcome to the configuration tool", welcome);
+                DateTime until = DateTime.Now.AddSeconds(5);
+                while (!Ui(() => splash.IsDisposed) && DateTime.Now < until) Pump(100);
+                Assert.True(Ui(() => splash.IsDisposed));
 
-            string version = null;
-            Answer<Form>(f => f.GetType().Name == "AboutBox1", dlg => { version = Find<Label>(dlg, "labelVersion").Text; dlg.Close(); });
-            Ui(() => MenuItem(form, "Help_About").PerformClick());
-            Assert.Equal("Version " + GlobalConfiguration.GetInstance().Toolversion, version);
+                string version = null;
+                Answer<Form>(f => f.GetType().Name == "AboutBox1", dlg => { version = Find<Label>(dlg, "labelVersion").Text; dlg.Close(); });
+                Ui(() => MenuItem(form, "Help_About").PerformClick());
+                Assert.Equal("Version " + GlobalConfiguration.GetInstance().Toolversion, version);
+            }
+            finally { Ui(() => form.Hide()); OnDialog = null; }
         }
     }
 }
