@@ -62,51 +62,47 @@ namespace Tests.ZendeZoForms
                 Project.ResetConfiguration(false);
             });
             StartForm form = Main;
-            {
-                // File > recent file (the item is hidden while the recent list is empty).
-                ToolStripMenuItem recent = Ui(() => Items(Field<MenuStrip>(form, "menuStrip1").Items).First(m => m.Name == "mFile_Resent1"));
-                recent.Tag = Scc;
-                Call(form, "ResentFiles", recent, EventArgs.Empty);
+            // File > recent file (the item is hidden while the recent list is empty).
+            ToolStripMenuItem recent = Ui(() => Items(Field<MenuStrip>(form, "menuStrip1").Items).First(m => m.Name == "mFile_Resent1"));
+            recent.Tag = Scc;
+            Call(form, "ResentFiles", recent, EventArgs.Empty);
 
-                Assert.Contains("IO 1: 0: A2     Hall button", Report(form, "View_Signals"));
-                string modules = Report(form, "View_Modules");
-                Assert.Contains("BACC-KEYPAD-DC", modules);
-                Assert.Contains("BDA-RE13A", modules);
-                Assert.Contains("BH4-CTRLAG", modules);
-                // Controller, keypad, relay module and GSM modem.
-                Assert.Matches(@"Sum\s+-\s+4", Report(form, "View_CountModules"));
-                string unusedIo = Report(form, "View_UnusedIOs");
-                Assert.Contains("Key 2", unusedIo);
-                Assert.DoesNotContain("Key 1", unusedIo);
-                Assert.DoesNotContain("Hall button", Report(form, "View_UnusedSignals"));
-                Assert.Matches(@"Hall toggle\s+On/Off signals\s+Hall button", Report(form, "View_Functions"));
-                Assert.Matches(@"Hall button\s+Hall toggle", Report(form, "SignalsWhereUsed"));
-                Assert.Contains("Hall toggle", Report(form, "FunctionSubSignals"));
-                Assert.Matches(@"Hall\s+Hall button", Report(form, "View_RecordPlayBack"));
-                Assert.Contains("+4512345678", Report(form, "View_SmsSetup"));
-            }
+            Assert.Contains("IO 1: 0: A2     Hall button", Report(form, "View_Signals"));
+            string modules = Report(form, "View_Modules");
+            Assert.Contains("BACC-KEYPAD-DC", modules);
+            Assert.Contains("BDA-RE13A", modules);
+            Assert.Contains("BH4-CTRLAG", modules);
+            // Controller, keypad, relay module and GSM modem.
+            Assert.Matches(@"Sum\s+-\s+4", Report(form, "View_CountModules"));
+            string unusedIo = Report(form, "View_UnusedIOs");
+            Assert.Contains("Key 2", unusedIo);
+            Assert.DoesNotContain("Key 1", unusedIo);
+            Assert.DoesNotContain("Hall button", Report(form, "View_UnusedSignals"));
+            Assert.Matches(@"Hall toggle\s+On/Off signals\s+Hall button", Report(form, "View_Functions"));
+            Assert.Matches(@"Hall button\s+Hall toggle", Report(form, "SignalsWhereUsed"));
+            Assert.Contains("Hall toggle", Report(form, "FunctionSubSignals"));
+            Assert.Matches(@"Hall\s+Hall button", Report(form, "View_RecordPlayBack"));
+            Assert.Contains("+4512345678", Report(form, "View_SmsSetup"));
         }
 
         [Fact]
         public void AvailableModulesListsTheProductDatabase()
         {
             StartForm form = Main;
+            string[] all = null, touch = null;
+            Answer<Form_ModuleSelector>(dlg =>
             {
-                string[] all = null, touch = null;
-                Answer<Form_ModuleSelector>(dlg =>
-                {
-                    ListView list = Find<ListView>(dlg, "list_Modules");
-                    all = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-                    Find<ComboBox>(dlg, "cbo_ProductGroup").SelectedIndex = 9;
-                    touch = list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[4].Text).ToArray();
-                    dlg.Close();
-                });
-                Ui(() => MenuItem(form, "View_Component_List").PerformClick());
+                ListView list = Find<ListView>(dlg, "list_Modules");
+                all = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                Find<ComboBox>(dlg, "cbo_ProductGroup").SelectedIndex = 9;
+                touch = list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[4].Text).ToArray();
+                dlg.Close();
+            });
+            Ui(() => MenuItem(form, "View_Component_List").PerformClick());
 
-                Assert.Equal(8, all.Length);
-                Assert.Contains("BSI-TEMANA", all);
-                Assert.Equal(new[] { "BTS-TOUCH7 24 VDC" }, touch);
-            }
+            Assert.Equal(8, all.Length);
+            Assert.Contains("BSI-TEMANA", all);
+            Assert.Equal(new[] { "BTS-TOUCH7 24 VDC" }, touch);
         }
 
         /// <summary>
@@ -117,41 +113,39 @@ namespace Tests.ZendeZoForms
         public void WebStyleIsPickedAndSavedWithTheProject()
         {
             StartForm form = Main;
+            Ui(() => { Assert.True(Project.CreateSCCfile(Scc)); GlobalConfiguration.GetInstance().NewProject = false; });
+            string before = GlobalConfiguration.GetInstance().WebStyle;
+            HashSet<Form> answered = new HashSet<Form>(), seen = new HashSet<Form>();
+            OnDialog = f =>
             {
-                Ui(() => { Assert.True(Project.CreateSCCfile(Scc)); GlobalConfiguration.GetInstance().NewProject = false; });
-                string before = GlobalConfiguration.GetInstance().WebStyle;
-                HashSet<Form> answered = new HashSet<Form>(), seen = new HashSet<Form>();
-                OnDialog = f =>
-                {
-                    // The settings dialog is answered on the tick after it is seen, once it has
-                    // filled its fields; posted, so that the style dialog it opens is answered in
-                    // turn.
-                    if (f is System_Setup && !seen.Add(f) && answered.Add(f))
-                        f.BeginInvoke((MethodInvoker)(() =>
-                        {
-                            Raise(f, "buttonShowStyle_Click", f);
-                            Raise(f, "button_Ok_Click", f);
-                        }));
-                    else if (f is global::ZendeZo.ProgramSettings.WebStyleEntry && answered.Add(f))
+                // The settings dialog is answered on the tick after it is seen, once it has
+                // filled its fields; posted, so that the style dialog it opens is answered in
+                // turn.
+                if (f is System_Setup && !seen.Add(f) && answered.Add(f))
+                    f.BeginInvoke((MethodInvoker)(() =>
                     {
-                        Find<ComboBox>(f, "cbo_Style").Text = "Style2";
-                        Find<Button>(f, "button_ok").PerformClick();
-                    }
-                    return f is System_Setup || f is global::ZendeZo.ProgramSettings.WebStyleEntry;
-                };
-                Ui(() => MenuItem(form, "Edit_ProjectSetting").PerformClick());
-                OnDialog = null;
-
-                Assert.NotEqual("Style2", before);
-                Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
-                Ui(() =>
+                        Raise(f, "buttonShowStyle_Click", f);
+                        Raise(f, "button_Ok_Click", f);
+                    }));
+                else if (f is global::ZendeZo.ProgramSettings.WebStyleEntry && answered.Add(f))
                 {
-                    Project.ResetConfiguration(false);
-                    string errors = "";
-                    Assert.True(Project.LoadConfiguration(Scc, true, ref errors), errors);
-                });
-                Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
-            }
+                    Find<ComboBox>(f, "cbo_Style").Text = "Style2";
+                    Find<Button>(f, "button_ok").PerformClick();
+                }
+                return f is System_Setup || f is global::ZendeZo.ProgramSettings.WebStyleEntry;
+            };
+            Ui(() => MenuItem(form, "Edit_ProjectSetting").PerformClick());
+            OnDialog = null;
+
+            Assert.NotEqual("Style2", before);
+            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
+            Ui(() =>
+            {
+                Project.ResetConfiguration(false);
+                string errors = "";
+                Assert.True(Project.LoadConfiguration(Scc, true, ref errors), errors);
+            });
+            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
         }
 
         [Fact]
