@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using ConfigLoader;
+using Xunit;
+using ZendeZo;
+using static Tests.ZendeZo.ConfiguratorApp;
+
+namespace Tests.ZendeZoForms
+{
+    /// <summary>
+    /// The View menu, Available modules, the welcome page and About, chosen from the menus of
+    /// the running configurator.
+    /// </summary>
+    public class ReportsTests : House
+    {
+        static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+            {
+                yield return item;
+                foreach (ToolStripMenuItem sub in Items(item.DropDownItems)) yield return sub;
+            }
+        }
+
+        /// <summary>The item of the View menu (or Help menu) with that tag.</summary>
+        static ToolStripMenuItem MenuItem(StartForm form, string tag)
+        {
+            return Items(Field<MenuStrip>(form, "menuStrip1").Items)
+                .First(m => (m.Tag as string) == tag && !m.Name.StartsWith("mPrint"));
+        }
+
+        /// <summary>
+        /// Clicks the View menu item with that tag; returns the text of the window it opens. (The
+        /// data log report is not among them: the configurator hides its menu items.)
+        /// </summary>
+        static string Report(StartForm form, string tag)
+        {
+            return Ui(() =>
+            {
+                Form_Help[] before = form.OwnedForms.OfType<Form_Help>().ToArray();
+                MenuItem(form, tag).PerformClick();
+                Form_Help shown = form.OwnedForms.OfType<Form_Help>().Except(before).Single();
+                string text = Find<TextBox>(shown, "txt_Page").Text;
+                shown.Close();
+                return text;
+            });
+        }
+
+        static ConfigDataLoader.MainConfig Project { get { return ConfigDataLoader.MainConfig.GetConfiguration(); } }
+
+        [Fact]
+        public void EveryViewReportShowsTheOpenProject()
+        {
+            Ui(() =>
+            {
+                GsmConfig.GetInstance().AddPhoneNo("+4512345678");
+                RecordPlayback.GetInstance().RecordStart.Add(Button);
+                Assert.True(Project.CreateDUPfile(Scc));
+                Assert.True(Project.CreateSCCfile(Scc));
+                Project.ResetConfiguration(false);
+            });
+            StartForm form = Main;
+            // File > recent file (the item is hidden while the recent list is empty).
+            ToolStripMenuItem recent = Ui(() => Items(Field<MenuStrip>(form, "menuStrip1").Items).First(m => m.Name == "mFile_Resent1"));
+            recent.Tag = Scc;
+            Call(form, "ResentFiles", recent, EventArgs.Empty);
+
+            Assert.Contains("IO 1: 0: A2     Hall button", Report(form, "View_Signals"));
+            string modules = Report(form, "View_Modules");
+            Assert.Contains("BACC-KEYPAD-DC", modules);
+            Assert.Contains("BDA-RE13A", modules);
+            Assert.Contains("BH4-CTRLAG", modules);
+            // Controller, keypad, relay module and GSM modem.
+            Assert.Matches(@"Sum\s+-\s+4", Report(form, "View_CountModules"));
+            string unusedIo = Report(form, "View_UnusedIOs");
+            Assert.Contains("Key 2", unusedIo);
+            Assert.DoesNotContain("Key 1", unusedIo);
+            Assert.DoesNotContain("Hall button", Report(form, "View_UnusedSignals"));
+            Assert.Matches(@"Hall toggle\s+On/Off signals\s+Hall button", Report(form, "View_Functions"));
+            Assert.Matches(@"Hall button\s+Hall toggle", Report(form, "SignalsWhereUsed"));
+            Assert.Contains("Hall toggle", Report(form, "FunctionSubSignals"));
+            Assert.Matches(@"Hall\s+Hall button", Report(form, "View_RecordPlayBack"));
+            Assert.Contains("+4512345678", Report(form, "View_SmsSetup"));
+        }
+
+        [Fact]
+        public void AvailableModulesListsTheProductDatabase()
+        {
+            StartForm form = Main;
+            string[] all = null, touch = null;
+            Answer<Form_ModuleSelector>(dlg =>
+            {
+                ListView list = Find<ListView>(dlg, "list_Modules");
+                all = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                Find<ComboBox>(dlg, "cbo_ProductGroup").SelectedIndex = 9;
+                touch = list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[4].Text).ToArray();
+                dlg.Close();
+            });
+            Ui(() => MenuItem(form, "View_Component_List").PerformClick());
+
+            Assert.Equal(8, all.Length);
+            Assert.Contains("BSI-TEMANA", all);
+            Assert.Equal(new[] { "BTS-TOUCH7 24 VDC" }, touch);
+        }
+
+        /// <summary>
+        /// Project settings > Web Style: the style picked in its dialog is taken when the settings
+        /// are closed with OK, and the project, saved at once, loads back with it.
+        /// </summary>
+        [Fact]
+        public void WebStyleIsPickedAndSavedWithTheProject()
+        {
+            StartForm form = Main;
+            Ui(() => { Assert.True(Project.CreateSCCfile(Scc)); GlobalConfiguration.GetInstance().NewProject = false; });
+            string before = GlobalConfiguration.GetInstance().WebStyle;
+            HashSet<Form> answered = new HashSet<Form>(), seen = new HashSet<Form>();
+            OnDialog = f =>
+            {
+                // The settings dialog is answered on the tick after it is seen, once it has
+                // filled its fields; posted, so that the style dialog it opens is answered in
+                // turn.
+                if (f is System_Setup && !seen.Add(f) && answered.Add(f))
+                    f.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        Raise(f, "buttonShowStyle_Click", f);
+                        Raise(f, "button_Ok_Click", f);
+                    }));
+                else if (f is global::ZendeZo.ProgramSettings.WebStyleEntry && answered.Add(f))
+                {
+                    Find<ComboBox>(f, "cbo_Style").Text = "Style2";
+                    Find<Button>(f, "button_ok").PerformClick();
+                }
+                return f is System_Setup || f is global::ZendeZo.ProgramSettings.WebStyleEntry;
+            };
+            Ui(() => MenuItem(form, "Edit_ProjectSetting").PerformClick());
+            OnDialog = null;
+
+            Assert.NotEqual("Style2", before);
+            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
+            Ui(() =>
+            {
+                Project.ResetConfiguration(false);
+                string errors = "";
+                Assert.True(Project.LoadConfiguration(Scc, true, ref errors), errors);
+            });
+            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
+        }
+
+        [Fact]
+        public void HelpOpensItsPageAndAboutShowsTheVersion()
+        {
+            // A start with the welcome page on: it shows the page shipped under Help\eng, which
+            // closes by itself. (That window is hidden afterwards, not disposed: its controls stay
+            // subscribed to the configuration, as in the program.)
+            Form_Help splash = null;
+            string welcome = null;
+            StartForm form = Ui(() =>
+            {
+                StartForm.myProgramUserSettings.ShowWelcomeScreen = true;
+                StartForm s = new StartForm();
+                StartForm.myProgramUserSettings.ShowWelcomeScreen = false;
+                splash = s.OwnedForms.OfType<Form_Help>().SingleOrDefault();
+                if (splash != null) welcome = Find<TextBox>(splash, "txt_Page").Text;
+                s.Show();
+                return s;
+            });
+            try
+            {
+                Assert.Contains("Welcome to the configuration tool", welcome);
+                DateTime until = DateTime.Now.AddSeconds(5);
+                while (!Ui(() => splash.IsDisposed) && DateTime.Now < until) Pump(100);
+                Assert.True(Ui(() => splash.IsDisposed));
+
+                string version = null;
+                Answer<Form>(f => f.GetType().Name == "AboutBox1", dlg => { version = Find<Label>(dlg, "labelVersion").Text; dlg.Close(); });
+                Ui(() => MenuItem(form, "Help_About").PerformClick());
+                Assert.Equal("Version " + GlobalConfiguration.GetInstance().Toolversion, version);
+            }
+            finally { Ui(() => form.Hide()); OnDialog = null; }
+        }
+    }
+}
