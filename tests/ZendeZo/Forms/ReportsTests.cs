@@ -102,7 +102,7 @@ namespace Tests.ZendeZoForms
 
             Assert.Equal(8, all.Length);
             Assert.Contains("BSI-TEMANA", all);
-            Assert.Equal(new[] { "BTS-TOUCH7 24 VDC" }, touch);
+            Assert.Equal(new[] { "TOUCH7 24 VDC" }, touch);
         }
 
         /// <summary>
