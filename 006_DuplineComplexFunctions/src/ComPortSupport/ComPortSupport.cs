@@ -1,5 +1,6 @@
 using System.IO.Ports;
 using ModBusProtocol;
+using ComPortDataReceivedEventArgs = GsmComPortSupport.GsmComPortDataReceivedEventArgs;
 
 
 namespace ComPortSupport

@@ -10,16 +10,16 @@ namespace GsmComPortSupport
       /**********************************************************************
        * Variable declarations
        **********************************************************************/
-      static SerialPort m_GsmComPort;
+      protected SerialPort m_GsmComPort;
 
       //GsmComPort defaults
-      static string m_GsmComPortName = "COM4";
-      static int m_GsmBaudRate = 19200;
+      protected string m_GsmComPortName = "COM4";
+      protected int m_GsmBaudRate = 19200;
       static int m_GsmDataBits = 8;
       static StopBits m_GsmStopBits = StopBits.One;
       static Parity m_GsmParity = Parity.None;
       static Handshake m_GsmHandshake = Handshake.None;
-      static Encoding m_GsmEncoding = Encoding.ASCII;
+      protected Encoding m_GsmEncoding = Encoding.ASCII;
       static int m_GsmReadTimeOut = 500;
       static int m_GsmWriteTimeOut = 500;
       static int m_GsmReadBufferSize = 4096;
@@ -60,8 +60,7 @@ namespace GsmComPortSupport
 
 			try
 			{
-				// The port object is static, so every instance shares it, and each call replaces
-				// whatever port was open before.
+				// Each call replaces whatever port this instance had open before.
 				m_GsmComPort = new SerialPort();
 				SetComPortDefaultParameters();
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ComPortSupport;
+using ComPortDataReceivedEventArgs = GsmComPortSupport.GsmComPortDataReceivedEventArgs;
 using ModbusEthernet;
 using DuplineBusHandling;
 using System.Threading;
