@@ -33,6 +33,7 @@ namespace Tests.Controller
         Process controller, timeServer;
         readonly StringBuilder controllerErrors = new StringBuilder();
         int lightId, dimmerId, timerId, watchId;
+        const string Phone = "+4512345678";
 
         string Config { get { return Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig.dup"); } }
 
@@ -58,7 +59,7 @@ namespace Tests.Controller
         /// (and the bus synch functions the configurator adds, on B1 and B2 of each bus).
         /// Returns the .dup file 001 writes.
         /// </summary>
-        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false)
+        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false, bool sms = false)
         {
             File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
@@ -98,6 +99,16 @@ namespace Tests.Controller
             timer.StopInputs.Add(AddSignal(inputs, "GTU8", 0, 2, "Stairs stop"));
             timer.TimerOutputs.Add(AddSignal(outputs, "GAO4", 2, 1, "Stairs lamp"));
             watchId = AddFunction(FunctionTypes.Fx_Watch, "Night watch");
+            global.GSMmodem = sms;
+            GsmConfig.GetInstance().ResetConfig();
+            if (sms)   // "hall light on" from the phone switches the light; the hall button sends "Hall button pressed"
+            {
+                GsmConfig gsm = GsmConfig.GetInstance();
+                gsm.AddPhoneNo(Phone);
+                gsm.SMSsettings.SMS_LeadText = "House:";
+                gsm.SMSincomming.Add(new SmsCommand { Signal = FunctionConfig.GetInstance().GetFunctionsByType(FunctionTypes.Fx_ToSMS).Single(s => s.Fx_ID == lightId), Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "hall light on" });
+                gsm.SMSoutgoing.Add(new SmsCommand { Signal = ((Fx_Light)Function(lightId)).Inputs[0], Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "Hall button pressed" });
+            }
             if (touchPanel)
                 Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall, "BTM-T10-230"), 800, 480));
 
@@ -400,6 +411,36 @@ namespace Tests.Controller
             }
             string changed = Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig_Changed.dup");
             WaitFor(() => File.ReadAllLines(changed).Select(line => line.Trim()).Contains("OnDelay=1"), 10, "the new delay in the config");
+        }
+    
+        /// <summary>SMS the GSM modem stand-in (devices/sms-out) has sent for the controller.</summary>
+        string[] SentSms()
+        {
+            string sent = Path.Combine(run, "devices", "sms-out");
+            return File.Exists(sent) ? File.ReadAllLines(sent) : new string[0];
+        }
+
+        [Fact]
+        public void SmsCommandFromTheConfiguredPhoneSwitchesTheLight()
+        {
+            StartController(WriteProject(0, sms: true));
+            File.WriteAllText(Path.Combine(run, "devices", "sms-in"), "+4599999999 hall light on\n");
+            WaitFor(() => SentSms().Any(sms => sms.StartsWith("+4599999999 ")), 90, "the reply to an unknown phone");
+            Assert.DoesNotContain("0:C1", Outputs());
+
+            File.WriteAllText(Path.Combine(run, "devices", "sms-in"), Phone + " Hall Light On\n");
+            WaitFor(() => Outputs().Contains("0:C1"), 20, "the light output C1 switched by SMS");
+            Assert.DoesNotContain(SentSms(), sms => sms.StartsWith(Phone));
+        }
+
+        [Fact]
+        public void ChannelEventSendsTheConfiguredSms()
+        {
+            StartController(WriteProject(0, sms: true));
+            Thread.Sleep(2000);   // the SMS function ignores events in its first scans
+            SetInputs("0:A1");
+            WaitFor(() => SentSms().Length > 0, 90, "the SMS for the hall button");
+            Assert.Matches(@"^\+4512345678 HOUSE: HALL BUTTON PRESSED \d\d\.\d\d\.\d{4} \d\d:\d\d$", Assert.Single(SentSms()));
         }
     }
 }

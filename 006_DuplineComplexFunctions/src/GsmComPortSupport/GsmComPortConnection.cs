@@ -110,7 +110,14 @@ namespace GsmComPortSupport
          m_GsmComPort.WriteBufferSize   = m_GsmWriteBufferSize;
          m_GsmComPort.DtrEnable         = m_GsmDtrEnable;
          m_GsmComPort.RtsEnable         = m_GsmRtsEnable;
-         m_GsmComPort.ReceivedBytesThreshold = m_GsmReceivedBytesForEvent;
+         try
+         {
+            m_GsmComPort.ReceivedBytesThreshold = m_GsmReceivedBytesForEvent;
+         }
+         catch (NotImplementedException)
+         {
+            // Mono's SerialPort does not implement this setting; 1 is its default.
+         }
       }
 
       //******************************************************************************
