@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using ConfigDataLoader;
@@ -59,7 +60,7 @@ namespace Tests.Controller
         /// (and the bus synch functions the configurator adds, on B1 and B2 of each bus).
         /// Returns the .dup file 001 writes.
         /// </summary>
-        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false, bool sms = false)
+        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false, bool sms = false, bool modbusRtu = false)
         {
             File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
@@ -80,6 +81,7 @@ namespace Tests.Controller
             global.UpdateInternetDateTime = internetTimeZone.HasValue;
             global.InternetSyncDateTime = internetTimeZone ?? 0;
             global.TcpModbus = modbusTcp;
+            global.M_232Modbus = modbusRtu;
 
             ModuleConfig modules = ModuleConfig.GetInstance();
             ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
@@ -413,6 +415,51 @@ namespace Tests.Controller
             WaitFor(() => File.ReadAllLines(changed).Select(line => line.Trim()).Contains("OnDelay=1"), 10, "the new delay in the config");
         }
     
+        [DllImport("libc")] static extern int open(string path, int flags);
+        [DllImport("libc")] static extern int grantpt(int fd);
+        [DllImport("libc")] static extern int unlockpt(int fd);
+        [DllImport("libc")] static extern IntPtr ptsname(int fd);
+        [DllImport("libc")] static extern int symlink(string target, string link);
+        [DllImport("libc")] static extern int read(int fd, byte[] buffer, int count);
+        [DllImport("libc")] static extern int write(int fd, byte[] buffer, int count);
+
+        static byte[] WithCrc(byte[] frame)
+        {
+            ushort crc = 0xFFFF;
+            foreach (byte b in frame)
+                for (int bit = 0, x = crc ^ b; bit < 8; bit++)
+                    crc = (ushort)(x = (x & 1) != 0 ? (x >> 1) ^ 0xA001 : x >> 1);
+            return frame.Concat(new[] { (byte)crc, (byte)(crc >> 8) }).ToArray();
+        }
+
+        /// <summary>One Modbus RTU request to unit 1 (bus 0) on the master side of a pty; the reply PDU, or null if none with a good CRC came.</summary>
+        static byte[] ModbusRtu(int pty, params byte[] pdu)
+        {
+            byte[] request = WithCrc(new byte[] { 1 }.Concat(pdu).ToArray()), buffer = new byte[256];
+            while (read(pty, buffer, buffer.Length) > 0) { }
+            write(pty, request, request.Length);
+            List<byte> reply = new List<byte>();
+            for (int n = 0; n < 10; n++, Thread.Sleep(100))
+                reply.AddRange(buffer.Take(Math.Max(0, read(pty, buffer, buffer.Length))));
+            return reply.Count > 3 && WithCrc(reply.Take(reply.Count - 2).ToArray()).SequenceEqual(reply) ? reply.Skip(1).Take(reply.Count - 3).ToArray() : null;
+        }
+
+        [Fact]
+        public void ModbusRtuOnTheSerialPortForcesABusChannelAndReadsTheOutputItSwitched()
+        {
+            int pty = open("/dev/ptmx", 0x902);   // O_RDWR | O_NOCTTY | O_NONBLOCK
+            Assert.True(pty >= 0 && grantpt(pty) == 0 && unlockpt(pty) == 0);
+            Directory.CreateDirectory(Path.Combine(run, "devices"));
+            Assert.Equal(0, symlink(Marshal.PtrToStringAnsi(ptsname(pty)), Path.Combine(run, "devices", "COM1")));
+            StartController(WriteProject(0, modbusRtu: true));
+
+            // 05: force channel A1 of bus 0 on; the reply repeats the request
+            WaitFor(() => ModbusRtu(pty, 0x05, 0x15, 0x00, 0xFF, 0x00)?.SequenceEqual(new byte[] { 0x05, 0x15, 0x00, 0xFF, 0x00 }) == true, 15, "the reply to force A1");
+            WaitFor(() => Outputs().Contains("0:C1"), 5, "the light output C1");
+            // 01: read output bit C1
+            WaitFor(() => ModbusRtu(pty, 0x01, 0x05, 0x10, 0x00, 0x01)?.SequenceEqual(new byte[] { 0x01, 0x01, 0x01 }) == true, 5, "output C1 read back as on");
+        }
+
         /// <summary>SMS the GSM modem stand-in (devices/sms-out) has sent for the controller.</summary>
         string[] SentSms()
         {

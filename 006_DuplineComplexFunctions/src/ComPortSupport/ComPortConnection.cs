@@ -5,15 +5,15 @@ namespace ComPortSupport
 {
     /// <summary>
     /// The Modbus RTU serial port: the GSM modem's port connection on COM1, at the baud rate the
-    /// config sets, with telegrams sent as bytes and received as Encoding.Default text, the
-    /// encoding HandleModbusProtocol turns them back into bytes with.
+    /// config sets, with telegrams sent as bytes and received as Latin-1 text, the encoding
+    /// HandleModbusProtocol turns them back into bytes with.
     /// </summary>
     class ComPortConnection : GsmComPortConnection
     {
         public ComPortConnection()
         {
             m_GsmComPortName = "COM1";
-            m_GsmEncoding = Encoding.Default;
+            m_GsmEncoding = Encoding.GetEncoding(28591);
         }
 
         public void SetComPortBaudRate(int BaudRate)

@@ -35,7 +35,9 @@ namespace ModBusProtocol
         private bool m_ModbusEthernetUsed = false;
         private byte[] m_ReveivedTelegramBytes = new byte[200];
         private Thread HandleReceivedTlgrsThread = null;
-        System.Text.Encoding m_UNICODE = System.Text.Encoding.Default;
+        // Serial data comes as text of the port's encoding: Latin-1 gives each byte back unchanged
+        // (Encoding.Default, UTF-8 under Mono on Linux, does not).
+        System.Text.Encoding m_UNICODE = System.Text.Encoding.GetEncoding(28591);
         private bool m_Override_RX_Buffers = true;
 
         private byte[] m_Modbus_BinaryRxData = new byte[64];
