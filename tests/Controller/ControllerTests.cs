@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using ConfigDataLoader;
@@ -33,6 +34,7 @@ namespace Tests.Controller
         Process controller, timeServer;
         readonly StringBuilder controllerErrors = new StringBuilder();
         int lightId, dimmerId, timerId, watchId;
+        const string Phone = "+4512345678";
 
         string Config { get { return Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig.dup"); } }
 
@@ -58,7 +60,7 @@ namespace Tests.Controller
         /// (and the bus synch functions the configurator adds, on B1 and B2 of each bus).
         /// Returns the .dup file 001 writes.
         /// </summary>
-        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false)
+        string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false, bool sms = false, bool modbusRtu = false)
         {
             File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
                 "; product list", "[SupplyOption];1;Dupline bus",
@@ -79,6 +81,7 @@ namespace Tests.Controller
             global.UpdateInternetDateTime = internetTimeZone.HasValue;
             global.InternetSyncDateTime = internetTimeZone ?? 0;
             global.TcpModbus = modbusTcp;
+            global.M_232Modbus = modbusRtu;
 
             ModuleConfig modules = ModuleConfig.GetInstance();
             ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
@@ -98,6 +101,16 @@ namespace Tests.Controller
             timer.StopInputs.Add(AddSignal(inputs, "GTU8", 0, 2, "Stairs stop"));
             timer.TimerOutputs.Add(AddSignal(outputs, "GAO4", 2, 1, "Stairs lamp"));
             watchId = AddFunction(FunctionTypes.Fx_Watch, "Night watch");
+            global.GSMmodem = sms;
+            GsmConfig.GetInstance().ResetConfig();
+            if (sms)   // "hall light on" from the phone switches the light; the hall button sends "Hall button pressed"
+            {
+                GsmConfig gsm = GsmConfig.GetInstance();
+                gsm.AddPhoneNo(Phone);
+                gsm.SMSsettings.SMS_LeadText = "House:";
+                gsm.SMSincomming.Add(new SmsCommand { Signal = FunctionConfig.GetInstance().GetFunctionsByType(FunctionTypes.Fx_ToSMS).Single(s => s.Fx_ID == lightId), Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "hall light on" });
+                gsm.SMSoutgoing.Add(new SmsCommand { Signal = ((Fx_Light)Function(lightId)).Inputs[0], Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "Hall button pressed" });
+            }
             if (touchPanel)
                 Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall, "BTM-T10-230"), 800, 480));
 
@@ -400,6 +413,81 @@ namespace Tests.Controller
             }
             string changed = Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig_Changed.dup");
             WaitFor(() => File.ReadAllLines(changed).Select(line => line.Trim()).Contains("OnDelay=1"), 10, "the new delay in the config");
+        }
+    
+        [DllImport("libc")] static extern int open(string path, int flags);
+        [DllImport("libc")] static extern int grantpt(int fd);
+        [DllImport("libc")] static extern int unlockpt(int fd);
+        [DllImport("libc")] static extern IntPtr ptsname(int fd);
+        [DllImport("libc")] static extern int symlink(string target, string link);
+        [DllImport("libc")] static extern int read(int fd, byte[] buffer, int count);
+        [DllImport("libc")] static extern int write(int fd, byte[] buffer, int count);
+
+        static byte[] WithCrc(byte[] frame)
+        {
+            ushort crc = 0xFFFF;
+            foreach (byte b in frame)
+                for (int bit = 0, x = crc ^ b; bit < 8; bit++)
+                    crc = (ushort)(x = (x & 1) != 0 ? (x >> 1) ^ 0xA001 : x >> 1);
+            return frame.Concat(new[] { (byte)crc, (byte)(crc >> 8) }).ToArray();
+        }
+
+        /// <summary>One Modbus RTU request to unit 1 (bus 0) on the master side of a pty; the reply PDU, or null if none with a good CRC came.</summary>
+        static byte[] ModbusRtu(int pty, params byte[] pdu)
+        {
+            byte[] request = WithCrc(new byte[] { 1 }.Concat(pdu).ToArray()), buffer = new byte[256];
+            while (read(pty, buffer, buffer.Length) > 0) { }
+            write(pty, request, request.Length);
+            List<byte> reply = new List<byte>();
+            for (int n = 0; n < 10; n++, Thread.Sleep(100))
+                reply.AddRange(buffer.Take(Math.Max(0, read(pty, buffer, buffer.Length))));
+            return reply.Count > 3 && WithCrc(reply.Take(reply.Count - 2).ToArray()).SequenceEqual(reply) ? reply.Skip(1).Take(reply.Count - 3).ToArray() : null;
+        }
+
+        [Fact]
+        public void ModbusRtuOnTheSerialPortForcesABusChannelAndReadsTheOutputItSwitched()
+        {
+            int pty = open("/dev/ptmx", 0x902);   // O_RDWR | O_NOCTTY | O_NONBLOCK
+            Assert.True(pty >= 0 && grantpt(pty) == 0 && unlockpt(pty) == 0);
+            Directory.CreateDirectory(Path.Combine(run, "devices"));
+            Assert.Equal(0, symlink(Marshal.PtrToStringAnsi(ptsname(pty)), Path.Combine(run, "devices", "COM1")));
+            StartController(WriteProject(0, modbusRtu: true));
+
+            // 05: force channel A1 of bus 0 on; the reply repeats the request
+            WaitFor(() => ModbusRtu(pty, 0x05, 0x15, 0x00, 0xFF, 0x00)?.SequenceEqual(new byte[] { 0x05, 0x15, 0x00, 0xFF, 0x00 }) == true, 15, "the reply to force A1");
+            WaitFor(() => Outputs().Contains("0:C1"), 5, "the light output C1");
+            // 01: read output bit C1
+            WaitFor(() => ModbusRtu(pty, 0x01, 0x05, 0x10, 0x00, 0x01)?.SequenceEqual(new byte[] { 0x01, 0x01, 0x01 }) == true, 5, "output C1 read back as on");
+        }
+
+        /// <summary>SMS the GSM modem stand-in (devices/sms-out) has sent for the controller.</summary>
+        string[] SentSms()
+        {
+            string sent = Path.Combine(run, "devices", "sms-out");
+            return File.Exists(sent) ? File.ReadAllLines(sent) : new string[0];
+        }
+
+        [Fact]
+        public void SmsCommandFromTheConfiguredPhoneSwitchesTheLight()
+        {
+            StartController(WriteProject(0, sms: true));
+            File.WriteAllText(Path.Combine(run, "devices", "sms-in"), "+4599999999 hall light on\n");
+            WaitFor(() => SentSms().Any(sms => sms.StartsWith("+4599999999 ")), 90, "the reply to an unknown phone");
+            Assert.DoesNotContain("0:C1", Outputs());
+
+            File.WriteAllText(Path.Combine(run, "devices", "sms-in"), Phone + " Hall Light On\n");
+            WaitFor(() => Outputs().Contains("0:C1"), 20, "the light output C1 switched by SMS");
+            Assert.DoesNotContain(SentSms(), sms => sms.StartsWith(Phone));
+        }
+
+        [Fact]
+        public void ChannelEventSendsTheConfiguredSms()
+        {
+            StartController(WriteProject(0, sms: true));
+            Thread.Sleep(2000);   // the SMS function ignores events in its first scans
+            SetInputs("0:A1");
+            WaitFor(() => SentSms().Length > 0, 90, "the SMS for the hall button");
+            Assert.Matches(@"^\+4512345678 HOUSE: HALL BUTTON PRESSED \d\d\.\d\d\.\d{4} \d\d:\d\d$", Assert.Single(SentSms()));
         }
     }
 }
