@@ -71,7 +71,9 @@ namespace ZendeZo
 
         private static void SelectTarget(ComCommandCenter Commands, int Index, string Line)
         {
-            controllerName = SplitReply(Line)[1].Split(';')[0];
+            string[] desc = SplitReply(Line)[1].Split(';');
+            controllerName = desc[0];
+            StartForm.controllerConnectedMacAddress = desc.Length > 1 ? desc[1] : "";
             Commands.IssueCommand(ComandList.Select_Target, Index);
         }
 
@@ -80,7 +82,7 @@ namespace ZendeZo
             if (list_Controllers.SelectedIndices.Count == 0) return;
             int row = list_Controllers.SelectedIndices[0];
             ListViewItem item = list_Controllers.Items[row];
-            SelectTarget(myCommands, row, item.Text + " : " + item.SubItems[1].Text);
+            SelectTarget(myCommands, row, item.Text + " : " + item.SubItems[1].Text + ";" + item.SubItems[2].Text);
             this.DialogResult = DialogResult.OK;
         }
 

@@ -185,7 +185,7 @@ namespace ZendeZo.Communication
 
 
                                     string[] sa = str.Split(":".ToCharArray());
-                                    if (sa[0] == "ZendeZo")
+                                    if (sa[0] == "SmartHouse")   // the controller answers "SmartHouse: <project>:MAC:firmware:DHCP"
                                     {
                                         // Add recieved config to List
                                         if (sa.Length > 4)
@@ -1565,7 +1565,7 @@ namespace ZendeZo.Communication
                                     Byte[] receiveBytes = m_UdpClientListen.Receive(ref m_Controller_IpEndPoint);
                                     str = Encoding.ASCII.GetString(receiveBytes);
                                     string[] sa = str.Split(":".ToCharArray());
-                                    if (sa[0] == "ZendeZo")
+                                    if (sa[0] == "SmartHouse")   // the controller answers "SmartHouse: <project>:MAC:firmware:DHCP"
                                     {
                                         // Diagnostic data only from selected target.
                                         string StrConnectIP = m_ConnectPoint.Address.ToString();

@@ -18,7 +18,7 @@ namespace ZendeZo.Communication
         ErrorMessage = ComStatus.Comm_Error,
         FwRev = ComStatus.Info_FirmwareRevision,
         Ctrl_DateAndTime = ComStatus.Info_DateTime,
-        DigitalInput = ComStatus.Info_MgStatus,
+        DigitalInput = ComStatus.Info_HashKey,
         RuningTime = ComStatus.Info_MgStatus,
         Migrera = ComStatus.Info_BootVersion,
         AliveData_Error = ComStatus.Get_AliveData_Fail,
