@@ -215,6 +215,9 @@ namespace ZendeZo.Communication.BaseLiveData {
 
             public string DataValue {
                 get {
+                    if (this.IsNull(this.tabledtData.DataValueColumn)) {
+                        return string.Empty;
+                    }
                     return ((string)(this[this.tabledtData.DataValueColumn]));
                 }
                 set {
