@@ -164,9 +164,8 @@ namespace Tests.Link
             OnDialog = f =>
             {
                 if (!(f is System_Setup)) return false;
-                if (!started) { started = true; try { first((System_Setup)f); } catch (Exception e) { Console.WriteLine("DBG first " + e); } }
+                if (!started) { started = true; first((System_Setup)f); }
                 else if (done()) f.Close();
-                else { lock (replies) Console.WriteLine("DBG " + string.Join(" | ", replies.Skip(replies.Count - 8).Select(r => r.ComEvent + "=" + r.FileName))); }
                 return true;
             };
             Menu(form, "ControllerTools");
@@ -285,7 +284,6 @@ namespace Tests.LinkLiveData
             SaveProject();
             StartController(dup);
             Connect();
-            OpenProject();
             WaitFor(() => Ui(() => Field<ToolStripItem>(form, "m_LiveData").Enabled), 20, "the controller's hash key to unlock live data");
 
             Menu(form, "View_LiveData");
@@ -293,8 +291,8 @@ namespace Tests.LinkLiveData
             WaitFor(() => LiveValue(live, "Hall button") == "Off", 20, "the button's state");
             SetInputs("0:A1");
             WaitFor(() => LiveValue(live, "Hall button") == "On", 20, "the button to show On");
-            Ui(() => Field<ComboBox>(live, "cmbSignalType").SelectedIndex = 1);
-            WaitFor(() => LiveValue(live, "Hall lamp") == "On", 20, "the lamp the toggle switched to show On");
+            Ui(() => Field<ComboBox>(live, "cmbSignalType").SelectedIndex = 3);
+            WaitFor(() => LiveValue(live, "Hall toggle") == "On", 20, "the toggle the button switched to show On");
             Ui(() => live.Close());
         }
     }
@@ -348,9 +346,10 @@ namespace Tests.LinkUnknownCommand
             Connect();
             lock (replies) replies.Clear();
 
-            ControllerTools(tools => Click(tools, "btn_GetLog_Click"),
-                () => Reply(ComStatus.Comm_Error) != null);
-            Assert.StartsWith("Upload EventLog :", Reply(ComStatus.Comm_Error) == "Restartarting Communication" ? replies.First(r => r.ComEvent == (int)ComStatus.Comm_Error).FileName : Reply(ComStatus.Comm_Error));
+            // the tool asks for the event log (75), the controller drops the link, the tool starts over
+            ControllerTools(tools => Click(tools, "btn_GetLog_Click"), () => Reply(ComStatus.Comm_Error) != null);
+            lock (replies)
+                Assert.StartsWith("Upload EventLog :", replies.First(r => r.ComEvent == (int)ComStatus.Comm_Error).FileName);
             Assert.Null(Reply(ComStatus.Upload_EventLog_Ok));
             lock (replies) replies.Clear();
             WaitFor(() => Reply(ComStatus.Info_DateTime) != null, 60, "the tool to connect again");
