@@ -77,9 +77,8 @@ namespace Tests.Link
             Global.Description = "Link house";
 
             ModuleConfig modules = ModuleConfig.GetInstance();
-            ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
-            modules.Add_Place_ToConfig(hall);
-            int keypad = modules.Add_Module(hall, "BACC-KEYPAD-DC"), relay = modules.Add_Module(hall, "BDA-RE13A");
+            modules.Add_Place_ToConfig(Hall());
+            int keypad = modules.Add_Module(Hall(), "BACC-KEYPAD-DC"), relay = modules.Add_Module(Hall(), "BDA-RE13A");
             int toggle = ModuleConfig.GetInstance().Add_FxType(new ModuleLocation { Function = FunctionTypes.Fx_Toggle, FunctionName = "Hall toggle", Building = "Home", Floor = "Ground", Room = "Hall" });
             Assert.True(FunctionConfig.GetInstance().CreateNewConfig(FunctionTypes.Fx_Toggle, toggle, "Hall toggle"));
             Fx_Toggle fx = (Fx_Toggle)FunctionConfig.GetInstance().GetFunctionData(toggle).FunctionObject;
@@ -90,6 +89,8 @@ namespace Tests.Link
             Assert.True(config.CreateDUPfile(scc));
             Assert.True(config.CreateSCCfile(scc));
         }
+
+        static ModuleLocation Hall() { return new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }; }
 
         protected static Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
         {
