@@ -51,11 +51,18 @@ namespace Tests.Link
 
         public void Dispose()
         {
-            Ui(() => StartForm.ComReply -= record);
-            if (form != null)
-                Close(form);
             if (controller != null && !controller.HasExited)
                 controller.Kill();
+            if (form != null)
+            {
+                // the worker leaves its loop, as on a closed window, so no thread is left in a socket call at exit
+                typeof(CommWorker).GetField("m_shouldStop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form.MyComm, true);
+                WaitFor(() => !Ui(() => form.CommWorker.IsBusy), 30, "the communication worker to stop");
+                // Mono: a painted progress bar left to the finalizer fails once the display is gone
+                Ui(() => Field<ToolStripItem>(form, "TS_ProgressBar").Dispose());
+                Close(form);
+            }
+            Ui(() => StartForm.ComReply -= record);
         }
 
         /// <summary>
