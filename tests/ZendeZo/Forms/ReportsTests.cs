@@ -25,7 +25,7 @@ namespace Tests.ZendeZoForms
         }
 
         /// <summary>The item of the View menu (or Help menu) with that tag.</summary>
-        static ToolStripMenuItem MenuItem(StartForm form, string tag)
+        internal static ToolStripMenuItem MenuItem(StartForm form, string tag)
         {
             return Items(Field<MenuStrip>(form, "menuStrip1").Items)
                 .First(m => (m.Tag as string) == tag && !m.Name.StartsWith("mPrint"));
@@ -148,37 +148,5 @@ namespace Tests.ZendeZoForms
             Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
         }
 
-        [Fact]
-        public void HelpOpensItsPageAndAboutShowsTheVersion()
-        {
-            // A start with the welcome page on: it shows the page shipped under Help\eng, which
-            // closes by itself. (That window is hidden afterwards, not disposed: its controls stay
-            // subscribed to the configuration, as in the program.)
-            Form_Help splash = null;
-            string welcome = null;
-            StartForm form = Ui(() =>
-            {
-                StartForm.myProgramUserSettings.ShowWelcomeScreen = true;
-                StartForm s = new StartForm();
-                StartForm.myProgramUserSettings.ShowWelcomeScreen = false;
-                splash = s.OwnedForms.OfType<Form_Help>().SingleOrDefault();
-                if (splash != null) welcome = Find<TextBox>(splash, "txt_Page").Text;
-                s.Show();
-                return s;
-            });
-            try
-            {
-                Assert.Contains("Welcome to the configuration tool", welcome);
-                DateTime until = DateTime.Now.AddSeconds(5);
-                while (!Ui(() => splash.IsDisposed) && DateTime.Now < until) Pump(100);
-                Assert.True(Ui(() => splash.IsDisposed));
-
-                string version = null;
-                Answer<Form>(f => f.GetType().Name == "AboutBox1", dlg => { version = Find<Label>(dlg, "labelVersion").Text; dlg.Close(); });
-                Ui(() => MenuItem(form, "Help_About").PerformClick());
-                Assert.Equal("Version " + GlobalConfiguration.GetInstance().Toolversion, version);
-            }
-            finally { Ui(() => form.Hide()); OnDialog = null; }
-        }
     }
 }
