@@ -1217,6 +1217,10 @@ namespace ConfigLoader
                         return true;
                     break;
                 case FindDupSignal.Dig_In:
+                // The toggle, timer and car heating editors pick their switch inputs as these.
+                case FindDupSignal.Toggle_Input:
+                case FindDupSignal.StartInputs:
+                case FindDupSignal.Digital_Input:
                 case FindDupSignal.DigIn_Fx:
                 case FindDupSignal.DigIn_Fx_inv:
                     if (Ds.ModuleData.IOType == "Digital" && Ds.ModuleData.IoDirection == 1
@@ -1228,6 +1232,9 @@ namespace ConfigLoader
                 // The output searches only return outputs that no function controls yet, marked by
                 // minus one.
                 case FindDupSignal.Dig_Out_Unused:
+                case FindDupSignal.Toggle_Output:
+                case FindDupSignal.TimerOutputs:
+                case FindDupSignal.Digital_Output:
                     if (Ds.ModuleData.IOType == "Digital" && Ds.ModuleData.IoDirection == 0 &&
                         Ds.OutputControlled == -1 && Ds.ModuleData.SignalArt == "SW")
                         return true;
@@ -1262,6 +1269,7 @@ namespace ConfigLoader
                     break;
                 case FindDupSignal.AllTemperatures:
                 case FindDupSignal.AnaLinkTemp:
+                case FindDupSignal.Outdoor_Temp:
                     if (Ds.ModuleData.IOType == "AnaLink" && Ds.ModuleData.IoDirection == 1 &&
                        (Ds.ModuleData.SignalArt == "TEMP" || Ds.ModuleData.SignalArt == "XTEMP"))
                         return true;

@@ -103,7 +103,9 @@ namespace ZendeZo.UserControls
               {
                   b = false;
               }
+              labelWarning.Visible = !b;
           }
+          button_ok.Enabled = b;
       }
       private void cbo_BgnMonth_KeyDown(object sender, KeyEventArgs e)
       {
