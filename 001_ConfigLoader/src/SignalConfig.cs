@@ -1200,14 +1200,21 @@ namespace ConfigLoader
             switch (ToFind)
             {
                 case FindDupSignal.All_Dig_IO:
+                case FindDupSignal.AllSignalByFiltered:     // analogue link outputs
                     if (Ds.ModuleData.IOType == "Digital")
                         return true;
                     break;
                 case FindDupSignal.All_in:
+                // The multigate, thermostat stop and analogue link inputs.
+                case FindDupSignal.InputUnique:
+                case FindDupSignal.SetpointOffset:
+                case FindDupSignal.NoDuplicate:
                     if (Ds.ModuleData.IoDirection == 1)
                         return true;
                     break;
                 case FindDupSignal.AllOut:
+                case FindDupSignal.OutputsUnique:           // multigate outputs
+                case FindDupSignal.Fnksjon_Output:          // thermostat outputs
                     if (Ds.ModuleData.IoDirection == 0)
                         return true;
                     break;
@@ -1237,6 +1244,7 @@ namespace ConfigLoader
                         return true;
                     break;
                 case FindDupSignal.LuxInput:
+                case FindDupSignal.LuxSensorNoHtml:
                     if (Ds.ModuleData.SignalArt == "LUX" && Ds.ModuleData.IoDirection == 1)
                         return true;
                     break;
@@ -1262,6 +1270,7 @@ namespace ConfigLoader
                     break;
                 case FindDupSignal.AllTemperatures:
                 case FindDupSignal.AnaLinkTemp:
+                case FindDupSignal.TempSensorNoHtml:
                     if (Ds.ModuleData.IOType == "AnaLink" && Ds.ModuleData.IoDirection == 1 &&
                        (Ds.ModuleData.SignalArt == "TEMP" || Ds.ModuleData.SignalArt == "XTEMP"))
                         return true;
@@ -1277,6 +1286,7 @@ namespace ConfigLoader
                         return true;
                     break;
                 case FindDupSignal.Humidity:
+                case FindDupSignal.HumiditySensorNoHtml:
                     if (Ds.ModuleData.IOType == "AnaLink" && Ds.ModuleData.SignalArt == "HUMID" && Ds.ModuleData.IoDirection == 1)
                         return true;
                     break;
@@ -1316,17 +1326,20 @@ namespace ConfigLoader
                         return true;
                     break;
                 case FindDupSignal.Wind:
+                case FindDupSignal.WindSensorNoHtml:
                     if (Ds.ModuleData.SignalArt == "WIND" && Ds.ModuleData.IoDirection == 1)
                         return true;
                     break;
 
 
                 case FindDupSignal.DigNightSetb:
+                case FindDupSignal.ThermostatNightSetback:
                     if (Ds.ModuleData.SignalArt == "NightSetBack" && Ds.ModuleData.IoDirection == 0 && Ds.OutputControlled == -1)
                         return true;
                     break;
                     
                case FindDupSignal.DigThermostat:
+               case FindDupSignal.ThermostatInput:
                     if (Ds.ModuleData.SignalArt == "Thermostat" && Ds.ModuleData.IoDirection == 1)
                         return true;
                     break;

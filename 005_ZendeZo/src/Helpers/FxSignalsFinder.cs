@@ -241,7 +241,8 @@ namespace ZendeZo.Helpers
                     AddToPossibleSignalsWithoutDuplicate(possibleSig, _signals.Search_DuplineSignals(FindDupSignal.Debounce_Filter_NotSet_Number_NumberAcc_timer));
                     break;
 
-                case FindDupSignal.FxRealTime:                                 //Watch functions (light editors)
+                case FindDupSignal.FxRealTime:                                 //Watch functions (light editors, thermostat)
+                case FindDupSignal.ThermostatTimeOut:
                     possibleSig = _functions.GetFunctionsByType(FunctionTypes.Fx_Watch);
                     break;
 
