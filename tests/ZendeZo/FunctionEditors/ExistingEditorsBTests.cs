@@ -242,21 +242,24 @@ namespace Tests.FunctionEditors.ExistingB
                 link.SetLim2inputs.Add(button);
                 Ui(() => Box<NumericUpDown>(editor, "num_HighLimit").Value = 5.5m);
                 Ui(() => Box<NumericUpDown>(editor, "num_LowLimit").Value = 8m);
+                Ui(() => Box<NumericUpDown>(editor, "num_SecondaryHighLimit").Value = 3m);
+                Ui(() => Box<NumericUpDown>(editor, "num_SecondaryLowLimit").Value = 4.5m);
                 Ui(() => Box<CheckBox>(editor, "chk_InvertLim").Checked = true);
 
                 SaveNewAndOpen(form, at);
 
                 link = (Fx_AnaLink)Function(at);
-                Assert.Equal(new[] { 55, 80 }, new[] { link.Primary.HighLimit, link.Primary.LowLimit });
+                Assert.Equal(new[] { 55, 80, 30, 45 }, new[] { link.Primary.HighLimit, link.Primary.LowLimit, link.Secondary.HighLimit, link.Secondary.LowLimit });
                 Assert.True(link.Primary.SwitchLimits && link.Secondary.SwitchLimits);
                 editor = Edit<UC_AnaLink>(form, "Show_UC_AnaLink", "uc_AnaLink", at);
-                Assert.Equal(new[] { 5.5m, 8m }, Ui(() => new[] { Box<NumericUpDown>(editor, "num_HighLimit").Value, Box<NumericUpDown>(editor, "num_LowLimit").Value }));
+                Assert.Equal(new[] { 5.5m, 8m, 3m, 4.5m }, Ui(() => new[] { "num_HighLimit", "num_LowLimit", "num_SecondaryHighLimit", "num_SecondaryLowLimit" }.Select(n => Box<NumericUpDown>(editor, n).Value).ToArray()));
                 Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_Sensor"));
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "list_SetLim2"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "list_Outputs"));
                 string html = Report(editor.GetHtmlConfig, at).Replace(',', '.');
                 Assert.Contains("<td>Temperature sensor</td><td>Hall sensor</td>", html);
                 Assert.Contains("Off < level :5.5  On > level :8.0", html);
+                Assert.Contains("<td>Secondary limit</td><td>Off < level :3.0  On > level :4.5</td>", html);
                 Assert.Contains("<td>Controlled outputs</td><td>Hall lamp</td>", html);
             }
             finally { Close(form); }
