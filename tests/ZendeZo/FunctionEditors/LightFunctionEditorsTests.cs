@@ -7,7 +7,7 @@ using ConfigLoader;
 using Xunit;
 using ZendeZo.UserControls;
 
-namespace Tests.FunctionEditors
+namespace Tests.FunctionEditors.Light
 {
     /// <summary>
     /// The light, monostable, dimmer and constant light editors: a function is created, its
