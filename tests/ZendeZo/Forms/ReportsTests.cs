@@ -15,7 +15,7 @@ namespace Tests.ZendeZoForms
     /// </summary>
     public class ReportsTests : House
     {
-        static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
+        internal static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
         {
             foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
             {
@@ -48,7 +48,7 @@ namespace Tests.ZendeZoForms
             });
         }
 
-        static ConfigDataLoader.MainConfig Project { get { return ConfigDataLoader.MainConfig.GetConfiguration(); } }
+        internal static ConfigDataLoader.MainConfig Project { get { return ConfigDataLoader.MainConfig.GetConfiguration(); } }
 
         [Fact]
         public void EveryViewReportShowsTheOpenProject()
@@ -104,49 +104,5 @@ namespace Tests.ZendeZoForms
             Assert.Contains("BSI-TEMANA", all);
             Assert.Equal(new[] { "TOUCH7 24 VDC" }, touch);
         }
-
-        /// <summary>
-        /// Project settings > Web Style: the style picked in its dialog is taken when the settings
-        /// are closed with OK, and the project, saved at once, loads back with it.
-        /// </summary>
-        [Fact]
-        public void WebStyleIsPickedAndSavedWithTheProject()
-        {
-            StartForm form = Main;
-            Ui(() => { Assert.True(Project.CreateSCCfile(Scc)); GlobalConfiguration.GetInstance().NewProject = false; });
-            string before = GlobalConfiguration.GetInstance().WebStyle;
-            HashSet<Form> answered = new HashSet<Form>(), seen = new HashSet<Form>();
-            OnDialog = f =>
-            {
-                // The settings dialog is answered on the tick after it is seen, once it has
-                // filled its fields; posted, so that the style dialog it opens is answered in
-                // turn.
-                if (f is System_Setup && !seen.Add(f) && answered.Add(f))
-                    f.BeginInvoke((MethodInvoker)(() =>
-                    {
-                        Raise(f, "buttonShowStyle_Click", f);
-                        Raise(f, "button_Ok_Click", f);
-                    }));
-                else if (f is global::ZendeZo.ProgramSettings.WebStyleEntry && answered.Add(f))
-                {
-                    Find<ComboBox>(f, "cbo_Style").Text = "Style2";
-                    Find<Button>(f, "button_ok").PerformClick();
-                }
-                return f is System_Setup || f is global::ZendeZo.ProgramSettings.WebStyleEntry;
-            };
-            Ui(() => MenuItem(form, "Edit_ProjectSetting").PerformClick());
-            OnDialog = null;
-
-            Assert.NotEqual("Style2", before);
-            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
-            Ui(() =>
-            {
-                Project.ResetConfiguration(false);
-                string errors = "";
-                Assert.True(Project.LoadConfiguration(Scc, true, ref errors), errors);
-            });
-            Assert.Equal("Style2", GlobalConfiguration.GetInstance().WebStyle);
-        }
-
     }
 }
