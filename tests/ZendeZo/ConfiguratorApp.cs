@@ -67,23 +67,40 @@ namespace Tests.ZendeZo
             timer.Start();
         }
 
+        static readonly HashSet<Form> answering = new HashSet<Form>();
+
+        /// <summary>
+        /// Answers each open modal form from the message loop, not inside the tick: Mono fires no
+        /// tick while its handler runs, so a message box that an answer opens (a file dialog's
+        /// "file does not exist", say) would wait forever. A form still open after its answer
+        /// is answered again.
+        /// </summary>
         static void AnswerDialogs()
         {
             foreach (Form f in new List<Form>(FormsOf(Application.OpenForms)))
             {
-                if (!f.Visible || !f.Modal) continue;
-                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (text != null)
+                if (!f.Visible || !f.Modal || !answering.Add(f)) continue;
+                marshal.BeginInvoke((Action)(() =>
                 {
-                    Messages.Add((string)text.GetValue(f));
-                    f.DialogResult = MessageAnswer;
-                    f.Close();
-                }
-                else if (OnDialog == null || !OnDialog(f))
-                {
-                    f.DialogResult = DialogResult.Cancel;
-                    f.Close();
-                }
+                    try { if (f.Visible) Answer(f); }
+                    finally { answering.Remove(f); }
+                }));
+            }
+        }
+
+        static void Answer(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (text != null)
+            {
+                Messages.Add((string)text.GetValue(f));
+                f.DialogResult = MessageAnswer;
+                f.Close();
+            }
+            else if (OnDialog == null || !OnDialog(f))
+            {
+                f.DialogResult = DialogResult.Cancel;
+                f.Close();
             }
         }
 
