@@ -11,6 +11,7 @@ using Xunit;
 using ZendeZo;
 using ZendeZo.UserControls;
 using static Tests.ZendeZo.ConfiguratorApp;
+using static Tests.FunctionEditors.EditorBench;
 
 namespace Tests.FunctionEditors.ExistingA
 {
@@ -24,79 +25,6 @@ namespace Tests.FunctionEditors.ExistingA
     /// </summary>
     public class ExistingEditorsATests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        static Fx_Signal button, lamp, sensor;
-
-        static string Win(string path) { return path.Replace('/', '\\'); }
-
-        static bool SetupOk(Form f)
-        {
-            if (!(f is System_Setup)) return false;
-            Field<Button>(f, "button_Ok").PerformClick();
-            return true;
-        }
-
-        /// <summary>A new project (through the menu) with a keypad, a temperature sensor and a relay.</summary>
-        static void NewProjectWithSignals(StartForm form)
-        {
-            OnDialog = SetupOk;
-            Menu(form, "New_Projet");
-            Ui(() =>
-            {
-                foreach (object source in new object[] { SignalConfig.GetInstance(), FunctionConfig.GetInstance(), ModuleConfig.GetInstance() })
-                    DropClosedListeners(source);
-                ModuleLoader.GetInstance().ReloadDatabase("eng", Win(Path.Combine(DataDir, "ConfigTool", "Product_DB")));
-                ModuleConfig modules = ModuleConfig.GetInstance();
-                modules.Add_Place_ToConfig(Place());
-                button = AddSignal(modules.Add_Module(Place(), "BACC-KEYPAD-DC"), "BACC-KEYPAD-DC", 0, 1, "Hall button");
-                sensor = AddSignal(modules.Add_Module(Place(), "BSI-TEMANA"), "BSI-TEMANA", 0, 2, "Yard sensor");
-                lamp = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 0, "Hall lamp");
-            });
-        }
-
-        /// <summary>Windows closed by earlier tests may still listen to the configuration.</summary>
-        static void DropClosedListeners(object source)
-        {
-            foreach (FieldInfo field in source.GetType().GetFields(Any))
-            {
-                Delegate handlers = field.GetValue(source) as Delegate;
-                if (handlers == null) continue;
-                Delegate kept = null;
-                foreach (Delegate d in handlers.GetInvocationList())
-                    if (!(d.Target is Control && ((Control)d.Target).IsDisposed)) kept = Delegate.Combine(kept, d);
-                field.SetValue(source, kept);
-            }
-        }
-
-        static ModuleLocation Place() { return new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }; }
-
-        static Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
-        {
-            DuplineSignal ds = new DuplineSignal();
-            ds.FxDup.Fx_ID = SignalConfig.GetInstance().SignalCount;
-            ds.FxDup.ModulId = module;
-            ds.FxDup.ChannelGroup = group;
-            ds.FxDup.Channel = channel;
-            ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
-            ds.FxDup.Direction = ds.ModuleData.IoDirection;
-            ds.SignalReadyForUse = true;
-            SignalConfig.GetInstance().Add_DuplineSignal(ds);
-            return ds.FxDup.GetCopy(ds.FxDup);
-        }
-
-        /// <summary>Creates the function as the module tree does and returns where it sits.</summary>
-        static ModuleLocation AddFunction(FunctionTypes type, string name)
-        {
-            return Ui(() =>
-            {
-                ModuleLocation at = new ModuleLocation { Function = type, FunctionName = name, Building = "Home", Floor = "Ground", Room = "Hall" };
-                at.FunctionId = ModuleConfig.GetInstance().Add_FxType(at);
-                Assert.True(FunctionConfig.GetInstance().CreateNewConfig(type, at.FunctionId, name));
-                return at;
-            });
-        }
-
         /// <summary>Opens the function in the main window's editor, as selecting it in the tree does.</summary>
         static T Edit<T>(StartForm form, string editor, ModuleLocation at) where T : Control
         {
@@ -107,71 +35,6 @@ namespace Tests.FunctionEditors.ExistingA
                 Assert.True(uc.Visible);
                 return uc;
             });
-        }
-
-        /// <summary>
-        /// Clicks a list of the editor and chooses a context menu entry, as a user does; the dialog
-        /// that opens is answered by answer. The editor is shown in a window of its own for this:
-        /// under Xvfb the main window never gets the input focus, and a list that selects itself on
-        /// Enter without getting the focus recurses.
-        /// </summary>
-        static void ListMenu<T>(ModuleLocation at, string list, string item, Func<Form, bool> answer) where T : Control, new()
-        {
-            OnDialog = answer;
-            Ui(() =>
-            {
-                T editor = new T();
-                Form host = new Form();
-                host.Controls.Add(editor);
-                host.Show();
-                editor.GetType().GetMethod("FxToShow").Invoke(editor, new object[] { at });
-                ListBox box = Box<ListBox>(editor, list);
-                typeof(Control).GetMethod("OnClick", Any).Invoke(box, new object[] { EventArgs.Empty });
-                box.ContextMenuStrip.Items[item].PerformClick();
-                host.Close();
-                host.Dispose();
-            });
-            OnDialog = null;
-        }
-
-        /// <summary>Ticks the first signal the signal dialog offers and presses Ok.</summary>
-        static bool FirstSignal(Form f)
-        {
-            if (f.GetType().Name != "PopUp_FxSignalEntry") return false;
-            DataGridView grid = f.Controls.Find("dtgSignals", true).Cast<DataGridView>().Single();
-            ((DataRowView)grid.Rows[0].DataBoundItem).Row["IsSelected"] = true;
-            f.Controls.Find("button_ok", true).Cast<Button>().Single().PerformClick();
-            return true;
-        }
-
-        /// <summary>Save as, a new project, and the saved project opened again through the menu.</summary>
-        static void SaveNewAndOpen(StartForm form, string name)
-        {
-            string scc = Path.Combine(NewDir(), "House.scc");
-            OnDialog = f => AnswerFileDialog(f, scc);
-            Menu(form, "Save_As");
-            Assert.True(File.Exists(scc));
-            OnDialog = SetupOk;
-            Menu(form, "New_Projet");
-            Assert.DoesNotContain(FunctionConfig.GetInstance().ListOfFuntions, f => f.FunctionName == name);
-            OnDialog = f => AnswerFileDialog(f, scc);
-            Menu(form, "Open_Project");
-            Assert.Equal(scc, GlobalConfiguration.GetInstance().SCC_file);
-        }
-
-        static object Function(ModuleLocation at) { return FunctionConfig.GetInstance().GetFunctionData(at.FunctionId).FunctionObject; }
-
-        static T Box<T>(Control editor, string name) where T : Control { return (T)editor.Controls.Find(name, true).Single(); }
-
-        static void Set(Control editor, string name, decimal value) { Ui(() => Box<NumericUpDown>(editor, name).Value = value); }
-
-        static decimal Value(Control editor, string name) { return Ui(() => Box<NumericUpDown>(editor, name).Value); }
-
-        static string[] Items(Control editor, string name) { return Ui(() => Box<ListBox>(editor, name).Items.Cast<object>().Select(o => o.ToString()).ToArray()); }
-
-        static string Report(Func<FunctionData, string> html, ModuleLocation at)
-        {
-            return Ui(() => html(FunctionConfig.GetInstance().GetFunctionData(at.FunctionId)));
         }
 
         static string SubSignals(Func<FunctionData, int, string> html, ModuleLocation at)
@@ -261,7 +124,7 @@ namespace Tests.FunctionEditors.ExistingA
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Timer, "Stair timer");
-                ListMenu<UC_Timer>(at, "list_StartInputs", "m_AddSignal", FirstSignal);
+                AddThroughDialog<UC_Timer>(at, "list_StartInputs");
                 UC_Timer editor = Edit<UC_Timer>(form, "uc_Delay", at);
                 ((Fx_Timer)Function(at)).TimerOutputs.Add(lamp);
                 Set(editor, "num_Min", 2);
@@ -294,8 +157,8 @@ namespace Tests.FunctionEditors.ExistingA
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Toggle, "Hall switch");
-                ListMenu<UC_Toggle>(at, "lstInputs", "m_AddSignal", FirstSignal);
-                ListMenu<UC_Toggle>(at, "lstOutputs", "m_AddSignal", FirstSignal);
+                AddThroughDialog<UC_Toggle>(at, "lstInputs");
+                AddThroughDialog<UC_Toggle>(at, "lstOutputs");
 
                 SaveNewAndOpen(form, "Hall switch");
 
@@ -319,7 +182,7 @@ namespace Tests.FunctionEditors.ExistingA
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_CarHeating, "Car heater");
-                ListMenu<UC_CarHeating>(at, "list_OutDoorTemp", "m_AddSignal", FirstSignal);
+                AddThroughDialog<UC_CarHeating>(at, "list_OutDoorTemp");
                 // Weekdays at 07:15 from 1 November to 31 December.
                 ListMenu<UC_CarHeating>(at, "list_RTC", "m_AddSignal", f =>
                 {
@@ -353,12 +216,12 @@ namespace Tests.FunctionEditors.ExistingA
                 Assert.Equal(new[] { -150, 75, 120, 20, 90, 45 }, new[] { car.Setpoint1, car.Setpoint2, car.anticipation1, car.anticipation2, car.AnticipationTimeout, car.StopTimeout });
                 editor = Edit<UC_CarHeating>(form, "uc_CarHeating", at);
                 Assert.Equal(new decimal[] { -15, 7.5m, 120, 20 }, new[] { "numericUpDownSetpoint1", "numericUpDownsetpoint2", "numericUpDownMinutes1", "numericUpDownMinutes2" }.Select(n => Value(editor, n)));
-                Assert.Equal(new[] { "Yard sensor" }, Items(editor, "list_OutDoorTemp"));
+                Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_OutDoorTemp"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "list_OutSignals"));
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "llist_ManualInput"));
                 Assert.Equal(new[] { "From:01/11  To:31/12  [M T W T F - -]  Time:07:15" }, Items(editor, "list_RTC"));
                 string html = Report(editor.GetHtmlConfig, at);
-                Assert.Contains("<td>Out door temperature sensor</td><td>Yard sensor</td>", html);
+                Assert.Contains("<td>Out door temperature sensor</td><td>Hall sensor</td>", html);
                 Assert.Contains("<td>Controlled Output</td><td>Hall lamp</td>", html);
                 Assert.Contains("<td>On Signal</td><td>Hall button</td>", html);
             }

@@ -11,6 +11,7 @@ using Xunit;
 using ZendeZo;
 using ZendeZo.UserControls;
 using static Tests.ZendeZo.ConfiguratorApp;
+using static Tests.FunctionEditors.EditorBench;
 
 namespace Tests.FunctionEditors.ExistingB
 {
@@ -24,145 +25,7 @@ namespace Tests.FunctionEditors.ExistingB
     /// </summary>
     public class ExistingEditorsBTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        static Fx_Signal button, lamp, motor, sensor;
-
-        static void NewProject(StartForm form)
-        {
-            OnDialog = f => { if (!(f is System_Setup)) return false; Field<Button>(f, "button_Ok").PerformClick(); return true; };
-            Menu(form, "New_Projet");
-        }
-
-        /// <summary>A new project with a keypad, a temperature sensor and two relays, one signal each.</summary>
-        static void NewProjectWithSignals(StartForm form)
-        {
-            NewProject(form);
-            Ui(() =>
-            {
-                foreach (object source in new object[] { SignalConfig.GetInstance(), FunctionConfig.GetInstance(), ModuleConfig.GetInstance() })
-                    DropClosedListeners(source);
-                ModuleLoader.GetInstance().ReloadDatabase("eng", Path.Combine(DataDir, "ConfigTool", "Product_DB").Replace('/', '\\'));
-                ModuleConfig modules = ModuleConfig.GetInstance();
-                modules.Add_Place_ToConfig(Place());
-                button = AddSignal(modules.Add_Module(Place(), "BACC-KEYPAD-DC"), "BACC-KEYPAD-DC", 0, 1, "Hall button");
-                sensor = AddSignal(modules.Add_Module(Place(), "BSI-TEMANA"), "BSI-TEMANA", 0, 2, "Hall sensor");
-                lamp = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 0, "Hall lamp");
-                motor = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 1, "Blind motor");
-            });
-        }
-
-        /// <summary>Windows closed by earlier tests may still listen to the configuration.</summary>
-        static void DropClosedListeners(object source)
-        {
-            foreach (FieldInfo field in source.GetType().GetFields(Any))
-            {
-                Delegate handlers = field.GetValue(source) as Delegate;
-                if (handlers == null) continue;
-                Delegate kept = null;
-                foreach (Delegate d in handlers.GetInvocationList())
-                    if (!(d.Target is Control && ((Control)d.Target).IsDisposed))
-                        kept = Delegate.Combine(kept, d);
-                field.SetValue(source, kept);
-            }
-        }
-
-        static ModuleLocation Place() { return new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }; }
-
-        static Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
-        {
-            SignalConfig signals = SignalConfig.GetInstance();
-            DuplineSignal ds = new DuplineSignal();
-            ds.FxDup.Fx_ID = signals.SignalCount;
-            ds.FxDup.ModulId = module;
-            ds.FxDup.ChannelGroup = group;
-            ds.FxDup.Channel = channel;
-            ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
-            ds.FxDup.Direction = ds.ModuleData.IoDirection;
-            ds.SignalReadyForUse = true;
-            signals.Add_DuplineSignal(ds);
-            return ds.FxDup.GetCopy(ds.FxDup);
-        }
-
-        /// <summary>Creates the function as the module tree does and returns where it sits.</summary>
-        static ModuleLocation AddFunction(FunctionTypes type, string name)
-        {
-            return Ui(() =>
-            {
-                ModuleLocation at = new ModuleLocation { Function = type, FunctionName = name, Building = "Home", Floor = "Ground", Room = "Hall" };
-                at.FunctionId = ModuleConfig.GetInstance().Add_FxType(at);
-                Assert.True(FunctionConfig.GetInstance().CreateNewConfig(type, at.FunctionId, name));
-                return at;
-            });
-        }
-
-        /// <summary>Opens the function in the main window's editor, as selecting it in the tree does.</summary>
-        static T Edit<T>(StartForm form, string show, string editor, ModuleLocation at) where T : Control
-        {
-            return Ui(() =>
-            {
-                form.GetType().GetMethod(show, Any).Invoke(form, new object[] { at });
-                T uc = Field<T>(form, editor);
-                Assert.True(uc.Visible);
-                return uc;
-            });
-        }
-
-        /// <summary>
-        /// Picks the first signal the dialog offers for a list: a click on the list, its menu's add
-        /// entry, the row ticked and Ok. The editor sits in a window of its own for this (under Xvfb
-        /// the main window never gets the focus).
-        /// </summary>
-        static void AddThroughDialog<T>(ModuleLocation at, string list, string add) where T : Control, new()
-        {
-            OnDialog = f =>
-            {
-                if (f.GetType().Name != "PopUp_FxSignalEntry") return false;
-                DataGridView grid = f.Controls.Find("dtgSignals", true).Cast<DataGridView>().Single();
-                ((DataRowView)grid.Rows[0].DataBoundItem).Row["IsSelected"] = true;
-                f.Controls.Find("button_ok", true).Cast<Button>().Single().PerformClick();
-                return true;
-            };
-            Ui(() =>
-            {
-                T editor = new T();
-                Form host = new Form();
-                host.Controls.Add(editor);
-                host.Show();
-                editor.GetType().GetMethod("FxToShow").Invoke(editor, new object[] { at });
-                ListBox box = Box<ListBox>(editor, list);
-                typeof(Control).GetMethod("OnClick", Any).Invoke(box, new object[] { EventArgs.Empty });
-                box.ContextMenuStrip.Items[add].PerformClick();
-                host.Close();
-                host.Dispose();
-            });
-            OnDialog = null;
-        }
-
-        /// <summary>Save as, a new project, and the saved project opened again through the menu.</summary>
-        static void SaveNewAndOpen(StartForm form, ModuleLocation at)
-        {
-            string scc = Path.Combine(NewDir(), "House.scc");
-            OnDialog = f => AnswerFileDialog(f, scc);
-            Menu(form, "Save_As");
-            Assert.True(File.Exists(scc));
-            NewProject(form);
-            Assert.DoesNotContain(FunctionConfig.GetInstance().ListOfFuntions, f => f.FunctionName == at.FunctionName);
-            OnDialog = f => AnswerFileDialog(f, scc);
-            Menu(form, "Open_Project");
-            Assert.Equal(scc, GlobalConfiguration.GetInstance().SCC_file);
-        }
-
-        static object Function(ModuleLocation at) { return FunctionConfig.GetInstance().GetFunctionData(at.FunctionId).FunctionObject; }
-
-        static T Box<T>(Control editor, string name) where T : Control { return (T)editor.Controls.Find(name, true).Single(); }
-
         static string[] Items(Control editor, string name) { return Ui(() => Box<ListBox>(editor, name).Items.Cast<object>().Select(o => o.ToString().TrimEnd()).ToArray()); }
-
-        static string Report(Func<FunctionData, string> html, ModuleLocation at)
-        {
-            return Ui(() => html(FunctionConfig.GetInstance().GetFunctionData(at.FunctionId)));
-        }
 
         [Fact]
         public void SequenceSettingsAreSavedAndLoadedBack()
@@ -181,7 +44,7 @@ namespace Tests.FunctionEditors.ExistingB
                 Ui(() => Box<CheckBox>(editor, "chk_AutoCycle").Checked = true);
                 Ui(() => Box<CheckBox>(editor, "checkBoxRetriggedStart").Checked = true);
 
-                SaveNewAndOpen(form, at);
+                SaveNewAndOpen(form, at.FunctionName);
 
                 seq = (Fx_Sequence)Function(at);
                 Assert.True(seq.Autocycle);
@@ -207,12 +70,12 @@ namespace Tests.FunctionEditors.ExistingB
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_MultiGate, "Hall gate");
-                AddThroughDialog<UC_MultiGate>(at, "list_GateInputs", "m_AddSignal");
+                AddThroughDialog<UC_MultiGate>(at, "list_GateInputs");
                 UC_MultiGate editor = Edit<UC_MultiGate>(form, "ShowMultigate", "uc_MultiGate", at);
                 ((Fx_MultiGate)Function(at)).GateOutputs.Add(lamp);
                 Ui(() => Box<ComboBox>(editor, "cbo_GateType").SelectedIndex = 1);
 
-                SaveNewAndOpen(form, at);
+                SaveNewAndOpen(form, at.FunctionName);
 
                 Assert.Equal(1, ((Fx_MultiGate)Function(at)).GateType);
                 editor = Edit<UC_MultiGate>(form, "ShowMultigate", "uc_MultiGate", at);
@@ -246,7 +109,7 @@ namespace Tests.FunctionEditors.ExistingB
                 Ui(() => Box<NumericUpDown>(editor, "num_SecondaryLowLimit").Value = 4.5m);
                 Ui(() => Box<CheckBox>(editor, "chk_InvertLim").Checked = true);
 
-                SaveNewAndOpen(form, at);
+                SaveNewAndOpen(form, at.FunctionName);
 
                 link = (Fx_AnaLink)Function(at);
                 Assert.Equal(new[] { 55, 80, 30, 45 }, new[] { link.Primary.HighLimit, link.Primary.LowLimit, link.Secondary.HighLimit, link.Secondary.LowLimit });
@@ -273,7 +136,7 @@ namespace Tests.FunctionEditors.ExistingB
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_ThermoStat, "Hall thermostat");
-                AddThroughDialog<UC_Thermostat>(at, "list_HeatOutputs", "m_AddSignal");
+                AddThroughDialog<UC_Thermostat>(at, "list_HeatOutputs");
                 UC_Thermostat editor = Edit<UC_Thermostat>(form, "ShowThermostat", "uc_Thermostat", at);
                 // The product list has no thermostat module: its signals are put in as the dialog puts them.
                 Fx_ThermoStat th = (Fx_ThermoStat)Function(at);
@@ -281,7 +144,7 @@ namespace Tests.FunctionEditors.ExistingB
                 th.ThermostatNightSetback = sensor;
                 th.StopInputs.Add(motor);
 
-                SaveNewAndOpen(form, at);
+                SaveNewAndOpen(form, at.FunctionName);
 
                 editor = Edit<UC_Thermostat>(form, "ShowThermostat", "uc_Thermostat", at);
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "list_ThermostatInput"));

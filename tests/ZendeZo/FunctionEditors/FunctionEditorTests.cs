@@ -11,6 +11,7 @@ using Xunit;
 using ZendeZo;
 using ZendeZo.UserControls;
 using static Tests.ZendeZo.ConfiguratorApp;
+using static Tests.FunctionEditors.EditorBench;
 
 namespace Tests.FunctionEditors
 {
@@ -23,154 +24,6 @@ namespace Tests.FunctionEditors
     /// </summary>
     public class FunctionEditorTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        static Fx_Signal button, lamp, motor, sensor;
-
-        static string Win(string path) { return path.Replace('/', '\\'); }
-
-        /// <summary>
-        /// A new project (through the menu) with a keypad, a temperature sensor and two relays from
-        /// the product list the configurator ships, one signal each.
-        /// </summary>
-        static void NewProjectWithSignals(StartForm form)
-        {
-            OnDialog = f => { if (!(f is System_Setup)) return false; Field<Button>(f, "button_Ok").PerformClick(); return true; };
-            Menu(form, "New_Projet");
-            Ui(() =>
-            {
-                // Windows closed by earlier tests may still listen to the configuration.
-                DropClosedListeners(SignalConfig.GetInstance());
-                DropClosedListeners(FunctionConfig.GetInstance());
-                DropClosedListeners(ModuleConfig.GetInstance());
-                ModuleLoader.GetInstance().ReloadDatabase("eng", Win(Path.Combine(DataDir, "ConfigTool", "Product_DB")));
-                ModuleConfig modules = ModuleConfig.GetInstance();
-                modules.Add_Place_ToConfig(Place());
-                button = AddSignal(modules.Add_Module(Place(), "BACC-KEYPAD-DC"), "BACC-KEYPAD-DC", 0, 1, "Hall button");
-                sensor = AddSignal(modules.Add_Module(Place(), "BSI-TEMANA"), "BSI-TEMANA", 0, 2, "Hall sensor");
-                lamp = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 0, "Hall lamp");
-                motor = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 1, "Blind motor");
-            });
-        }
-
-        static void DropClosedListeners(object source)
-        {
-            foreach (FieldInfo field in source.GetType().GetFields(Any))
-            {
-                Delegate handlers = field.GetValue(source) as Delegate;
-                if (handlers == null)
-                    continue;
-                Delegate kept = null;
-                foreach (Delegate d in handlers.GetInvocationList())
-                    if (!(d.Target is Control && ((Control)d.Target).IsDisposed))
-                        kept = Delegate.Combine(kept, d);
-                field.SetValue(source, kept);
-            }
-        }
-
-        static ModuleLocation Place() { return new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }; }
-
-        static Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
-        {
-            SignalConfig signals = SignalConfig.GetInstance();
-            DuplineSignal ds = new DuplineSignal();
-            ds.FxDup.Fx_ID = signals.SignalCount;
-            ds.FxDup.ModulId = module;
-            ds.FxDup.ChannelGroup = group;
-            ds.FxDup.Channel = channel;
-            ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
-            ds.FxDup.Direction = ds.ModuleData.IoDirection;
-            ds.SignalReadyForUse = true;
-            signals.Add_DuplineSignal(ds);
-            return ds.FxDup.GetCopy(ds.FxDup);
-        }
-
-        /// <summary>Creates the function as the module tree does and returns where it sits.</summary>
-        static ModuleLocation AddFunction(FunctionTypes type, string name)
-        {
-            return Ui(() =>
-            {
-                ModuleLocation at = new ModuleLocation { Function = type, FunctionName = name, Building = "Home", Floor = "Ground", Room = "Hall" };
-                at.FunctionId = ModuleConfig.GetInstance().Add_FxType(at);
-                Assert.True(FunctionConfig.GetInstance().CreateNewConfig(type, at.FunctionId, name));
-                return at;
-            });
-        }
-
-        /// <summary>Opens the function in the main window's editor, as selecting it in the tree does.</summary>
-        static T Edit<T>(StartForm form, string show, string editor, ModuleLocation at) where T : Control
-        {
-            return Ui(() =>
-            {
-                form.GetType().GetMethod(show, Any).Invoke(form, new object[] { at });
-                T uc = Field<T>(form, editor);
-                Assert.True(uc.Visible);
-                return uc;
-            });
-        }
-
-        /// <summary>
-        /// Picks the first signal the dialog offers for a list, as a user clicking the list,
-        /// choosing "Add signal", ticking the row and pressing Ok. The editor is shown in a window
-        /// of its own for this: under Xvfb the main window never gets the input focus, and a list
-        /// that selects itself on Enter without getting the focus recurses.
-        /// </summary>
-        static void AddThroughDialog<T>(ModuleLocation at, string list) where T : Control, new()
-        {
-            OnDialog = f =>
-            {
-                if (f.GetType().Name != "PopUp_FxSignalEntry") return false;
-                DataGridView grid = f.Controls.Find("dtgSignals", true).Cast<DataGridView>().Single();
-                ((DataRowView)grid.Rows[0].DataBoundItem).Row["IsSelected"] = true;
-                f.Controls.Find("button_ok", true).Cast<Button>().Single().PerformClick();
-                return true;
-            };
-            Ui(() =>
-            {
-                T editor = new T();
-                Form host = new Form();
-                host.Controls.Add(editor);
-                host.Show();
-                editor.GetType().GetMethod("FxToShow").Invoke(editor, new object[] { at });
-                ListBox box = Box<ListBox>(editor, list);
-                typeof(Control).GetMethod("OnClick", Any).Invoke(box, new object[] { EventArgs.Empty });
-                box.ContextMenuStrip.Items["m_AddSignal"].PerformClick();
-                host.Close();
-                host.Dispose();
-            });
-            OnDialog = null;
-        }
-
-        /// <summary>Save as, a new project, and the saved project opened again through the menu.</summary>
-        static void SaveNewAndOpen(StartForm form)
-        {
-            string scc = Path.Combine(NewDir(), "House.scc");
-            OnDialog = f => AnswerFileDialog(f, scc);
-            Menu(form, "Save_As");
-            Assert.True(File.Exists(scc));
-            OnDialog = f => { if (!(f is System_Setup)) return false; Field<Button>(f, "button_Ok").PerformClick(); return true; };
-            Menu(form, "New_Projet");
-            Assert.Empty(FunctionConfig.GetInstance().ListOfFuntions.Where(f => f.FunctionName == "House alarm" || f.FunctionName == "Hall heating" || f.FunctionName == "Main meter" || f.FunctionName == "Hall blind"));
-            OnDialog = f => AnswerFileDialog(f, scc);
-            Menu(form, "Open_Project");
-            Assert.Equal(scc, GlobalConfiguration.GetInstance().SCC_file);
-        }
-
-        static object Function(ModuleLocation at) { return FunctionConfig.GetInstance().GetFunctionData(at.FunctionId).FunctionObject; }
-
-        static T Box<T>(Control editor, string name) where T : Control { return (T)editor.Controls.Find(name, true).Single(); }
-
-        static void Set(Control editor, string name, decimal value) { Ui(() => Box<NumericUpDown>(editor, name).Value = value); }
-
-        static decimal Value(Control editor, string name) { return Ui(() => Box<NumericUpDown>(editor, name).Value); }
-
-        static string[] Items(Control editor, string name) { return Ui(() => Box<ListBox>(editor, name).Items.Cast<object>().Select(o => o.ToString()).ToArray()); }
-
-        static string Report(Func<FunctionData, string> html, ModuleLocation at)
-        {
-            return Ui(() => html(FunctionConfig.GetInstance().GetFunctionData(at.FunctionId)));
-        }
-
         [Fact]
         public void AlarmSettingsAreSavedAndLoadedBack()
         {
@@ -189,7 +42,7 @@ namespace Tests.FunctionEditors
                 Set(editor, "num_FilterZone", 3);
                 Set(editor, "num_FlashInterval", 500);
 
-                SaveNewAndOpen(form);
+                SaveNewAndOpen(form, at.FunctionName);
 
                 editor = Edit<UC_Alarm>(form, "ShowIntruderAlarm", "uc_Alarm", at);
                 Assert.Equal(new decimal[] { 30, 180, 3, 500 }, new[] { "num_ArmTime", "num_SirenTime", "num_FilterZone", "num_FlashInterval" }.Select(n => Value(editor, n)));
@@ -223,7 +76,7 @@ namespace Tests.FunctionEditors
                 Ui(() => Box<CheckBox>(editor, "chk_AntiFreeze").Checked = true);
                 Set(editor, "num_AntiFreeze", 6.5m);
 
-                SaveNewAndOpen(form);
+                SaveNewAndOpen(form, at.FunctionName);
 
                 Fx_TempControl reg = (Fx_TempControl)Function(at);
                 Assert.Equal(new[] { 215, 180, 240, 1, 65 }, new[] { reg.HeatSetTemp, reg.HeatAdjustRange.MinTemp, reg.HeatAdjustRange.MaxTemp, reg.SensorType, reg.AntiFrzTemp });
@@ -253,7 +106,7 @@ namespace Tests.FunctionEditors
                 UC_EnergyMeter editor = Edit<UC_EnergyMeter>(form, "Show_UC_EnergyMeter", "UC_Em24", at);
                 Assert.Equal(6, Items(editor, "list_LogSignals").Length);
 
-                SaveNewAndOpen(form);
+                SaveNewAndOpen(form, at.FunctionName);
 
                 Assert.Equal(sensor.Fx_ID, ((Fx_Energy)Function(at)).Em24DataChannel.Fx_ID);
                 editor = Edit<UC_EnergyMeter>(form, "Show_UC_EnergyMeter", "UC_Em24", at);
@@ -284,7 +137,7 @@ namespace Tests.FunctionEditors
                 Set(editor, "num_LuxOff", 2000);
                 Ui(() => Box<CheckBox>(editor, "chk_TiltBlinds").Checked = true);
 
-                SaveNewAndOpen(form);
+                SaveNewAndOpen(form, at.FunctionName);
 
                 blind = (Fx_Rollerblind)Function(at);
                 Assert.Equal(new[] { 45, 15, 500, 2000 }, new[] { blind.RollTime, blind.ReverseTime, blind.LuxOnLevel, blind.LuxOffLevel });
