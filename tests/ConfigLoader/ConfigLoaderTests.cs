@@ -8,6 +8,7 @@ using LanguageDataLoader;
 using ProductDataLoader;
 using Touch_DLL.Touch_Data;
 using Xunit;
+using static Tests.ProjectParts;
 
 namespace Tests.ConfigLoaderJobs
 {
@@ -82,29 +83,6 @@ namespace Tests.ConfigLoaderJobs
             light.PirOffDelay = 120;
             light.RealTimeSignals.Add(UseFunction(timerId));
             light.Outputs.Add(lamp);
-        }
-
-        Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
-        {
-            SignalConfig signals = SignalConfig.GetInstance();
-            DuplineSignal ds = new DuplineSignal();
-            ds.FxDup.Fx_ID = signals.SignalCount;
-            ds.FxDup.ModulId = module;
-            ds.FxDup.ChannelGroup = group;
-            ds.FxDup.Channel = channel;
-            ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
-            ds.FxDup.Direction = ds.ModuleData.IoDirection;
-            ds.SignalReadyForUse = true;
-            signals.Add_DuplineSignal(ds);
-            return ds.FxDup.GetCopy(ds.FxDup);
-        }
-
-        int AddFunction(FunctionTypes type, string name)
-        {
-            int id = ModuleConfig.GetInstance().Add_FxType(new ModuleLocation { Function = type, FunctionName = name, Building = "Home", Floor = "Ground", Room = "Hall" });
-            Assert.True(FunctionConfig.GetInstance().CreateNewConfig(type, id, name));
-            return id;
         }
 
         static object Function(int id) { return FunctionConfig.GetInstance().GetFunctionData(id).FunctionObject; }

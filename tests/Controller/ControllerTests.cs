@@ -14,6 +14,7 @@ using ConfigLoader;
 using LanguageDataLoader;
 using ProductDataLoader;
 using Xunit;
+using static Tests.ProjectParts;
 
 namespace Tests.Controller
 {
@@ -117,29 +118,6 @@ namespace Tests.Controller
             Assert.True(MainConfig.GetConfiguration().CreateDUPfile(global.SCC_file));
             Assert.True(MainConfig.GetConfiguration().CreateSCCfile(global.SCC_file));
             return Path.Combine(project, "DuplineConfig.dup");
-        }
-
-        Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
-        {
-            SignalConfig signals = SignalConfig.GetInstance();
-            DuplineSignal ds = new DuplineSignal();
-            ds.FxDup.Fx_ID = signals.SignalCount;
-            ds.FxDup.ModulId = module;
-            ds.FxDup.ChannelGroup = group;
-            ds.FxDup.Channel = channel;
-            ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
-            ds.FxDup.Direction = ds.ModuleData.IoDirection;
-            ds.SignalReadyForUse = true;
-            signals.Add_DuplineSignal(ds);
-            return ds.FxDup.GetCopy(ds.FxDup);
-        }
-
-        static int AddFunction(FunctionTypes type, string name)
-        {
-            int id = ModuleConfig.GetInstance().Add_FxType(new ModuleLocation { Function = type, FunctionName = name, Building = "Home", Floor = "Ground", Room = "Hall" });
-            Assert.True(FunctionConfig.GetInstance().CreateNewConfig(type, id, name));
-            return id;
         }
 
         static object Function(int id) { return FunctionConfig.GetInstance().GetFunctionData(id).FunctionObject; }

@@ -13,6 +13,7 @@ using Xunit;
 using ZendeZo;
 using ZendeZo.Communication;
 using static Tests.ZendeZo.ConfiguratorApp;
+using static Tests.ProjectParts;
 
 namespace Tests.Link
 {
@@ -98,22 +99,6 @@ namespace Tests.Link
         }
 
         static ModuleLocation Hall() { return new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }; }
-
-        protected static Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
-        {
-            SignalConfig signals = SignalConfig.GetInstance();
-            DuplineSignal ds = new DuplineSignal();
-            ds.FxDup.Fx_ID = signals.SignalCount;
-            ds.FxDup.ModulId = module;
-            ds.FxDup.ChannelGroup = group;
-            ds.FxDup.Channel = channel;
-            ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
-            ds.FxDup.Direction = ds.ModuleData.IoDirection;
-            ds.SignalReadyForUse = true;
-            signals.Add_DuplineSignal(ds);
-            return ds.FxDup.GetCopy(ds.FxDup);
-        }
 
         /// <summary>The controller with a config (null: the sample next to its start command).</summary>
         protected void StartController(string config)

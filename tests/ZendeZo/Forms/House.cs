@@ -11,6 +11,7 @@ using ProductDataLoader;
 using Xunit;
 using Tests.ZendeZo;
 using ZendeZo;
+using static Tests.ProjectParts;
 
 namespace Tests.ZendeZoForms
 {
@@ -81,29 +82,6 @@ namespace Tests.ZendeZoForms
             // As the toggle editor does when it takes a signal.
             Button.SetSignalUsed(Button, true, ToggleId);
             Lamp.SetSignalUsed(Lamp, true, ToggleId);
-        }
-
-        Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
-        {
-            SignalConfig signals = SignalConfig.GetInstance();
-            DuplineSignal ds = new DuplineSignal();
-            ds.FxDup.Fx_ID = signals.SignalCount;
-            ds.FxDup.ModulId = module;
-            ds.FxDup.ChannelGroup = group;
-            ds.FxDup.Channel = channel;
-            ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
-            ds.FxDup.Direction = ds.ModuleData.IoDirection;
-            ds.SignalReadyForUse = true;
-            signals.Add_DuplineSignal(ds);
-            return ds.FxDup.GetCopy(ds.FxDup);
-        }
-
-        public int AddFunction(FunctionTypes type, string name)
-        {
-            int id = ModuleConfig.GetInstance().Add_FxType(new ModuleLocation { Function = type, FunctionName = name, Building = "Home", Floor = "Ground", Room = "Hall" });
-            Assert.True(FunctionConfig.GetInstance().CreateNewConfig(type, id, name));
-            return id;
         }
 
         /// <summary>Saves the project as the configurator does and loads it back.</summary>

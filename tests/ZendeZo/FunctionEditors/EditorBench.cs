@@ -10,6 +10,7 @@ using ProductDataLoader;
 using Xunit;
 using ZendeZo;
 using static Tests.ZendeZo.ConfiguratorApp;
+using static Tests.ProjectParts;
 
 namespace Tests.FunctionEditors
 {
@@ -72,22 +73,6 @@ namespace Tests.FunctionEditors
         }
 
         static ModuleLocation Place() { return new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }; }
-
-        static Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
-        {
-            SignalConfig signals = SignalConfig.GetInstance();
-            DuplineSignal ds = new DuplineSignal();
-            ds.FxDup.Fx_ID = signals.SignalCount;
-            ds.FxDup.ModulId = module;
-            ds.FxDup.ChannelGroup = group;
-            ds.FxDup.Channel = channel;
-            ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
-            ds.FxDup.Direction = ds.ModuleData.IoDirection;
-            ds.SignalReadyForUse = true;
-            signals.Add_DuplineSignal(ds);
-            return ds.FxDup.GetCopy(ds.FxDup);
-        }
 
         /// <summary>Creates the function as the module tree does and returns where it sits.</summary>
         public static ModuleLocation AddFunction(FunctionTypes type, string name)
