@@ -289,7 +289,7 @@ namespace ZendeZo.UserControls
         private void Txt_Click_enter_Hover(object sender, EventArgs e)
         {
             Txt_Name.BackColor = Color.PowderBlue;
-            Txt_Name.Select();
+            Txt_Name.Focus();
         }
 
         private void Txt_Name_Leave(object sender, EventArgs e)
@@ -300,7 +300,7 @@ namespace ZendeZo.UserControls
         private void cbo_click_enter_hover(object sender, EventArgs e)
         {
             cbo_GateType.BackColor = Color.PowderBlue;
-            cbo_GateType.Select();
+            cbo_GateType.Focus();
         }
 
         private void cbo_Mode_Leave(object sender, EventArgs e)
@@ -313,7 +313,7 @@ namespace ZendeZo.UserControls
             ListBox e_list = (ListBox)sender;
             e_list.BackColor = Color.PowderBlue;
             
-            e_list.Select();
+            e_list.Focus();
 
             Action = (State)e_list.Tag;
 

@@ -194,7 +194,7 @@ namespace ZendeZo.UserControls
         {
             ListBox TheList = (ListBox)sender;
             TheList.BackColor = Color.PowderBlue;
-            TheList.Select();
+            TheList.Focus();
             this.Action = (State)TheList.Tag;
             switch (this.Action)
             {

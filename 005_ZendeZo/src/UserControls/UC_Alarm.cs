@@ -238,7 +238,7 @@ namespace ZendeZo.UserControls
         {
             ListBox thisListBox = (ListBox)sender;
             thisListBox.BackColor = Color.PowderBlue;
-            thisListBox.Select();
+            thisListBox.Focus();
             this.Action = (State)thisListBox.Tag;
             this.editKeyToshow = m_Edit.Visible = (IsListState(this.Action) && thisListBox.SelectedIndex >= 0);
             m_Remove.Visible = thisListBox.SelectedIndex >= 0;
@@ -260,7 +260,7 @@ namespace ZendeZo.UserControls
         private void Txt_Name_Enter(object sender, EventArgs e)
         {
             this.Txt_Name.BackColor = Color.PowderBlue;
-            this.Txt_Name.Select();
+            this.Txt_Name.Focus();
         }
 
         private void Txt_Name_Leave(object sender, EventArgs e)

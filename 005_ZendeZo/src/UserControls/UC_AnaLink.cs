@@ -410,7 +410,7 @@ namespace ZendeZo.UserControls
         private void txt_Click_Enter_Hover(object sender, EventArgs e)
         {
             Txt_Name.BackColor = Color.PowderBlue;
-            Txt_Name.Select();
+            Txt_Name.Focus();
         }
         private void Txt_Name_Leave(object sender, EventArgs e)
         {
@@ -425,7 +425,7 @@ namespace ZendeZo.UserControls
         {
             ListBox CurrentList = ((ListBox)sender);
             CurrentList.BackColor = Color.PowderBlue;
-            CurrentList.Select();
+            CurrentList.Focus();
             Action = (State)CurrentList.Tag;
             // The same flag makes Return in any field edit rather than add.
             editKeyToshow = m_Edit.Visible = (Action != State.Sensor && (CurrentList.SelectedIndex >= 0)) ? true : false;

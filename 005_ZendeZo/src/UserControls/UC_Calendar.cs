@@ -148,7 +148,7 @@ namespace ZendeZo.UserControls
         private void Txt_HolidayName_Enter(object sender, EventArgs e)
         {
             Txt_HolidayName.BackColor = Color.LightBlue;
-            Txt_HolidayName.Select();
+            Txt_HolidayName.Focus();
         }
 
         private void Txt_HolidayName_Leave(object sender, EventArgs e)
@@ -159,7 +159,7 @@ namespace ZendeZo.UserControls
         private void Lst_HolidayInterval_Enter(object sender, EventArgs e)
         {
             list_HolidayIntervals.BackColor = Color.LightBlue;
-            list_HolidayIntervals.Select();
+            list_HolidayIntervals.Focus();
             // Edit and Remove are shown only for a selected row. The same flag makes Enter edit
             // rather than add.
             editKeyToshow = m_EditHoliday.Visible = (list_HolidayIntervals.SelectedIndex < 0 ? false : true);

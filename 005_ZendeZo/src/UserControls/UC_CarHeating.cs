@@ -381,7 +381,7 @@ namespace ZendeZo.UserControls
            // Action set to Nothing, the menu shortcuts have no slot to act on while the name box
            // has focus.
            Txt_Name.BackColor = Color.PowderBlue;
-           Txt_Name.Select();
+           Txt_Name.Focus();
            Action = State.Nothing;
        }
 
@@ -400,7 +400,7 @@ namespace ZendeZo.UserControls
 
 
            RefToListBox.BackColor = Color.PowderBlue;
-           RefToListBox.Select();
+           RefToListBox.Focus();
            Action = (State)RefToListBox.Tag;
 
            // Edit is offered only for outputs and time entries, and only with an item selected;
@@ -947,7 +947,7 @@ namespace ZendeZo.UserControls
            ListBox RefToListBox = (ListBox)sender;
 
            RefToListBox.BackColor = Color.PowderBlue;
-           RefToListBox.Select();
+           RefToListBox.Focus();
            Action = (State)RefToListBox.Tag;
 
            editKeyToshow = m_Edit.Visible =

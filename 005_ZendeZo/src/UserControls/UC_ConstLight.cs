@@ -406,7 +406,7 @@ namespace ZendeZo.UserControls
 		private void Txt_Name_Enter(object sender, EventArgs e)
 		{
 			this.txtFunctionName.BackColor = Color.PowderBlue;
-			this.txtFunctionName.Select();
+			this.txtFunctionName.Focus();
 		}
 		private void Txt_Name_Leave(object sender, EventArgs e)
 		{
@@ -441,7 +441,7 @@ namespace ZendeZo.UserControls
 		{
 			ListBox listBox = (ListBox)sender;
 			listBox.BackColor = Color.PowderBlue;
-			listBox.Select();
+			listBox.Focus();
 			Action = (State)listBox.Tag;
 			editKeyToshow = (this.m_Edit.Visible = listBox.SelectedIndex >= 0);
 			this.m_Remove.Visible = (listBox.SelectedIndex >= 0);

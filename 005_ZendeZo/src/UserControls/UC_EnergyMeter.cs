@@ -138,7 +138,7 @@ namespace ZendeZo.UserControls
         {
             ListBox thisListBox = (ListBox)sender;
             thisListBox.BackColor = Color.PowderBlue;
-            thisListBox.Select();
+            thisListBox.Focus();
             this.ChannelSelected = true;
             m_Remove.Visible = thisListBox.SelectedIndex >= 0;
         }
@@ -154,7 +154,7 @@ namespace ZendeZo.UserControls
         private void Txt_Name_Enter(object sender, EventArgs e)
         {
             this.Txt_Name.BackColor = Color.PowderBlue;
-            this.Txt_Name.Select();
+            this.Txt_Name.Focus();
         }
 
         private void Txt_Name_Leave(object sender, EventArgs e)

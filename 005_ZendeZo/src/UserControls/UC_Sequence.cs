@@ -302,7 +302,7 @@ namespace ZendeZo.UserControls
         {
             ListBox lbx = (ListBox)sender;
             lbx.BackColor = Color.PowderBlue;
-            lbx.Select();
+            lbx.Focus();
             Action = (State)lbx.Tag;
             // The all-on and all-off items and their separator are hidden whenever any list gets
             // focus.
@@ -354,7 +354,7 @@ namespace ZendeZo.UserControls
         private void Txt_Name_Enter(object sender, EventArgs e)
         {
             Txt_Name.BackColor = Color.PowderBlue;
-            Txt_Name.Select();
+            Txt_Name.Focus();
         }
 
         private void Txt_Name_Leave(object sender, EventArgs e)

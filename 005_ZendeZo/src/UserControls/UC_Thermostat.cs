@@ -204,7 +204,7 @@ namespace ZendeZo.UserControls
         {
             ListBox thisListBox = (ListBox)sender;
             thisListBox.BackColor = Color.PowderBlue;
-            thisListBox.Select();
+            thisListBox.Focus();
 
             // Each list's Tag is set to a State in the constructor. A list without a Tag would
             // make this unboxing cast throw.
@@ -216,7 +216,7 @@ namespace ZendeZo.UserControls
         private void Txt_Name_Enter(object sender, EventArgs e)
         {
             this.Txt_Name.BackColor = Color.PowderBlue;
-            this.Txt_Name.Select();
+            this.Txt_Name.Focus();
         }
 
         private void Txt_Name_Leave(object sender, EventArgs e)

@@ -740,7 +740,7 @@ namespace ZendeZo.UserControls
         private void Txt_Name_Enter(object sender, EventArgs e)
         {
             Txt_Name.BackColor = Color.PowderBlue;
-            Txt_Name.Select();
+            Txt_Name.Focus();
         }
 
         // Name field leave
@@ -754,7 +754,7 @@ namespace ZendeZo.UserControls
             ListBox lb = (ListBox)sender;
 
             lb.BackColor = Color.PowderBlue;
-            lb.Select();
+            lb.Focus();
 
             // Every list's Tag must hold a State, set in the constructor, or this cast fails.
             // Action decides which list the Add, Edit and Remove menu items work on.

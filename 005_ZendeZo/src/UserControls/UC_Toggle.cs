@@ -239,7 +239,7 @@ namespace ZendeZo.UserControls
 		{
 			ListBox listBox = (ListBox)sender;
 			listBox.BackColor = Color.PowderBlue;
-			listBox.Select();
+			listBox.Focus();
 			Action = (State)listBox.Tag;
 			// Edit shows only for a selected item in the input or output list. editKeyToshow
 			// follows it, so Enter edits a selected item and otherwise adds one.
@@ -249,7 +249,7 @@ namespace ZendeZo.UserControls
 		private void Txt_Name_Enter(object sender, EventArgs e)
 		{
 			this.txtFunctionName.BackColor = Color.PowderBlue;
-			this.txtFunctionName.Select();
+			this.txtFunctionName.Focus();
 		}
 		private void Txt_Name_Leave(object sender, EventArgs e)
 		{

@@ -354,7 +354,7 @@ namespace ZendeZo.UserControls
         private void Txt_RtName_Enter(object sender, EventArgs e)
         {
             Txt_Name.BackColor = Color.LightBlue;
-            Txt_Name.Select();
+            Txt_Name.Focus();
         }
 
         private void Txt_RtName_Leave(object sender, EventArgs e)
@@ -365,7 +365,7 @@ namespace ZendeZo.UserControls
         private void cbo_RtCalendar_Click(object sender, EventArgs e)
         {
             cbo_RtCalendar.BackColor = Color.LightBlue;
-            cbo_RtCalendar.Select();
+            cbo_RtCalendar.Focus();
         }
 
         private void cbo_RtCalendar_Leave(object sender, EventArgs e)
@@ -382,7 +382,7 @@ namespace ZendeZo.UserControls
         {
             ListBox model = ((ListBox)sender);
             model.BackColor = Color.PowderBlue;
-            model.Select();
+            model.Focus();
             Action = (State)model.Tag;
             // Sets the Return key behaviour and the Edit menu visibility from the same test.
             editKeyToshow = m_Edit.Visible = model.SelectedIndex >= 0;

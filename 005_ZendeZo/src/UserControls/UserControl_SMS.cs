@@ -275,7 +275,7 @@ namespace ZendeZo.UserControls
             ListBox thisLB = (ListBox)sender;
 
             thisLB.BackColor = Color.PowderBlue;
-            thisLB.Select();
+            thisLB.Focus();
 
             // The context menu is shared by all three lists, so Action records which list the next
             // Add, Edit or Remove applies to. The cast needs the Tag set by UpdateFormdata; an
