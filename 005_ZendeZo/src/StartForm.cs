@@ -550,6 +550,9 @@ namespace ZendeZo
 
     private void Form1_FormClosing(object sender, FormClosingEventArgs e)
     {
+      // Application.Exit below closes the forms and raises this event again (under Mono every time,
+      // until the stack overflows): that close is the one already under way.
+      if (e.CloseReason == CloseReason.ApplicationExitCall) return;
       if (CurrentFileIsChanged)
       {
         string msg = myGlobalConfig.SCC_file + "\r\n\r\n" + sFileIsChanged + "\r\n\r\n" + sFileAskSave;
