@@ -8,7 +8,7 @@ namespace Tests
     /// <summary>Signals and functions put in the project as the configurator's editors put them.</summary>
     static class ProjectParts
     {
-        public static Fx_Signal AddSignal(int module, string type, int group, int channel, string name)
+        public static Fx_Signal AddSignal(int module, string type, int group, int channel, string name, int io = 1)
         {
             SignalConfig signals = SignalConfig.GetInstance();
             DuplineSignal ds = new DuplineSignal();
@@ -17,7 +17,7 @@ namespace Tests
             ds.FxDup.ChannelGroup = group;
             ds.FxDup.Channel = channel;
             ds.FxDup.SignalName = name;
-            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, 1);
+            ds.ModuleData = ModuleLoader.GetInstance().getModuleIo(type, io);
             ds.FxDup.Direction = ds.ModuleData.IoDirection;
             ds.SignalReadyForUse = true;
             signals.Add_DuplineSignal(ds);

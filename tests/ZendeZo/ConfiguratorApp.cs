@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 using ZendeZo;
 
 namespace Tests.ZendeZo
@@ -202,6 +206,106 @@ namespace Tests.ZendeZo
                 if (k is Button && (k.Text.Replace("&", "") == "Open" || k.Text.Replace("&", "") == "Save")) ok = (Button)k;
                 Find(k, ref name, ref ok);
             }
+        }
+
+        /// <summary>Real X input on the test display: runs xdotool with the arguments and waits for it.</summary>
+        public static void Xdo(string args)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false })) p.WaitForExit();
+        }
+
+        /// <summary>
+        /// Rests the pointer on the control (at a point of its own, or a little inside its top
+        /// left corner) until it hovers, then clicks the mouse button there.
+        /// </summary>
+        public static void Click(Control c, int button = 1, Point? at = null)
+        {
+            Point p = Ui(() => c.PointToScreen(at ?? new Point(Math.Min(20, c.Width / 2), Math.Min(8, c.Height / 2))));
+            Xdo("mousemove " + p.X + " " + p.Y);
+            Thread.Sleep(1200);
+            Xdo("click " + button);
+            Thread.Sleep(300);
+        }
+
+        /// <summary>Waits until the condition, checked on the UI thread, holds.</summary>
+        public static T WaitFor<T>(Func<T> found) where T : class
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                T t = Ui(found);
+                if (t != null) return t;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("waited in vain");
+        }
+
+        /// <summary>
+        /// Enters a control as a user does: its window in front, the focus given to it, the
+        /// pointer resting on it and a click; then a right-click opens its context menu and the
+        /// named entry is clicked. With an answer, waits until it has answered the dialog the
+        /// entry opens and the dialog is closed.
+        /// </summary>
+        public static void Choose(Control c, string item, Func<Form, bool> answer = null)
+        {
+            Form answered = null;
+            if (answer != null) OnDialog = f => { if (!answer(f)) return false; answered = f; return true; };
+            Ui(() => c.FindForm().Activate());
+            ShowTabs(c);
+            Ui(() => c.Focus());
+            Click(c);
+            Click(c, 3);
+            ToolStripItem entry = Ui(() => c.ContextMenuStrip.Items[item]);
+            Control menu = WaitFor(() => entry.Owner.Visible ? entry.Owner : null);
+            Rectangle r = Ui(() => entry.Bounds);
+            Click(menu, 1, new Point(r.X + 20, r.Y + r.Height / 2));
+            if (answer == null) return;
+            Form dialog = WaitFor(() => answered);
+            WaitFor(() => dialog.Visible ? null : dialog);
+            OnDialog = null;
+        }
+
+        /// <summary>Clicks the tab of each tab page around the control that is not shown.</summary>
+        static void ShowTabs(Control c)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                Tuple<TabControl, Rectangle> tab = Ui(() =>
+                {
+                    for (Control p = c; p.Parent != null; p = p.Parent)
+                    {
+                        TabControl tabs = p.Parent as TabControl;
+                        if (tabs != null && tabs.SelectedTab != p) return Tuple.Create(tabs, tabs.GetTabRect(tabs.TabPages.IndexOf((TabPage)p)));
+                    }
+                    return null;
+                });
+                if (tab == null) return;
+                Rectangle r = tab.Item2;
+                Click(tab.Item1, 1, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            }
+        }
+
+        /// <summary>
+        /// Chooses the list's add entry and, in the signal picker that opens, ticks the signal of
+        /// that name by clicking its box, then presses OK; returns the names the picker offered.
+        /// </summary>
+        public static string[] PickSignal(Control list, string signal, string add = "m_AddSignal")
+        {
+            OnDialog = f => f.GetType().Name == "PopUp_FxSignalEntry";
+            Choose(list, add);
+            Form picker = WaitFor(() => FormsOf(Application.OpenForms).FirstOrDefault(f => f.Visible && f.GetType().Name == "PopUp_FxSignalEntry"));
+            DataGridView grid = Ui(() => (DataGridView)picker.Controls.Find("dtgSignals", true).Single());
+            string[] offered = Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray());
+            Assert.Contains(offered, n => n.EndsWith(signal));
+            Point box = Ui(() =>
+            {
+                Rectangle cell = grid.GetCellDisplayRectangle(0, Array.FindIndex(offered, n => n.EndsWith(signal)), false);
+                return new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+            });
+            Click(grid, 1, box);
+            Click(Ui(() => picker.Controls.Find("button_ok", true).Single()));
+            WaitFor(() => picker.Visible ? null : picker);
+            OnDialog = null;
+            return offered;
         }
 
         public static string NewDir()

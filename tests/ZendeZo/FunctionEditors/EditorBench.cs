@@ -16,13 +16,13 @@ namespace Tests.FunctionEditors
 {
     /// <summary>
     /// What the function editor tests share, in the running configurator: a new project with
-    /// signals, functions created as the module tree creates them, an editor's list filled through
-    /// its menu and the dialog it opens, and the project saved as, dropped and opened again.
+    /// signals, functions created as the module tree creates them and shown in the main window's
+    /// editor, an editor's list entered with the pointer and filled through its menu and the
+    /// dialog it opens, and the project saved as, dropped and opened again.
     /// </summary>
     static class EditorBench
     {
         public const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        public static Fx_Signal button, lamp, motor, sensor;
 
         public static bool SetupOk(Form f)
         {
@@ -38,8 +38,9 @@ namespace Tests.FunctionEditors
         }
 
         /// <summary>
-        /// A new project (through the menu) with a keypad, a temperature sensor and two relays from
-        /// the product list the configurator ships, one signal each.
+        /// A new project (through the menu) with a module of each kind the editors' signal pickers
+        /// ask for, from the product list the configurator ships, placed in the hall and one signal
+        /// of each named, as the module tree and the signal list place and name them.
         /// </summary>
         public static void NewProjectWithSignals(StartForm form)
         {
@@ -49,12 +50,13 @@ namespace Tests.FunctionEditors
                 foreach (object source in new object[] { SignalConfig.GetInstance(), FunctionConfig.GetInstance(), ModuleConfig.GetInstance() })
                     DropClosedListeners(source);
                 ModuleLoader.GetInstance().ReloadDatabase("eng", Path.Combine(DataDir, "ConfigTool", "Product_DB").Replace('/', '\\'));
-                ModuleConfig modules = ModuleConfig.GetInstance();
-                modules.Add_Place_ToConfig(Place());
-                button = AddSignal(modules.Add_Module(Place(), "BACC-KEYPAD-DC"), "BACC-KEYPAD-DC", 0, 1, "Hall button");
-                sensor = AddSignal(modules.Add_Module(Place(), "BSI-TEMANA"), "BSI-TEMANA", 0, 2, "Hall sensor");
-                lamp = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 0, "Hall lamp");
-                motor = AddSignal(modules.Add_Module(Place(), "BDA-RE13A"), "BDA-RE13A", 1, 1, "Blind motor");
+                ModuleConfig.GetInstance().Add_Place_ToConfig(Place());
+                string[,] modules = {
+                    { "BACC-KEYPAD-DC", "Hall button" }, { "BSI-TEMANA", "Hall sensor" }, { "BDA-RE13A", "Hall lamp" },
+                    { "DIM-1", "Hall dimmer" }, { "CLDIM-1", "Office dimmer" }, { "MOTOR-1", "Blind up" },
+                    { "XTEMP-1", "Outdoor" }, { "THERM-1", "Heat demand" } };
+                for (int i = 0; i < modules.GetLength(0); i++)
+                    AddSignal(ModuleConfig.GetInstance().Add_Module(Place(), modules[i, 0]), modules[i, 0], i / 8, i % 8, modules[i, 1]);
             });
         }
 
@@ -86,57 +88,42 @@ namespace Tests.FunctionEditors
             });
         }
 
-        /// <summary>Opens the function in the main window's editor, as selecting it in the tree does.</summary>
-        public static T Edit<T>(StartForm form, string show, string editor, ModuleLocation at) where T : Control
+        /// <summary>
+        /// Opens the function in the main window's editor, as selecting it in the module tree does,
+        /// and returns the editor shown.
+        /// </summary>
+        public static T Edit<T>(StartForm form, ModuleLocation at) where T : Control
         {
             return Ui(() =>
             {
-                form.GetType().GetMethod(show, Any).Invoke(form, new object[] { at });
-                T uc = Field<T>(form, editor);
-                Assert.True(uc.Visible);
-                return uc;
+                form.GetType().GetMethod("HandleSelectedFunction", Any).Invoke(form, new object[] { null, new UserControl_ModulePlace.ModuleInfo(at) });
+                return Shown<T>(form);
             });
+        }
+
+        static T Shown<T>(Control c) where T : Control
+        {
+            foreach (Control k in c.Controls)
+            {
+                T found = k.Visible ? k as T ?? Shown<T>(k) : null;
+                if (found != null) return found;
+            }
+            return null;
         }
 
         /// <summary>
-        /// Clicks a list of the editor and chooses a context menu entry, as a user does; the dialog
-        /// that opens is answered by answer. The editor is shown in a window of its own for this:
-        /// under Xvfb the main window never gets the input focus, and a list that selects itself on
-        /// Enter without getting the focus recurses.
+        /// Enters a list of the editor as a user does and chooses an entry of its context menu; the
+        /// dialog that opens is answered by answer.
         /// </summary>
-        public static void ListMenu<T>(ModuleLocation at, string list, string item, Func<Form, bool> answer) where T : Control, new()
+        public static void ListMenu(Control editor, string list, string item, Func<Form, bool> answer)
         {
-            OnDialog = answer;
-            Ui(() =>
-            {
-                T editor = new T();
-                Form host = new Form();
-                host.Controls.Add(editor);
-                host.Show();
-                editor.GetType().GetMethod("FxToShow").Invoke(editor, new object[] { at });
-                ListBox box = Box<ListBox>(editor, list);
-                typeof(Control).GetMethod("OnClick", Any).Invoke(box, new object[] { EventArgs.Empty });
-                box.ContextMenuStrip.Items[item].PerformClick();
-                host.Close();
-                host.Dispose();
-            });
-            OnDialog = null;
+            Choose(Box<ListBox>(editor, list), item, answer);
         }
 
-        /// <summary>Picks the first signal the dialog offers for a list, through the list's add entry.</summary>
-        public static void AddThroughDialog<T>(ModuleLocation at, string list, string add = "m_AddSignal") where T : Control, new()
+        /// <summary>Picks the named signal for a list in the signal picker its add entry opens.</summary>
+        public static string[] Pick(Control editor, string list, string signal, string add = "m_AddSignal")
         {
-            ListMenu<T>(at, list, add, FirstSignal);
-        }
-
-        /// <summary>Ticks the first signal the signal dialog offers and presses Ok.</summary>
-        public static bool FirstSignal(Form f)
-        {
-            if (f.GetType().Name != "PopUp_FxSignalEntry") return false;
-            DataGridView grid = f.Controls.Find("dtgSignals", true).Cast<DataGridView>().Single();
-            ((DataRowView)grid.Rows[0].DataBoundItem).Row["IsSelected"] = true;
-            f.Controls.Find("button_ok", true).Cast<Button>().Single().PerformClick();
-            return true;
+            return PickSignal(Box<ListBox>(editor, list), signal, add);
         }
 
         /// <summary>Save as, a new project without the named functions, and the saved project opened again through the menu.</summary>

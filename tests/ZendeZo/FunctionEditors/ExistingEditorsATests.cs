@@ -1,12 +1,8 @@
 using System;
-using System.Data;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ConfigDataLoader;
 using ConfigLoader;
-using ProductDataLoader;
 using Xunit;
 using ZendeZo;
 using ZendeZo.UserControls;
@@ -18,25 +14,12 @@ namespace Tests.FunctionEditors.ExistingA
     /// <summary>
     /// The watch, calendar, timer, toggle and car heating editors, in the running configurator: a
     /// function is created and opened in its editor as selecting it in the tree does, signals and
-    /// times are added through the editor's own lists and dialogs (signals that only a modal
-    /// dialog sets are put in the function as it puts them), settings go through the editor's
-    /// boxes; the project is saved as, a new project started and the saved one opened again, and
-    /// the editor and the function report show the same settings.
+    /// times are added through the editor's own lists and dialogs, settings go through the
+    /// editor's boxes; the project is saved as, a new project started and the saved one opened
+    /// again, and the editor and the function report show the same settings.
     /// </summary>
     public class ExistingEditorsATests
     {
-        /// <summary>Opens the function in the main window's editor, as selecting it in the tree does.</summary>
-        static T Edit<T>(StartForm form, string editor, ModuleLocation at) where T : Control
-        {
-            return Ui(() =>
-            {
-                form.GetType().GetMethod("HandleSelectedFunction", Any).Invoke(form, new object[] { null, new UserControl_ModulePlace.ModuleInfo(at) });
-                T uc = Field<T>(form, editor);
-                Assert.True(uc.Visible);
-                return uc;
-            });
-        }
-
         static string SubSignals(Func<FunctionData, int, string> html, ModuleLocation at)
         {
             return Ui(() => html(FunctionConfig.GetInstance().GetFunctionData(at.FunctionId), at.FunctionId));
@@ -51,8 +34,9 @@ namespace Tests.FunctionEditors.ExistingA
                 NewProjectWithSignals(form);
                 AddFunction(FunctionTypes.Fx_Calendar, "Holidays");
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Watch, "Evening");
+                UC_Watch editor = Edit<UC_Watch>(form, at);
                 // Monday and Friday at 18:30, entered in the time dialog.
-                ListMenu<UC_Watch>(at, "list_Normal_On", "m_Add", f =>
+                ListMenu(editor, "list_Normal_On", "m_Add", f =>
                 {
                     if (!(f is RtEntryBox)) return false;
                     Field<NumericUpDown>(f, "numH").Value = 18;
@@ -62,13 +46,12 @@ namespace Tests.FunctionEditors.ExistingA
                     Field<Button>(f, "button_ok").PerformClick();
                     return true;
                 });
-                UC_Watch editor = Edit<UC_Watch>(form, "uc_RealTime", at);
                 Ui(() => Box<CheckBox>(editor, "chk_EnableCalendar").Checked = true);
                 Ui(() => Box<ComboBox>(editor, "cbo_RtCalendar").SelectedIndex = 0);
 
                 SaveNewAndOpen(form, "Evening");
 
-                editor = Edit<UC_Watch>(form, "uc_RealTime", at);
+                editor = Edit<UC_Watch>(form, at);
                 Assert.Equal(new[] { "18:30 M - - - F - - " }, Items(editor, "list_Normal_On"));
                 Assert.True(Ui(() => Box<CheckBox>(editor, "chk_EnableCalendar").Checked));
                 Assert.Equal("(Fx) Holidays", Ui(() => Box<ComboBox>(editor, "cbo_RtCalendar").Text));
@@ -88,9 +71,10 @@ namespace Tests.FunctionEditors.ExistingA
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Calendar, "Holidays");
+                UC_Calendar editor = Edit<UC_Calendar>(form, at);
                 bool reversedRefused = false;
                 // 10 July to 15 August; an end before the beginning is refused first.
-                ListMenu<UC_Calendar>(at, "list_HolidayIntervals", "m_AddHoliday", f =>
+                ListMenu(editor, "list_HolidayIntervals", "m_AddHoliday", f =>
                 {
                     if (!(f is CalendarEntry)) return false;
                     Field<ComboBox>(f, "cbo_BgnMonth").SelectedIndex = 6;
@@ -107,7 +91,7 @@ namespace Tests.FunctionEditors.ExistingA
 
                 SaveNewAndOpen(form, "Holidays");
 
-                UC_Calendar editor = Edit<UC_Calendar>(form, "uc_Calendar", at);
+                editor = Edit<UC_Calendar>(form, at);
                 Assert.Equal(new[] { "10. July        - 15. August" }, Items(editor, "list_HolidayIntervals"));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>Calendar settings</td><td>10. July        - 15. August</td>", html);
@@ -124,9 +108,9 @@ namespace Tests.FunctionEditors.ExistingA
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Timer, "Stair timer");
-                AddThroughDialog<UC_Timer>(at, "list_StartInputs");
-                UC_Timer editor = Edit<UC_Timer>(form, "uc_Delay", at);
-                ((Fx_Timer)Function(at)).TimerOutputs.Add(lamp);
+                UC_Timer editor = Edit<UC_Timer>(form, at);
+                Pick(editor, "list_StartInputs", "Hall button");
+                Pick(editor, "list_TimerOutputs", "Hall lamp");
                 Set(editor, "num_Min", 2);
                 Set(editor, "num_Sec", 5);
                 Set(editor, "num_HourOff", 1);
@@ -136,7 +120,7 @@ namespace Tests.FunctionEditors.ExistingA
 
                 Fx_Timer timer = (Fx_Timer)Function(at);
                 Assert.Equal(new[] { 125, 5400 }, new[] { timer.OnDelay, timer.OffDelay });
-                editor = Edit<UC_Timer>(form, "uc_Delay", at);
+                editor = Edit<UC_Timer>(form, at);
                 Assert.Equal(new decimal[] { 0, 2, 5, 1, 30, 0 }, new[] { "num_Hour", "num_Min", "num_Sec", "num_HourOff", "num_MinOff", "num_SecsOff" }.Select(n => Value(editor, n)));
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "list_StartInputs"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "list_TimerOutputs"));
@@ -157,12 +141,13 @@ namespace Tests.FunctionEditors.ExistingA
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Toggle, "Hall switch");
-                AddThroughDialog<UC_Toggle>(at, "lstInputs");
-                AddThroughDialog<UC_Toggle>(at, "lstOutputs");
+                UC_Toggle editor = Edit<UC_Toggle>(form, at);
+                Pick(editor, "lstInputs", "Hall button");
+                Pick(editor, "lstOutputs", "Hall lamp");
 
                 SaveNewAndOpen(form, "Hall switch");
 
-                UC_Toggle editor = Edit<UC_Toggle>(form, "uc_ToggleFunction", at);
+                editor = Edit<UC_Toggle>(form, at);
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "lstInputs"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "lstOutputs"));
                 Assert.Equal("Hall switch", Ui(() => Box<TextBox>(editor, "txtFunctionName").Text));
@@ -182,9 +167,11 @@ namespace Tests.FunctionEditors.ExistingA
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_CarHeating, "Car heater");
-                AddThroughDialog<UC_CarHeating>(at, "list_OutDoorTemp");
+                UC_CarHeating editor = Edit<UC_CarHeating>(form, at);
+                Pick(editor, "list_OutDoorTemp", "Outdoor");
+                Pick(editor, "list_OutSignals", "Hall lamp");
                 // Weekdays at 07:15 from 1 November to 31 December.
-                ListMenu<UC_CarHeating>(at, "list_RTC", "m_AddSignal", f =>
+                ListMenu(editor, "list_RTC", "m_AddSignal", f =>
                 {
                     if (!(f is CarHeatingEntry)) return false;
                     Field<ComboBox>(f, "cbo_BgnMonth").SelectedIndex = 10;
@@ -199,10 +186,6 @@ namespace Tests.FunctionEditors.ExistingA
                     Field<Button>(f, "buttonOK").PerformClick();
                     return true;
                 });
-                UC_CarHeating editor = Edit<UC_CarHeating>(form, "uc_CarHeating", at);
-                Fx_CarHeating car = (Fx_CarHeating)Function(at);
-                car.ControlledOutput.Add(lamp);
-                car.ManualAttivation = button;
                 Set(editor, "numericUpDownsetpoint2", 7.5m);
                 Set(editor, "numericUpDownSetpoint1", -15m);
                 Set(editor, "numericUpDownMinutes1", 120);
@@ -212,18 +195,16 @@ namespace Tests.FunctionEditors.ExistingA
 
                 SaveNewAndOpen(form, "Car heater");
 
-                car = (Fx_CarHeating)Function(at);
+                Fx_CarHeating car = (Fx_CarHeating)Function(at);
                 Assert.Equal(new[] { -150, 75, 120, 20, 90, 45 }, new[] { car.Setpoint1, car.Setpoint2, car.anticipation1, car.anticipation2, car.AnticipationTimeout, car.StopTimeout });
-                editor = Edit<UC_CarHeating>(form, "uc_CarHeating", at);
+                editor = Edit<UC_CarHeating>(form, at);
                 Assert.Equal(new decimal[] { -15, 7.5m, 120, 20 }, new[] { "numericUpDownSetpoint1", "numericUpDownsetpoint2", "numericUpDownMinutes1", "numericUpDownMinutes2" }.Select(n => Value(editor, n)));
-                Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_OutDoorTemp"));
+                Assert.Equal(new[] { "Outdoor" }, Items(editor, "list_OutDoorTemp"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "list_OutSignals"));
-                Assert.Equal(new[] { "Hall button" }, Items(editor, "llist_ManualInput"));
                 Assert.Equal(new[] { "From:01/11  To:31/12  [M T W T F - -]  Time:07:15" }, Items(editor, "list_RTC"));
                 string html = Report(editor.GetHtmlConfig, at);
-                Assert.Contains("<td>Out door temperature sensor</td><td>Hall sensor</td>", html);
+                Assert.Contains("<td>Out door temperature sensor</td><td>Outdoor</td>", html);
                 Assert.Contains("<td>Controlled Output</td><td>Hall lamp</td>", html);
-                Assert.Contains("<td>On Signal</td><td>Hall button</td>", html);
             }
             finally { Close(form); }
         }

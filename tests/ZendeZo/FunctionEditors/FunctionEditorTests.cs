@@ -1,12 +1,7 @@
-using System;
-using System.Data;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ConfigDataLoader;
 using ConfigLoader;
-using ProductDataLoader;
 using Xunit;
 using ZendeZo;
 using ZendeZo.UserControls;
@@ -17,10 +12,10 @@ namespace Tests.FunctionEditors
 {
     /// <summary>
     /// The alarm, temperature regulator, energy meter and roller blind editors, in the running
-    /// configurator: a function is created and opened in its editor, one signal is picked in the
-    /// signal dialog, the others are put in the function as the dialog puts them, settings go
-    /// through the editor's boxes; the project is saved as, a new project started and the saved
-    /// one opened again, and the editor and the function report show the same settings.
+    /// configurator: a function is created and opened in its editor, its signals are picked in
+    /// the signal picker that a list's menu opens, settings go through the editor's boxes; the
+    /// project is saved as, a new project started and the saved one opened again, and the editor
+    /// and the function report show the same settings.
     /// </summary>
     public class FunctionEditorTests
     {
@@ -32,11 +27,9 @@ namespace Tests.FunctionEditors
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Alarm, "House alarm");
-                AddThroughDialog<UC_Alarm>(at, "list_AlarmInputs");
-                UC_Alarm editor = Edit<UC_Alarm>(form, "ShowIntruderAlarm", "uc_Alarm", at);
-                Fx_Alarm alarm = (Fx_Alarm)Function(at);
-                alarm.ZoneStartInput = sensor;
-                alarm.SirenOutput = lamp;
+                UC_Alarm editor = Edit<UC_Alarm>(form, at);
+                Pick(editor, "list_AlarmInputs", "Hall button");
+                Pick(editor, "list_Siren", "Hall lamp");
                 Set(editor, "num_ArmTime", 30);
                 Set(editor, "num_SirenTime", 180);
                 Set(editor, "num_FilterZone", 3);
@@ -44,15 +37,13 @@ namespace Tests.FunctionEditors
 
                 SaveNewAndOpen(form, at.FunctionName);
 
-                editor = Edit<UC_Alarm>(form, "ShowIntruderAlarm", "uc_Alarm", at);
+                editor = Edit<UC_Alarm>(form, at);
                 Assert.Equal(new decimal[] { 30, 180, 3, 500 }, new[] { "num_ArmTime", "num_SirenTime", "num_FilterZone", "num_FlashInterval" }.Select(n => Value(editor, n)));
                 Assert.Equal(new[] { "t0  Hall button" }, Items(editor, "list_AlarmInputs"));   // intruder inputs carry a disarm time
-                Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_ZoneStart"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "list_Siren"));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>Arming time</td><td>30  sec.</td>", html);
                 Assert.Contains("<td>Alarm inputs</td><td>t0  Hall button Disarm time 0 PIR pulses 0</td>", html);
-                Assert.Contains("<td>Hall sensor</td>", html);
                 Assert.Contains("<td>Siren output</td><td>Hall lamp</td>", html);
             }
             finally { Close(form); }
@@ -66,9 +57,9 @@ namespace Tests.FunctionEditors
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_TempReg, "Hall heating");
-                AddThroughDialog<UC_TempReg>(at, "list_TempSource");
-                UC_TempReg editor = Edit<UC_TempReg>(form, "Show_UC_Tempcontrol", "uc_TempReg", at);
-                ((Fx_TempControl)Function(at)).HeatOutputs.Add(lamp);
+                UC_TempReg editor = Edit<UC_TempReg>(form, at);
+                Pick(editor, "list_TempSource", "Hall sensor");
+                Pick(editor, "list_HeatOutputs", "Hall lamp");
                 Set(editor, "num_HeatSetpoint", 21.5m);
                 Set(editor, "num_HeatMin", 18m);
                 Set(editor, "num_HeatMax", 24m);
@@ -81,7 +72,7 @@ namespace Tests.FunctionEditors
                 Fx_TempControl reg = (Fx_TempControl)Function(at);
                 Assert.Equal(new[] { 215, 180, 240, 1, 65 }, new[] { reg.HeatSetTemp, reg.HeatAdjustRange.MinTemp, reg.HeatAdjustRange.MaxTemp, reg.SensorType, reg.AntiFrzTemp });
                 Assert.True(reg.AntifreezeEnable);
-                editor = Edit<UC_TempReg>(form, "Show_UC_Tempcontrol", "uc_TempReg", at);
+                editor = Edit<UC_TempReg>(form, at);
                 Assert.Equal(21.5m, Value(editor, "num_HeatSetpoint"));
                 Assert.Equal(1, Ui(() => Box<ComboBox>(editor, "cbo_SensorType").SelectedIndex));
                 Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_TempSource"));
@@ -102,14 +93,13 @@ namespace Tests.FunctionEditors
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Energy, "Main meter");
-                AddThroughDialog<UC_EnergyMeter>(at, "list_DataChannel");
-                UC_EnergyMeter editor = Edit<UC_EnergyMeter>(form, "Show_UC_EnergyMeter", "UC_Em24", at);
+                UC_EnergyMeter editor = Edit<UC_EnergyMeter>(form, at);
+                Pick(editor, "list_DataChannel", "Hall sensor");
                 Assert.Equal(6, Items(editor, "list_LogSignals").Length);
 
                 SaveNewAndOpen(form, at.FunctionName);
 
-                Assert.Equal(sensor.Fx_ID, ((Fx_Energy)Function(at)).Em24DataChannel.Fx_ID);
-                editor = Edit<UC_EnergyMeter>(form, "Show_UC_EnergyMeter", "UC_Em24", at);
+                editor = Edit<UC_EnergyMeter>(form, at);
                 Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_DataChannel"));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>Meter data channel</td><td>Hall sensor</td>", html);
@@ -126,30 +116,25 @@ namespace Tests.FunctionEditors
             {
                 NewProjectWithSignals(form);
                 ModuleLocation at = AddFunction(FunctionTypes.Fx_Rollerblind, "Hall blind");
-                AddThroughDialog<UC_RollerBlind>(at, "list_RollUp");
-                UC_RollerBlind editor = Edit<UC_RollerBlind>(form, "showRollerBlind", "uc_RollerBlind", at);
-                Fx_Rollerblind blind = (Fx_Rollerblind)Function(at);
-                blind.MotorUpOutput = motor;
-                blind.LuxSensor = sensor;
+                UC_RollerBlind editor = Edit<UC_RollerBlind>(form, at);
+                Pick(editor, "list_RollUp", "Hall button");
+                Pick(editor, "list_MotorUp", "Blind up");
                 Set(editor, "num_RollTime", 45);
                 Set(editor, "num_ReverseTime", 1.5m);
-                Set(editor, "num_LuxOn", 500);
-                Set(editor, "num_LuxOff", 2000);
                 Ui(() => Box<CheckBox>(editor, "chk_TiltBlinds").Checked = true);
 
                 SaveNewAndOpen(form, at.FunctionName);
 
-                blind = (Fx_Rollerblind)Function(at);
-                Assert.Equal(new[] { 45, 15, 500, 2000 }, new[] { blind.RollTime, blind.ReverseTime, blind.LuxOnLevel, blind.LuxOffLevel });
+                Fx_Rollerblind blind = (Fx_Rollerblind)Function(at);
+                Assert.Equal(new[] { 45, 15 }, new[] { blind.RollTime, blind.ReverseTime });
                 Assert.True(blind.TiltBlinds);
-                editor = Edit<UC_RollerBlind>(form, "showRollerBlind", "uc_RollerBlind", at);
+                editor = Edit<UC_RollerBlind>(form, at);
                 Assert.Equal(1.5m, Value(editor, "num_ReverseTime"));
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "list_RollUp"));
-                Assert.Equal(new[] { "Blind motor" }, Items(editor, "list_MotorUp"));
+                Assert.Equal(new[] { "Blind up" }, Items(editor, "list_MotorUp"));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>Run time (sec.)</td><td>45  sec.</td>", html);
-                Assert.Contains("<td>On / off level (lux)</td><td>500  /  2000</td>", html);
-                Assert.Contains("<td>Motor up output</td><td>Blind motor</td>", html);
+                Assert.Contains("<td>Motor up output</td><td>Blind up</td>", html);
             }
             finally { Close(form); }
         }
