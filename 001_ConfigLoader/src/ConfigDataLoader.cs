@@ -102,9 +102,7 @@ namespace ConfigLoader
 		Toggle_Input,
 		Toggle_Output,
 		Value_TimeConstant,
-		WindSensorNoHtml,
-		ci_IsRecStartSigAccept_ID,
-		ci_IsSignalToRecord_ID
+		WindSensorNoHtml
 	}
 
 	/// <summary>
@@ -192,7 +190,6 @@ namespace ConfigLoader
 		READ_MSG,
 		READ_TEMPERATURE_CONTROL,
 		READ_THERMOSTAT,
-		SM_INOUT,
 		StatusFunction,
 		StatusOutput,
 		UpDown
