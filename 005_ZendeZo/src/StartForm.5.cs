@@ -48,6 +48,9 @@ namespace ZendeZo
                 FileName = Sid;
             }
         };
+#if false // duplicate of CommStatus in StartForm.3.cs
+        public delegate void CommStatus(object a, ComIrqInfo ComInfoViaMain);
+#endif
         static bool FormHasBeenShown = false;
         private enum LoadFileResult { Ok, SCC_fileError, Touch_FileError }
         /// <summary>

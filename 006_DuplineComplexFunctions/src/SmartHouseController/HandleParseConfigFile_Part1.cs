@@ -448,7 +448,12 @@ namespace SmartHouseController
         private const char LineSignChar = '-';
         private const char PlusSignChar = '+';
 
-        // m_ConfigFilePath, m_ConfLines and m_LineIndex are declared in HandleParseConfigFile.7.cs
+#if false // duplicates of m_ConfigFilePath, m_ConfLines and m_LineIndex in HandleParseConfigFile.7.cs
+        public static string m_ConfigFilePath;
+        public static List<string> m_ConfLines;
+
+        private static int m_LineIndex;
+#endif
 
         public HandleParseConfigFile (string FilePath)
         {

@@ -15,6 +15,9 @@ namespace ZendeZo.UserControls.LogControls
     {
         #region Event stuff
 
+#if false // duplicate of SelectedLog in LogControls.cs
+        public delegate void SelectedLog(LogInformation logData);
+#endif
         public event SelectedLog LogNoChanged;
         protected virtual void SetChanged(LogInformation logData)
         {
@@ -22,6 +25,9 @@ namespace ZendeZo.UserControls.LogControls
                 LogNoChanged(logData);
         }
 
+#if false // duplicate of SelectNext in LogControls.cs, which passes the sender as object
+        public delegate void SelectNext(Control sender);
+#endif
         public event SelectNext GotoNext;
         protected virtual void ToNext()
         {
@@ -29,6 +35,9 @@ namespace ZendeZo.UserControls.LogControls
                 GotoNext(this);
         }
 
+#if false // duplicate of SelectPrevious in LogControls.cs, which passes the sender as object
+        public delegate void SelectPrevious(Control sender);
+#endif
         public event SelectPrevious GotoPrevious;
         protected virtual void ToPrevious()
         {
