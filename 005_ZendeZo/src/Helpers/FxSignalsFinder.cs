@@ -155,8 +155,8 @@ namespace ZendeZo.Helpers
                     invertAllowed = true;
                     possibleSig = _signals.Search_DuplineSignals(FindDupSignal.ChooseInputs_NoConstant);
                     possibleSig.InsertRange(0, _signals.Search_DuplineSignals(typeOfSignals));
-                    // Final order: NotSet functions, then signals of the requested kind, then
-                    // ChooseInputs_NoConstant signals.
+                    // Final order: UnAssigned functions (none; GetFunctionsByType has no case for it),
+                    // then signals of the requested kind, then ChooseInputs_NoConstant signals.
                     possibleSig.InsertRange(0, _functions.GetFunctionsByType(FunctionTypes.UnAssigned));
                     break;
 
@@ -207,7 +207,7 @@ namespace ZendeZo.Helpers
                     possibleSig = _functions.GetFunctionsByType(FunctionTypes.UnAssigned);
                     possibleSig.InsertRange(0, _signals.Search_DuplineSignals(FindDupSignal.Input_NotSet));
                     // Final order: signals of the requested kind, then Input_NotSet signals, then
-                    // NotSet functions.
+                    // UnAssigned functions (none).
                     possibleSig.InsertRange(0, _signals.Search_DuplineSignals(typeOfSignals));
                     break;
 

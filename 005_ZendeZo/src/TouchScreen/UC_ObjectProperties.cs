@@ -502,7 +502,7 @@ namespace ZendeZo.TouchScreen
                         OrgData.SignalTarget = "";
                         OrgData.TargetFxId = vs.TargetFxId;
                         // A negative TargetFxId means no function is linked. The type is then
-                        // reset to Nothing on the screen object itself as well as in OrgData, and
+                        // reset to NotSet on the screen object itself as well as in OrgData, and
                         // its range and property fields are not read.
                         if (OrgData.TargetFxId >= 0)
                         {
@@ -528,7 +528,7 @@ namespace ZendeZo.TouchScreen
                         // TargetFxId 7 gives "1,7,0".
                         String SourceId = "1," + OrgData.TargetFxId + ",0";
                         // This switches on vs.SettingType, which the branch above may have just
-                        // set to Nothing. The setSetting_ calls run while NewObjData is still
+                        // set to NotSet. The setSetting_ calls run while NewObjData is still
                         // marked Nothing, so their preselections report nothing.
                         switch (vs.SettingType)
                         {

@@ -182,7 +182,7 @@ namespace ZendeZo.UserControls
             if (SMSOUT == true)
             {
                 // Outgoing messages also offer the dupline signals found for SMS, placed ahead of
-                // the SM_INOUT functions. The display is sorted afterwards, so this order only
+                // the Fx_ToSMS functions. The display is sorted afterwards, so this order only
                 // matters in cbo_Signal_SelectedIndexChanged, where the first entry with a given
                 // name is taken.
                 this.SelectList.InsertRange(0, this.mySignals.Search_DuplineSignals(FindDupSignal.Find_for_Sms));

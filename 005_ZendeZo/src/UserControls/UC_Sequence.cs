@@ -83,7 +83,7 @@ namespace ZendeZo.UserControls
         {
             if (e.Action == CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
             {
-                // The cShowForm message is expected to carry a bool in Tag, which enables or
+                // The ButtonLiveDataStateChanged message is expected to carry a bool in Tag, which enables or
                 // disables the live-data button.
                 UC_SequenceButtonDetails.Enabled = (bool)e.Tag;
             }

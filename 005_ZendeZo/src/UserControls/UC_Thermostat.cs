@@ -81,7 +81,7 @@ namespace ZendeZo.UserControls
 
         private void OnCustomMessageDispatched(object sender, Common.CustomDispatchedMessage e)
         {
-            // The button starts disabled and is enabled only by a CheckConnection message, whose
+            // The button starts disabled and is enabled only by a ButtonLiveDataStateChanged message, whose
             // Tag must be a bool or the cast throws.
             if (e.Action == Common.CustomDispatchedMessage.CustomMessageActions.ButtonLiveDataStateChanged)
                 this.UC_ThermostatButtonDetails.Enabled = (bool)e.Tag;
