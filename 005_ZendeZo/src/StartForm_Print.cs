@@ -428,9 +428,6 @@ namespace ZendeZo
                                 case global::ConfigLoader.FunctionTypes.Fx_TempReg:
                                     sHtml += uc_TempReg.GetHtmlConfig(Fx);
                                     break;
-                                case global::ConfigLoader.FunctionTypes.Fx_Energy:
-                                    sHtml += UC_Em24.GetHtmlConfig(Fx);
-                                    break;
                                 case global::ConfigLoader.FunctionTypes.Fx_Rollerblind:
                                 case global::ConfigLoader.FunctionTypes.Fx_Window:
                                     sHtml += uc_RollerBlind.GetHtmlConfig(Fx);

@@ -241,48 +241,6 @@ namespace ZendeZo.UserControls
         }
         #endregion
 
-        #region HTML
-        /// <summary>
-        /// Returns an empty string unless the object is an Fx_Energy: the data channel, then the
-        /// values offered to the data logger.
-        /// </summary>
-        public String GetHtmlConfig(FunctionData ObjData)
-        {
-            string theHtml = "";
-            bool hasData = false;
-            Fx_Energy thisFx = ObjData.FunctionObject as Fx_Energy;
-            if (thisFx == null)
-                return theHtml;
-            theHtml += this.utils.GetHtmlSignal(thisFx.Em24DataChannel, L_DataChannel.Text, ref hasData);
-            // The names are taken as built here: GetName would rename sub-signals 1 to 4 with the
-            // alarm suffixes that FunctionConfig holds.
-            string caption = L_LogSignals.Text;
-            foreach (Fx_Signal fxs in thisFx.GetEnergyLogSignals(ObjData, csFunctionPrefix, this.s_SubNames))
-            {
-                theHtml += this.utils.GetHtmlData(fxs.SignalName, "", caption);
-                caption = "";
-            }
-            return theHtml;
-        }
-
-        /// <summary>
-        /// The six logged values, sub-signals 0 to 5: 0 and 4, 5 are analog, 1 to 3 counters.
-        /// </summary>
-        public string GetSubSignals_Html(FunctionData ObjData, int fxNo)
-        {
-            string html = "";
-            string sRead = this.LanguageHolder.GetText("s_Read", "Read");
-            string sAnalog = this.LanguageHolder.GetText("s_Analog", "Analog");
-            string sCounter = this.LanguageHolder.GetText("s_Counter", "Counter");
-            for (int i = 0; i < this.s_SubNames.Length; i++)
-            {
-                string kind = (i >= 1 && i <= 3) ? sCounter : sAnalog;
-                html += this.utils.GetHtmlData("", sRead + " " + ObjData.FunctionName + this.s_SubNames[i], kind, fxNo + "," + i + ",0");
-            }
-            return html;
-        }
-        #endregion
-
         private void ReadCaptions()
         {
             this.L_FunctionName.Text = this.LanguageHolder.GetText("s_FunctionName", "Function Name");
