@@ -35,7 +35,7 @@ namespace Tests.ZendeZoForms
         /// Clicks the View menu item with that tag; returns the text of the window it opens. (The
         /// data log report is not among them: the configurator hides its menu items.)
         /// </summary>
-        static string Report(StartForm form, string tag)
+        internal static string Report(StartForm form, string tag)
         {
             return Ui(() =>
             {

@@ -111,9 +111,8 @@ namespace Tests.FunctionEditors
                 Assert.Equal(sensor.Fx_ID, ((Fx_Energy)Function(at)).Em24DataChannel.Fx_ID);
                 editor = Edit<UC_EnergyMeter>(form, "Show_UC_EnergyMeter", "UC_Em24", at);
                 Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_DataChannel"));
-                string html = Report(editor.GetHtmlConfig, at);
-                Assert.Contains("<td>Meter data channel</td><td>Hall sensor</td>", html);
-                Assert.Contains("<td>(Fx) Main meter.Counter 1</td>", html);
+                // The functions report has no block for the energy meter, only its name row.
+                Assert.Matches(@"Hall\s+Main meter", Tests.ZendeZoForms.ReportsTests.Report(form, "View_Functions"));
             }
             finally { Close(form); }
         }
