@@ -703,6 +703,9 @@ namespace ZendeZo
         #region Control events
         private void contextMenuStrip_Places_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // The menu acts on the node under the pointer (Mono opens it before NodeMouseClick selects it).
+            TreeNode at = treeView_Places.GetNodeAt(treeView_Places.PointToClient(Control.MousePosition));
+            if (at != null) treeView_Places.SelectedNode = at;
             PlaceNode sel = SelectedPlaceNode();
             Locations kind = sel == null ? Locations.Nothing : sel.Kind;
             m_AddBuilding.Visible = m_AddCabinet.Visible = true;
