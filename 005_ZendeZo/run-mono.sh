@@ -36,6 +36,6 @@ elif ! grep -q "$setting" "$cfg"; then
 fi
 
 if [ -z "$DISPLAY" ]; then
-  exec xvfb-run -a -s "-screen 0 1280x1024x24" mono "$exe" "$@"
+  exec xvfb-run -a -s "-screen 0 1600x1200x24" mono "$exe" "$@"
 fi
 exec mono "$exe" "$@"
