@@ -100,7 +100,7 @@ namespace Tests.ZendeZoForms
             });
             Ui(() => MenuItem(form, "View_Component_List").PerformClick());
 
-            Assert.Equal(8, all.Length);
+            Assert.Equal(16, all.Length);
             Assert.Contains("BSI-TEMANA", all);
             Assert.Equal(new[] { "TOUCH7 24 VDC" }, touch);
         }
