@@ -6,6 +6,7 @@
  * GetSystemMemoryDivision) and KernelIoControl's reboot request, which restarts the process.
  */
 #include <errno.h>
+#include <fcntl.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -188,7 +189,8 @@ int GetSystemMemoryDivision(uint32_t *store_pages, uint32_t *ram_pages, uint32_t
     return 1;
 }
 
-/* The reboot request starts the program again in this process, with its command line and environment. */
+/* The reboot request starts the program again in this process, with its command line and environment;
+ * every descriptor above stderr closes on the exec, as the old program's would on a real reboot. */
 uint32_t KernelIoControl(uint32_t code, void *in, uint32_t in_size, void *out, uint32_t out_size, uint32_t *returned)
 {
     static char cmdline[8192];
@@ -209,6 +211,8 @@ uint32_t KernelIoControl(uint32_t code, void *in, uint32_t in_size, void *out, u
         argv[argc++] = cmdline + i;
     argv[argc] = NULL;
     fprintf(stderr, "coredll stand-in: reboot\n");
+    for (long fd = 3; fd < sysconf(_SC_OPEN_MAX); fd++)
+        fcntl((int)fd, F_SETFD, FD_CLOEXEC);
     execv("/proc/self/exe", argv);
     return 0;
 }
