@@ -164,7 +164,7 @@ namespace Tests.Controller
                 try
                 {
                     using (UdpClient udp = new UdpClient())
-                    using (TcpClient tcp = new TcpClient())
+                    using (TcpClient tcp = new TcpClient { ReceiveTimeout = 5000 })
                     {
                         byte[] hello = Encoding.ASCII.GetBytes("Config MG Connect");
                         udp.Send(hello, hello.Length, new IPEndPoint(IPAddress.Parse("10.200.0.2"), 48005));
@@ -351,6 +351,8 @@ namespace Tests.Controller
             Thread.Sleep(5000);
             SetInputs("0:A1");
             WaitFor(() => Outputs().Contains("0:C3"), 20, "the light output C3 of the project on the card");
+            // the config tool reaches the restarted controller
+            Assert.Contains("ID: " + lightId + " :: Function Type: Basic Light Function\r\n", FunctionNames());
         }
     
         [Fact]
