@@ -325,8 +325,8 @@ namespace Tests.Controller
                 NetworkStream stream = modbus.GetStream();
                 stream.ReadTimeout = 5000;
 
-                // 05: force channel A1 of bus 0 (0x1500 + 0) on, as the push button would
-                Assert.Equal(0x05, Modbus(stream, 0x05, 0x15, 0x00, 0xFF, 0x00)[0]);
+                // 05: force channel A1 of bus 0 (0x1500 + 0) on, as the push button would; the reply repeats the request
+                Assert.Equal(new byte[] { 0x05, 0x15, 0x00, 0xFF, 0x00 }, Modbus(stream, 0x05, 0x15, 0x00, 0xFF, 0x00));
                 WaitFor(() => Outputs().Contains("0:C1"), 5, "the light output C1");
 
                 // 01: read output bit C1 (1280 + group 2 * 8 + channel 0)

@@ -180,7 +180,8 @@ namespace ModBusProtocol
 
         public void OnNewModbusEthernetReceiveData(object Sender, ModbusEthernetDataReceivedEventArgs Args)
         {
-            byte[] Telegram = new byte[Args.GetDataLength() - 6]; 
+            // room for the CRC a serial telegram ends with: a reply drops its last two bytes (a write's reply is this telegram)
+            byte[] Telegram = new byte[Args.GetDataLength() - 4]; 
             byte[] RawTlgr = Args.GetNewDataReceived();
             m_ModbusTlgrCount[0] = RawTlgr[0];
             m_ModbusTlgrCount[1] = RawTlgr[1];
@@ -189,7 +190,7 @@ namespace ModBusProtocol
             m_ModbusTlgrCount[4] = RawTlgr[4];
             m_ModbusTlgrCount[5] = RawTlgr[5];
 
-            for (int i = 0; i < Telegram.Length; i++) { Telegram[i] = RawTlgr[i + 6]; }
+            for (int i = 0; i < Telegram.Length - 2; i++) { Telegram[i] = RawTlgr[i + 6]; }
             lock (m_ReceivedTlgrQueue)
             {
                 m_ReceivedTlgrQueue.Enqueue(Telegram);
