@@ -359,7 +359,11 @@ namespace Tests.Controller
         public void TouchPanelSetsTheTimerDelayIntoTheConfigAndStartsIt()
         {
             string dup = WriteProject(0, touchPanel: true);
-            int port = int.Parse(File.ReadAllLines(dup).First(line => line.StartsWith("Touch_")).Split(',')[1]);
+            string[] touch = File.ReadAllLines(dup).First(line => line.StartsWith("Touch_")).Split(',');
+            int port = int.Parse(touch[1]);
+            // the panel's folder, as the configurator writes it to the controller
+            Directory.CreateDirectory(Path.Combine(run, "NandFlash", "SmartHouse", touch[0]));
+            File.Copy(Directory.GetFiles(project, "Touch.cfg", SearchOption.AllDirectories).Single(), Path.Combine(run, "NandFlash", "SmartHouse", touch[0], "Touch.cfg"));
             StartController(dup);
 
             TcpClient panel = null;
@@ -376,6 +380,8 @@ namespace Tests.Controller
             {
                 BinaryWriter writer = new BinaryWriter(panel.GetStream());
                 BinaryReader reader = new BinaryReader(panel.GetStream());
+                writer.Write(15u);
+                Assert.Equal(@"\NandFlash\SmartHouse\" + touch[0], reader.ReadString());
                 foreach (uint value in new uint[] { 21, (uint)timerId, 0, 0, 1 })   // on delay 1 s
                     writer.Write(value);
                 Assert.True(reader.ReadBoolean());

@@ -48,7 +48,8 @@ namespace TouschScreenConnectionHandling
 			}
 			if (DirName!="")
 			{
-				m_DirName = DirName;
+				// the config comes upper-cased (TOUCH_<id>); the configurator writes the folder as Touch_<id>
+				m_DirName = "Touch" + DirName.Substring(5);
 			}
 			if (ConectionName!="")
 			{
