@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Net;
 using System.Net.Sockets;
 using SystemRealTimeSupport;
@@ -9,8 +8,6 @@ namespace DateTimeInternetSync
     /// <summary>
     /// SNTP client (RFC 4330): asks a time server for the time over UDP port 123 and, if asked,
     /// sets the controller's clock to it plus the configured time zone (Program.dateTimeFuse hours).
-    /// The setting TimeServer in the application's config file, when present, names the server to
-    /// use instead of the one given.
     /// </summary>
     public class NTPClient
     {
@@ -27,8 +24,7 @@ namespace DateTimeInternetSync
 
         public NTPClient(string Host)
         {
-            string Setting = ConfigurationManager.AppSettings["TimeServer"];
-            m_TimeServer = String.IsNullOrEmpty(Setting) ? Host : Setting;
+            m_TimeServer = Host;
         }
 
         public void Connect(bool UpdateSystemTime)
