@@ -63,17 +63,8 @@ namespace Tests.Controller
         /// </summary>
         string WriteProject(int lightOutputChannel, int? internetTimeZone = null, bool modbusTcp = false, bool touchPanel = false, bool sms = false, bool modbusRtu = false)
         {
-            File.WriteAllLines(Path.Combine(project, "ModuleList_eng.csv"), new[] {
-                "; product list", "[SupplyOption];1;Dupline bus",
-                "[Module];GTU8;1;Input;;;Wall;1;Push button;8 inputs",
-                "[Module];GAO4;7;Output;;;DIN;1;Relay;4 outputs",
-                "[Module];BTM-T10-230;9;Touch;800;480;Wall;1;Touch panel;Panel" });
-            File.WriteAllLines(Path.Combine(project, "ModuleSignals.csv"), new[] {
-                "; signals", "",
-                "[S];GTU8;1;1;DI;Push;btn;0;1;;1;;Button 1;",
-                "[S];GAO4;1;0;DO;Relay;lamp;0;1;;1;;Relay 1;" });
             string dir = project.Replace('/', '\\');
-            ModuleLoader.GetInstance().ReloadDatabase("eng", dir);
+            ModuleLoader.GetInstance().ReloadDatabase("eng", Path.Combine(Repo, "005_ZendeZo", "ConfigTool", "Product_DB").Replace('/', '\\'));
             GlobalConfiguration global = GlobalConfiguration.GetInstance();
             global.UploadProjectFromController = false;
             global.NewProject = false;
@@ -85,22 +76,22 @@ namespace Tests.Controller
             global.M_232Modbus = modbusRtu;
 
             ModuleConfig modules = ModuleConfig.GetInstance();
-            ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
-            modules.Add_Place_ToConfig(hall);
-            int inputs = modules.Add_Module(hall, "GTU8"), outputs = modules.Add_Module(hall, "GAO4");
+            Func<ModuleLocation> hall = () => new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
+            modules.Add_Place_ToConfig(hall());
+            int inputs = modules.Add_Module(hall(), "BACC-KEYPAD-DC"), outputs = modules.Add_Module(hall(), "BDA-RE13A");
 
             lightId = AddFunction(FunctionTypes.Fx_Light, "Hall light");
-            ((Fx_Light)Function(lightId)).Inputs.Add(AddSignal(inputs, "GTU8", 0, 0, "Hall button"));
-            ((Fx_Light)Function(lightId)).Outputs.Add(AddSignal(outputs, "GAO4", 2, lightOutputChannel, "Hall lamp"));
+            ((Fx_Light)Function(lightId)).Inputs.Add(AddSignal(inputs, "BACC-KEYPAD-DC", 0, 0, "Hall button"));
+            ((Fx_Light)Function(lightId)).Outputs.Add(AddSignal(outputs, "BDA-RE13A", 2, lightOutputChannel, "Hall lamp"));
             dimmerId = AddFunction(FunctionTypes.Fx_Dimmer, "Living dimmer");
-            ((Fx_Dimmer)Function(dimmerId)).DimOnOffInputs.Add(AddSignal(inputs, "GTU8", 0, 3, "Dimmer button"));
+            ((Fx_Dimmer)Function(dimmerId)).DimOnOffInputs.Add(AddSignal(inputs, "BACC-KEYPAD-DC", 0, 3, "Dimmer button"));
             timerId = AddFunction(FunctionTypes.Fx_Timer, "Stairs timer");
             Fx_Timer timer = (Fx_Timer)Function(timerId);
             timer.OnDelay = 2;
             timer.OffDelay = 3;
-            timer.StartInputs.Add(AddSignal(inputs, "GTU8", 0, 1, "Stairs start"));
-            timer.StopInputs.Add(AddSignal(inputs, "GTU8", 0, 2, "Stairs stop"));
-            timer.TimerOutputs.Add(AddSignal(outputs, "GAO4", 2, 1, "Stairs lamp"));
+            timer.StartInputs.Add(AddSignal(inputs, "BACC-KEYPAD-DC", 0, 1, "Stairs start"));
+            timer.StopInputs.Add(AddSignal(inputs, "BACC-KEYPAD-DC", 0, 2, "Stairs stop"));
+            timer.TimerOutputs.Add(AddSignal(outputs, "BDA-RE13A", 2, 1, "Stairs lamp"));
             watchId = AddFunction(FunctionTypes.Fx_Watch, "Night watch");
             global.GSMmodem = sms;
             GsmConfig.GetInstance().ResetConfig();
@@ -113,7 +104,7 @@ namespace Tests.Controller
                 gsm.SMSoutgoing.Add(new SmsCommand { Signal = ((Fx_Light)Function(lightId)).Inputs[0], Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "Hall button pressed" });
             }
             if (touchPanel)
-                Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall, "BTM-T10-230"), 800, 480));
+                Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall(), "TOUCH7"), 800, 480));
 
             Assert.True(MainConfig.GetConfiguration().CreateDUPfile(global.SCC_file));
             Assert.True(MainConfig.GetConfiguration().CreateSCCfile(global.SCC_file));
