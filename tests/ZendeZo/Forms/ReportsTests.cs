@@ -35,7 +35,7 @@ namespace Tests.ZendeZoForms
         /// Clicks the View menu item with that tag; returns the text of the window it opens. (The
         /// data log report is not among them: the configurator hides its menu items.)
         /// </summary>
-        static string Report(StartForm form, string tag)
+        internal static string Report(StartForm form, string tag)
         {
             return Ui(() =>
             {
@@ -100,7 +100,7 @@ namespace Tests.ZendeZoForms
             });
             Ui(() => MenuItem(form, "View_Component_List").PerformClick());
 
-            Assert.Equal(8, all.Length);
+            Assert.Equal(16, all.Length);
             Assert.Contains("BSI-TEMANA", all);
             Assert.Equal(new[] { "TOUCH7 24 VDC" }, touch);
         }

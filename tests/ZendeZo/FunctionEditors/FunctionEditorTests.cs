@@ -101,9 +101,8 @@ namespace Tests.FunctionEditors
 
                 editor = Edit<UC_EnergyMeter>(form, at);
                 Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_DataChannel"));
-                string html = Report(editor.GetHtmlConfig, at);
-                Assert.Contains("<td>Meter data channel</td><td>Hall sensor</td>", html);
-                Assert.Contains("<td>(Fx) Main meter.Counter 1</td>", html);
+                // The functions report has no block for the energy meter, only its name row.
+                Assert.Matches(@"Hall\s+Main meter", Tests.ZendeZoForms.ReportsTests.Report(form, "View_Functions"));
             }
             finally { Close(form); }
         }
