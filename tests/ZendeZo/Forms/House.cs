@@ -111,8 +111,19 @@ namespace Tests.ZendeZoForms
 
         public static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
         {
+            ConfiguratorApp.OnDialog = Answering(which, answer);
+        }
+
+        /// <summary>The harness's answer to dialogs of type T: answer runs once per dialog.</summary>
+        public static Func<Form, bool> Answering<T>(Action<T> answer) where T : Form
+        {
+            return Answering<T>(f => true, answer);
+        }
+
+        static Func<Form, bool> Answering<T>(Func<T, bool> which, Action<T> answer) where T : Form
+        {
             HashSet<Form> answered = new HashSet<Form>();
-            ConfiguratorApp.OnDialog = f =>
+            return f =>
             {
                 T dialog = f as T;
                 if (dialog == null || !which(dialog)) return false;

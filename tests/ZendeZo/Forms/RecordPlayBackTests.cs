@@ -1,4 +1,3 @@
-using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using ConfigLoader;
@@ -10,41 +9,19 @@ namespace Tests.ZendeZoForms
 {
     public class RecordPlayBackTests : House
     {
-        /// <summary>Ticks the signal of that name in the signal picker and closes it with OK.</summary>
-        static string[] Pick(PopUp_FxSignalEntry dlg, string name)
-        {
-            DataGridView grid = Find<DataGridView>(dlg, "dtgSignals");
-            object source = ((BindingSource)grid.DataSource).DataSource;
-            DataTable rows = source is DataView ? ((DataView)source).Table : ((DataSet)source).Tables["dtFxSignal"];
-            string[] offered = rows.Rows.Cast<DataRow>().Select(r => (string)r["SignalName"]).ToArray();
-            rows.Rows.Cast<DataRow>().Single(r => ((string)r["SignalName"]).EndsWith(name))["IsSelected"] = true;
-            Find<Button>(dlg, "button_ok").PerformClick();
-            return offered;
-        }
-
         /// <summary>
-        /// Simulated occupation: the button starts playback and the toggle is recorded; the
-        /// pickers offer bus inputs and functions to start with and only recordable functions to
-        /// record; both lists are saved and loaded back.
+        /// Simulated occupation in the main window: the button starts playback and the toggle is
+        /// recorded, each ticked in the signal picker that its list's menu opens; the pickers
+        /// offer bus inputs and functions to start with and only recordable functions to record;
+        /// both lists are saved, loaded back and shown again.
         /// </summary>
         [Fact]
         public void SimulatedOccupationRecordsItsSettingsInTheProject()
         {
-            Mf_RecordPlayBack page = Ui(() => Shown(new Mf_RecordPlayBack()));
-            string[] startOffered = null, recordOffered = null;
-
-            Answer<PopUp_FxSignalEntry>(dlg => startOffered = Pick(dlg, "Hall button"));
-            Ui(() =>
-            {
-                Raise(page, "common_List_Click_Enter_Hover", Find<ListBox>(page, "list_RecordStart"));
-                Raise(page, "m_Add_Click", page);
-            });
-            Answer<PopUp_FxSignalEntry>(dlg => recordOffered = Pick(dlg, "Hall toggle"));
-            Ui(() =>
-            {
-                Raise(page, "common_List_Click_Enter_Hover", Find<ListBox>(page, "list_SignalToRecord"));
-                Raise(page, "m_Add_Click", page);
-            });
+            Menu(Main, "Simulated");
+            Mf_RecordPlayBack page = Field<Mf_RecordPlayBack>(Main, "uc_RecordPlayBack");
+            string[] startOffered = PickSignal(Ui(() => Find<ListBox>(page, "list_RecordStart")), "Hall button", "m_Add");
+            string[] recordOffered = PickSignal(Ui(() => Find<ListBox>(page, "list_SignalToRecord")), "Hall toggle", "m_Add");
 
             Assert.Contains(startOffered, n => n.EndsWith("Hall toggle"));
             Assert.DoesNotContain("Hall lamp", startOffered);
@@ -58,12 +35,9 @@ namespace Tests.ZendeZoForms
             Fx_Signal recorded = Assert.Single(rec.SignalToRecord);
             Assert.Equal(ToggleId, recorded.Fx_ID);
             Assert.Equal(1, recorded.Signal_Origin);
-            int[] shown = Ui(() =>
-            {
-                Mf_RecordPlayBack reopened = Shown(new Mf_RecordPlayBack());
-                return new[] { Find<ListBox>(reopened, "list_RecordStart").Items.Count, Find<ListBox>(reopened, "list_SignalToRecord").Items.Count };
-            });
-            Assert.Equal(new[] { 1, 1 }, shown);
+            Menu(Main, "EditSms");
+            Menu(Main, "Simulated");
+            Assert.Equal(new[] { 1, 1 }, Ui(() => new[] { Find<ListBox>(page, "list_RecordStart").Items.Count, Find<ListBox>(page, "list_SignalToRecord").Items.Count }));
         }
     }
 }
