@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -89,16 +90,20 @@ namespace Tests.FunctionEditors
         }
 
         /// <summary>
-        /// Opens the function in the main window's editor, as selecting it in the module tree does,
-        /// and returns the editor shown.
+        /// Opens the function in the main window's editor as a user does: Edit Functions clicked,
+        /// then the function's node in the module tree; returns the editor shown, which shows
+        /// that function.
         /// </summary>
         public static T Edit<T>(StartForm form, ModuleLocation at) where T : Control
         {
-            return Ui(() =>
-            {
-                form.GetType().GetMethod("HandleSelectedFunction", Any).Invoke(form, new object[] { null, new UserControl_ModulePlace.ModuleInfo(at) });
-                return Shown<T>(form);
-            });
+            Click(Field<Button>(form, "btn_Edit_Functions"));
+            TreeView tree = Ui(() => Box<TreeView>(Field<UserControl_ModulePlace>(form, "UC_Modules"), "treeView_Places"));
+            TreeNode node = WaitFor(() => tree.Nodes.Find("X" + at.FunctionId, true).SingleOrDefault());
+            Rectangle r = Ui(() => { node.EnsureVisible(); return node.Bounds; });
+            Click(tree, 1, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            T editor = WaitFor(() => Shown<T>(form));
+            Assert.Equal(at.FunctionName, Ui(() => new[] { "txtFunctionName", "Txt_Name", "Txt_HolidayName" }.SelectMany(n => editor.Controls.Find(n, true)).Single().Text));
+            return editor;
         }
 
         static T Shown<T>(Control c) where T : Control
