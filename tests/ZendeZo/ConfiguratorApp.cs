@@ -177,10 +177,27 @@ namespace Tests.ZendeZo
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
         }
 
-        /// <summary>Chooses a menu entry by its Tag, as the menus and buttons do.</summary>
+        internal static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+            {
+                yield return item;
+                foreach (ToolStripMenuItem sub in Items(item.DropDownItems)) yield return sub;
+            }
+        }
+
+        /// <summary>The item of the main window's menus with that tag (of View rather than File > Print).</summary>
+        internal static ToolStripMenuItem MenuItem(StartForm form, string tag)
+        {
+            return Items(Field<MenuStrip>(form, "menuStrip1").Items)
+                .First(m => (m.Tag as string) == tag && !m.Name.StartsWith("mPrint"));
+        }
+
+        /// <summary>Chooses the main window's menu item with that tag, once it is enabled.</summary>
         public static void Menu(StartForm form, string tag)
         {
-            Call(form, "MenuEvent", new ToolStripMenuItem { Tag = tag }, EventArgs.Empty);
+            ToolStripMenuItem item = WaitFor(() => { ToolStripMenuItem m = MenuItem(form, tag); return m.Enabled ? m : null; });
+            Ui(() => item.PerformClick());
         }
 
         /// <summary>

@@ -14,11 +14,21 @@ namespace Tests.ZendeZo
     {
         static GlobalConfiguration Global { get { return GlobalConfiguration.GetInstance(); } }
 
-        /// <summary>New project: the project dialog is confirmed as it opens.</summary>
+        /// <summary>
+        /// New project: the project dialog is confirmed as it opens, and a building is added in
+        /// the module tree (the menus save and set up a project once it has a place).
+        /// </summary>
         static void NewProject(StartForm form)
         {
             OnDialog = f => { if (!(f is System_Setup)) return false; Field<Button>(f, "button_Ok").PerformClick(); return true; };
             Menu(form, "New_Projet");
+            Choose(Field<UserControl_ModulePlace>(form, "UC_Modules").treeView_Places, "m_AddBuilding", f =>
+            {
+                if (!(f is PopUp_EnterModuleSignal)) return false;
+                f.Controls["cbo_UserEntry"].Text = "Home";
+                ((Button)f.Controls["button_ok"]).PerformClick();
+                return true;
+            });
         }
 
         /// <summary>Changes the project file by hand, in front of its lock line.</summary>

@@ -100,6 +100,19 @@ namespace Tests.ZendeZoForms
             Assert.True(config.LoadConfiguration(Scc, true, ref errors), errors);
         }
 
+        /// <summary>Saves the project and opens it with File > Open, as a user starts on a saved project.</summary>
+        public void OpenProject()
+        {
+            ConfiguratorApp.Ui(() =>
+            {
+                Assert.True(MainConfig.GetConfiguration().CreateDUPfile(Scc));
+                Assert.True(MainConfig.GetConfiguration().CreateSCCfile(Scc));
+            });
+            ConfiguratorApp.OnDialog = f => ConfiguratorApp.AnswerFileDialog(f, Path.Combine(Dir, "House.scc"));
+            ConfiguratorApp.Menu(Main, "Open_Project");
+            ConfiguratorApp.OnDialog = null;
+        }
+
         /// <summary>
         /// Answers the configurator's next modal dialog of type T (the harness answers all
         /// others, and every message box); answer runs once per dialog.

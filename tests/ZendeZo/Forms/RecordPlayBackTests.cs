@@ -18,7 +18,8 @@ namespace Tests.ZendeZoForms
         [Fact]
         public void SimulatedOccupationRecordsItsSettingsInTheProject()
         {
-            Menu(Main, "Simulated");
+            OpenProject();
+            Click(Field<Button>(Main, "btn_RecPb"));
             Mf_RecordPlayBack page = Field<Mf_RecordPlayBack>(Main, "uc_RecordPlayBack");
             string[] startOffered = PickSignal(Ui(() => Find<ListBox>(page, "list_RecordStart")), "Hall button", "m_Add");
             string[] recordOffered = PickSignal(Ui(() => Find<ListBox>(page, "list_SignalToRecord")), "Hall toggle", "m_Add");
@@ -35,8 +36,8 @@ namespace Tests.ZendeZoForms
             Fx_Signal recorded = Assert.Single(rec.SignalToRecord);
             Assert.Equal(ToggleId, recorded.Fx_ID);
             Assert.Equal(1, recorded.Signal_Origin);
-            Menu(Main, "EditSms");
-            Menu(Main, "Simulated");
+            Click(Field<Button>(Main, "Btn_Sms"));
+            Click(Field<Button>(Main, "btn_RecPb"));
             Assert.Equal(new[] { 1, 1 }, Ui(() => new[] { Find<ListBox>(page, "list_RecordStart").Items.Count, Find<ListBox>(page, "list_SignalToRecord").Items.Count }));
         }
     }

@@ -15,22 +15,6 @@ namespace Tests.ZendeZoForms
     /// </summary>
     public class ReportsTests : House
     {
-        internal static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
-            {
-                yield return item;
-                foreach (ToolStripMenuItem sub in Items(item.DropDownItems)) yield return sub;
-            }
-        }
-
-        /// <summary>The item of the View menu (or Help menu) with that tag.</summary>
-        internal static ToolStripMenuItem MenuItem(StartForm form, string tag)
-        {
-            return Items(Field<MenuStrip>(form, "menuStrip1").Items)
-                .First(m => (m.Tag as string) == tag && !m.Name.StartsWith("mPrint"));
-        }
-
         /// <summary>
         /// Clicks the View menu item with that tag; returns the text of the window it opens. (The
         /// data log report is not among them: the configurator hides its menu items.)

@@ -18,7 +18,8 @@ namespace Tests.ZendeZoForms
         [Fact]
         public void SmsSetupAddsAPhoneNumberAndACommand()
         {
-            Menu(Main, "EditSms");
+            OpenProject();
+            Click(Field<Button>(Main, "Btn_Sms"));
             UserControl_SMS page = Field<UserControl_SMS>(Main, "uc_SMS");
             Messages.Clear();
             Choose(Ui(() => Find<ListBox>(page, "list_Phonenumbers")), "m_Add", Answering<Pu_SMSnumber>(dlg =>
