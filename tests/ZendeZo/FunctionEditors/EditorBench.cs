@@ -40,8 +40,8 @@ namespace Tests.FunctionEditors
 
         /// <summary>
         /// A new project (through the menu) with a module of each kind the editors' signal pickers
-        /// ask for, from the product list the configurator ships, placed in the hall and one signal
-        /// of each named, as the module tree and the signal list place and name them.
+        /// ask for, from the product list the configurator ships, placed in the hall and their
+        /// signals named, as the module tree and the signal list place and name them.
         /// </summary>
         public static void NewProjectWithSignals(StartForm form)
         {
@@ -52,12 +52,19 @@ namespace Tests.FunctionEditors
                     DropClosedListeners(source);
                 ModuleLoader.GetInstance().ReloadDatabase("eng", Path.Combine(DataDir, "ConfigTool", "Product_DB").Replace('/', '\\'));
                 ModuleConfig.GetInstance().Add_Place_ToConfig(Place());
-                string[,] modules = {
-                    { "BACC-KEYPAD-DC", "Hall button" }, { "BSI-TEMANA", "Hall sensor" }, { "BDA-RE13A", "Hall lamp" },
-                    { "DIM-1", "Hall dimmer" }, { "CLDIM-1", "Office dimmer" }, { "MOTOR-1", "Blind up" },
-                    { "XTEMP-1", "Outdoor" }, { "THERM-1", "Heat demand" } };
-                for (int i = 0; i < modules.GetLength(0); i++)
-                    AddSignal(ModuleConfig.GetInstance().Add_Module(Place(), modules[i, 0]), modules[i, 0], i / 8, i % 8, modules[i, 1]);
+                // Type, IO and signal name; a signal of the type before it is on the same module.
+                object[,] signals = {
+                    { "BACC-KEYPAD-DC", 1, "Hall button" }, { "BACC-KEYPAD-DC", 2, "Hall key 2" }, { "BEL-PIR90", 1, "Hall PIR" },
+                    { "BSH-LUX-A", 1, "Hall lux" }, { "BSI-TEMANA", 1, "Hall sensor" }, { "BDA-RE13A", 1, "Hall lamp" },
+                    { "DIM-1", 1, "Hall dimmer" }, { "CLDIM-1", 1, "Office dimmer" }, { "MOTOR-1", 1, "Blind up" },
+                    { "XTEMP-1", 1, "Outdoor" }, { "THERM-1", 1, "Heat demand" }, { "THERM-1", 2, "Night setback" } };
+                int module = -1;
+                for (int i = 0; i < signals.GetLength(0); i++)
+                {
+                    string type = (string)signals[i, 0];
+                    if (i == 0 || type != (string)signals[i - 1, 0]) module = ModuleConfig.GetInstance().Add_Module(Place(), type);
+                    AddSignal(module, type, i / 8, i % 8, (string)signals[i, 2], (int)signals[i, 1]);
+                }
             });
         }
 

@@ -170,6 +170,7 @@ namespace Tests.FunctionEditors.ExistingA
                 UC_CarHeating editor = Edit<UC_CarHeating>(form, at);
                 Pick(editor, "list_OutDoorTemp", "Outdoor");
                 Pick(editor, "list_OutSignals", "Hall lamp");
+                Pick(editor, "llist_ManualInput", "Hall button");
                 // Weekdays at 07:15 from 1 November to 31 December.
                 ListMenu(editor, "list_RTC", "m_AddSignal", f =>
                 {
@@ -201,10 +202,12 @@ namespace Tests.FunctionEditors.ExistingA
                 Assert.Equal(new decimal[] { -15, 7.5m, 120, 20 }, new[] { "numericUpDownSetpoint1", "numericUpDownsetpoint2", "numericUpDownMinutes1", "numericUpDownMinutes2" }.Select(n => Value(editor, n)));
                 Assert.Equal(new[] { "Outdoor" }, Items(editor, "list_OutDoorTemp"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "list_OutSignals"));
+                Assert.Equal(new[] { "Hall button" }, Items(editor, "llist_ManualInput"));
                 Assert.Equal(new[] { "From:01/11  To:31/12  [M T W T F - -]  Time:07:15" }, Items(editor, "list_RTC"));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>Out door temperature sensor</td><td>Outdoor</td>", html);
                 Assert.Contains("<td>Controlled Output</td><td>Hall lamp</td>", html);
+                Assert.Contains("<td>On Signal</td><td>Hall button</td>", html);
             }
             finally { Close(form); }
         }

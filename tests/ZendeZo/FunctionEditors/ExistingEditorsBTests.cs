@@ -127,14 +127,20 @@ namespace Tests.FunctionEditors.ExistingB
                 UC_Thermostat editor = Edit<UC_Thermostat>(form, at);
                 Pick(editor, "list_ThermostatInput", "Heat demand");
                 Pick(editor, "list_HeatOutputs", "Hall lamp");
+                Pick(editor, "list_ThermostatNightSetback", "Night setback");
+                Pick(editor, "list_StopInputs", "Hall button");
 
                 SaveNewAndOpen(form, at.FunctionName);
 
                 editor = Edit<UC_Thermostat>(form, at);
                 Assert.Equal(new[] { "Heat demand" }, Items(editor, "list_ThermostatInput"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "list_HeatOutputs"));
+                Assert.Equal(new[] { "Night setback" }, Items(editor, "list_ThermostatNightSetback"));
+                Assert.Equal(new[] { "Hall button" }, Items(editor, "list_StopInputs"));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>Thermostat signal</td><td>Heat demand</td>", html);
+                Assert.Contains("<td>Nightsetback signal</td><td>Night setback</td>", html);
+                Assert.Contains("<td>Stop output with</td><td>Hall button</td>", html);
                 Assert.Contains("<td>Controlled outputs</td><td>Hall lamp</td>", html);
                 Assert.Contains("Status output", Report(fd => editor.GetSubSignals_Html(fd, fd.FunctionId), at));
             }

@@ -30,6 +30,7 @@ namespace Tests.FunctionEditors
                 UC_Alarm editor = Edit<UC_Alarm>(form, at);
                 Pick(editor, "list_AlarmInputs", "Hall button");
                 Pick(editor, "list_Siren", "Hall lamp");
+                Pick(editor, "list_ZoneStart", "Hall key 2");
                 Set(editor, "num_ArmTime", 30);
                 Set(editor, "num_SirenTime", 180);
                 Set(editor, "num_FilterZone", 3);
@@ -41,10 +42,12 @@ namespace Tests.FunctionEditors
                 Assert.Equal(new decimal[] { 30, 180, 3, 500 }, new[] { "num_ArmTime", "num_SirenTime", "num_FilterZone", "num_FlashInterval" }.Select(n => Value(editor, n)));
                 Assert.Equal(new[] { "t0  Hall button" }, Items(editor, "list_AlarmInputs"));   // intruder inputs carry a disarm time
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "list_Siren"));
+                Assert.Equal(new[] { "Hall key 2" }, Items(editor, "list_ZoneStart"));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>Arming time</td><td>30  sec.</td>", html);
                 Assert.Contains("<td>Alarm inputs</td><td>t0  Hall button Disarm time 0 PIR pulses 0</td>", html);
                 Assert.Contains("<td>Siren output</td><td>Hall lamp</td>", html);
+                Assert.Contains("<td>Arm zone with</td><td>Hall key 2</td>", html);
             }
             finally { Close(form); }
         }
@@ -118,6 +121,9 @@ namespace Tests.FunctionEditors
                 UC_RollerBlind editor = Edit<UC_RollerBlind>(form, at);
                 Pick(editor, "list_RollUp", "Hall button");
                 Pick(editor, "list_MotorUp", "Blind up");
+                Pick(editor, "list_LuxSensor", "Hall lux");
+                Set(editor, "num_LuxOn", 500);
+                Set(editor, "num_LuxOff", 2000);
                 Set(editor, "num_RollTime", 45);
                 Set(editor, "num_ReverseTime", 1.5m);
                 Ui(() => Box<CheckBox>(editor, "chk_TiltBlinds").Checked = true);
@@ -125,15 +131,18 @@ namespace Tests.FunctionEditors
                 SaveNewAndOpen(form, at.FunctionName);
 
                 Fx_Rollerblind blind = (Fx_Rollerblind)Function(at);
-                Assert.Equal(new[] { 45, 15 }, new[] { blind.RollTime, blind.ReverseTime });
+                Assert.Equal(new[] { 45, 15, 500, 2000 }, new[] { blind.RollTime, blind.ReverseTime, blind.LuxOnLevel, blind.LuxOffLevel });
                 Assert.True(blind.TiltBlinds);
                 editor = Edit<UC_RollerBlind>(form, at);
                 Assert.Equal(1.5m, Value(editor, "num_ReverseTime"));
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "list_RollUp"));
                 Assert.Equal(new[] { "Blind up" }, Items(editor, "list_MotorUp"));
+                Assert.Equal(new[] { "Hall lux" }, Items(editor, "list_LuxSensor"));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>Run time (sec.)</td><td>45  sec.</td>", html);
                 Assert.Contains("<td>Motor up output</td><td>Blind up</td>", html);
+                Assert.Contains("<td>Light sensor</td><td>Hall lux</td>", html);
+                Assert.Contains("<td>On / off level (lux)</td><td>500  /  2000</td>", html);
             }
             finally { Close(form); }
         }

@@ -11,8 +11,8 @@ namespace Tests.FunctionEditors.Light
 {
     /// <summary>
     /// The light, monostable, dimmer and constant light editors, in the running configurator: a
-    /// function is created and opened in its editor, its input and output are picked in the
-    /// signal picker that a list's menu opens, parameters go through the editor's boxes; the
+    /// function is created and opened in its editor, its signals are picked in the signal
+    /// picker that a list's menu opens, parameters go through the editor's boxes; the
     /// project is saved as, a new project started and the saved one opened again, and the editor
     /// and the HTML report show the same settings.
     /// </summary>
@@ -29,6 +29,8 @@ namespace Tests.FunctionEditors.Light
                 UC_Light editor = Edit<UC_Light>(form, at);
                 Pick(editor, "lstInputs", "Hall button");
                 Pick(editor, "lstOutputs", "Hall lamp");
+                Pick(editor, "list_PirInputs", "Hall PIR");
+                Pick(editor, "list_LuxInput", "Hall lux");
                 Set(editor, "num_Min", 5);
                 Set(editor, "num_sec", 30);
                 Ui(() => Box<CheckBox>(editor, "chk_PirSwitchOn").Checked = true);
@@ -41,11 +43,18 @@ namespace Tests.FunctionEditors.Light
                 editor = Edit<UC_Light>(form, at);
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "lstInputs"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "lstOutputs"));
+                Assert.Equal(new[] { "Hall PIR" }, Items(editor, "list_PirInputs"));
+                Assert.Equal(new[] { "Hall lux" }, Items(editor, "list_LuxInput"));
                 Assert.Equal(new decimal[] { 5, 30, 250, 700 }, new[] { Value(editor, "num_Min"), Value(editor, "num_sec"), Value(editor, "num_LuxOnLevel"), Value(editor, "num_LuxOffLevel") });
                 Assert.True(Ui(() => Box<CheckBox>(editor, "chk_PirSwitchOn").Checked));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("Hall button", html);
                 Assert.Contains("Hall lamp", html);
+                Assert.Contains("<td>PIR inputs</td><td>Hall PIR</td>", html);
+                Assert.Contains("<td>Off delay PIR</td><td>00:05:30</td>", html);
+                Assert.Contains("<td>Lux input</td><td>Hall lux</td>", html);
+                Assert.Contains("<td>On below (lux)</td><td>250</td>", html);
+                Assert.Contains("<td>Off above (lux)</td><td>700</td>", html);
                 Assert.Contains(at.FunctionId + ",0,0", Report(fd => editor.GetSubSignals_Html(fd, fd.FunctionId), at));
             }
             finally { Close(form); }
