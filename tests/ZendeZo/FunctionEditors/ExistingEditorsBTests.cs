@@ -102,6 +102,9 @@ namespace Tests.FunctionEditors.ExistingB
                 Fx_AnaLink link = (Fx_AnaLink)Function(at);
                 Assert.Equal(new[] { 55, 80, 30, 45 }, new[] { link.Primary.HighLimit, link.Primary.LowLimit, link.Secondary.HighLimit, link.Secondary.LowLimit });
                 Assert.True(link.Primary.SwitchLimits && link.Secondary.SwitchLimits);
+                // The sensor's -40..80 C range is linear: 8.0 and 5.5 C go to the controller as 102 and 96.
+                string dup = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(GlobalConfiguration.GetInstance().SCC_file), "DuplineConfig.dup"));
+                Assert.Matches(@"\[LIMIT 1\]\s+102,96,1", dup);
                 editor = Edit<UC_AnaLink>(form, at);
                 Assert.Equal(new[] { 5.5m, 8m, 3m, 4.5m }, Ui(() => new[] { "num_HighLimit", "num_LowLimit", "num_SecondaryHighLimit", "num_SecondaryLowLimit" }.Select(n => Box<NumericUpDown>(editor, n).Value).ToArray()));
                 Assert.Equal(new[] { "Hall sensor" }, Items(editor, "list_Sensor"));
