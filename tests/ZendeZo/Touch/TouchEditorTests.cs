@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ConfigDataLoader;
 using ConfigLoader;
@@ -16,12 +16,11 @@ namespace Tests.ZendeZo.Touch
 {
     /// <summary>
     /// Jobs of the touch-screen editor (TouchSc_Editor) on a saved project, with the main window
-    /// open (it follows the module events), driven through the editor's own toolbar, side panels
-    /// and overlay on the UI thread; the page dialog is answered as it opens.
+    /// open (it follows the module events), driven through the editor's own toolbar and side
+    /// panels, its overlay dragged with the mouse; the page dialog is answered as it opens.
     /// </summary>
     public class TouchEditorTests : IDisposable
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         readonly StartForm main;
         readonly string dir, scc;
         readonly int lampId;
@@ -53,8 +52,6 @@ namespace Tests.ZendeZo.Touch
             Assert.True(MainConfig.GetConfiguration().CreateSCCfile(scc));
         }
 
-        static void Raise(Control c, string on, EventArgs e) { typeof(Control).GetMethod(on, Any).Invoke(c, new object[] { e }); }
-
         static Control Find(Control owner, string name) { return owner.Controls.Find(name, true)[0]; }
 
         static int Uses(int id) { return FunctionConfig.GetInstance().GetFunctionData(id).FunctionUsed; }
@@ -73,8 +70,9 @@ namespace Tests.ZendeZo.Touch
         }
 
         /// <summary>
-        /// Adds a page through the toolbar; its dialog gets the name and the background shipped
-        /// in Touch_DB, as its image dialog gives it.
+        /// Adds a page through the toolbar; its dialog gets the name, and Set Image opens the file
+        /// dialog that is answered with the background shipped in Touch_DB (a Windows path: the
+        /// dialog takes the image's name after its last backslash).
         /// </summary>
         static void AddPage(TouchSc_Editor editor, string name)
         {
@@ -82,9 +80,9 @@ namespace Tests.ZendeZo.Touch
             bool answered = false;
             OnDialog = f =>
             {
-                if (!(f is PU_PageName)) return false;
+                if (!(f is PU_PageName)) return AnswerFileDialog(f, background);
                 Find(f, "txt_PageName").Text = name;
-                typeof(PU_PageName).GetMethod("getBackGroundImage", Any).Invoke(f, new object[] { background });
+                ((Button)Find(f, "btn_Image")).PerformClick();
                 ((Button)Find(f, "button_ok")).PerformClick();
                 return answered = true;
             };
@@ -103,22 +101,19 @@ namespace Tests.ZendeZo.Touch
         }
 
         /// <summary>
-        /// Drags with the left button on the overlay: from a point of the overlay to a point of the
-        /// page, as the mouse does (the editor reads the page point from the cursor).
+        /// Drags with the mouse's left button: pressed at a point of the overlay, moved to a point
+        /// of the page and let go there.
         /// </summary>
         static void Drag(TouchSc_Editor editor, Func<UC_ControlSizeMove, Point> onOverlay, Func<Control, Point> toPage)
         {
-            Ui(() =>
+            UC_ControlSizeMove overlay = Field<UC_ControlSizeMove>(editor, "OverLay");
+            Point at = Ui(() => overlay.PointToScreen(onOverlay(overlay)));
+            Point to = Ui(() => Field<Panel>(editor, "PagePanel").PointToScreen(toPage(overlay.ControlToZise)));
+            foreach (string step in new[] { "mousemove " + at.X + " " + at.Y, "mousedown 1", "mousemove " + to.X + " " + to.Y, "mouseup 1" })
             {
-                UC_ControlSizeMove overlay = Field<UC_ControlSizeMove>(editor, "OverLay");
-                Point at = onOverlay(overlay);
-                Point to = toPage(overlay.ControlToZise);
-                Raise(overlay, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0));
-                Raise(overlay, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
-                Cursor.Position = Field<Panel>(editor, "PagePanel").PointToScreen(to);
-                Raise(overlay, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, at.X, at.Y, 0));
-                Raise(overlay, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
-            });
+                Xdo(step);
+                Thread.Sleep(300);
+            }
         }
 
         /// <summary>
