@@ -308,9 +308,8 @@ namespace ZendeZo
         {
             if (ToFormat != null)
             {
-                // Splits on backslash only, so a name without one comes back whole. For example,
-                // "C:\img\a.png" gives "a.png".
-                string[] s = ToFormat.Split('\\'); //only the filename
+                // "C:\img\a.png" gives "a.png", and so does "/img/a.png".
+                string[] s = ToFormat.Split('\\', '/'); //only the filename
                 int Imax = s.Length - 1;
                 return s[Imax];
             }

@@ -71,12 +71,11 @@ namespace Tests.ZendeZo.Touch
 
         /// <summary>
         /// Adds a page through the toolbar; its dialog gets the name, and Set Image opens the file
-        /// dialog that is answered with the background shipped in Touch_DB (a Windows path: the
-        /// dialog takes the image's name after its last backslash).
+        /// dialog that is answered with the background shipped in Touch_DB.
         /// </summary>
         static void AddPage(TouchSc_Editor editor, string name)
         {
-            string background = Win(Path.Combine(DataDir, "ConfigTool", "Touch_DB", "Backgrounds", "Background.JPG"));
+            string background = Path.Combine(DataDir, "ConfigTool", "Touch_DB", "Backgrounds", "Background.JPG");
             bool answered = false;
             OnDialog = f =>
             {
