@@ -1385,8 +1385,7 @@ namespace ZendeZo.TouchScreen
         private string BitMapFileName(string ToFormat)
         {
             string BitmapPath = ToFormat;
-            // Only backslashes separate folders here. A name without one is returned whole.
-            string[] toks = BitmapPath.Split('\\');
+            string[] toks = BitmapPath.Split('\\', '/');
             int StrLen = toks.Length - 1;
             return toks[StrLen];
         }
