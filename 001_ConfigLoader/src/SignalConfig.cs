@@ -1212,6 +1212,10 @@ namespace ConfigLoader
                     if (Ds.ModuleData.IoDirection == 1)
                         return true;
                     break;
+                case FindDupSignal.Find_for_Sms:            // a digital input sends an outgoing sms
+                    if (Ds.ModuleData.IOType == "Digital" && Ds.ModuleData.IoDirection == 1)
+                        return true;
+                    break;
                 case FindDupSignal.AllOut:
                 case FindDupSignal.OutputsUnique:           // multigate outputs
                 case FindDupSignal.Fnksjon_Output:          // thermostat outputs
