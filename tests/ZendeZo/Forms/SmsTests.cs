@@ -1,9 +1,11 @@
 using System.Linq;
 using System.Windows.Forms;
+using ConfigDataLoader;
 using ConfigLoader;
 using Xunit;
 using ZendeZo.UserControls;
 using static Tests.ZendeZo.ConfiguratorApp;
+using static Tests.ProjectParts;
 
 namespace Tests.ZendeZoForms
 {
@@ -12,12 +14,14 @@ namespace Tests.ZendeZoForms
         /// <summary>
         /// SMS setup in the main window: a phone number entered with its country code in its own
         /// box (a number without one is refused), then an incoming command from that number that
-        /// switches the toggle, each added through its list's menu; both are saved, loaded back
-        /// and shown in the SMS report.
+        /// switches the toggle, and an outgoing one that a PIR of the hall sends, each added
+        /// through its list's menu (the outgoing signal picked among the project's inputs); all
+        /// are saved, loaded back and shown in the SMS report.
         /// </summary>
         [Fact]
         public void SmsSetupAddsAPhoneNumberAndACommand()
         {
+            Fx_Signal pir = Ui(() => AddSignal(ModuleConfig.GetInstance().Add_Module(new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" }, "BEL-PIR90"), "BEL-PIR90", 1, 0, "Hall PIR"));
             OpenProject();
             Click(Field<Button>(Main, "Btn_Sms"));
             UserControl_SMS page = Field<UserControl_SMS>(Main, "uc_SMS");
@@ -45,6 +49,19 @@ namespace Tests.ZendeZoForms
                 Find<Button>(dlg, "button_ok").PerformClick();
             }));
 
+            string[] offered = null;
+            Choose(Ui(() => Find<ListBox>(page, "list_OutGoing")), "m_Add", Answering<PU_SMSInOut>(dlg =>
+            {
+                Find<ComboBox>(dlg, "cbo_Number").SelectedItem = "+4512345678";
+                Find<TextBox>(dlg, "txt_smsTxt").Text = "MOTION ALERT";
+                ComboBox signal = Find<ComboBox>(dlg, "cbo_Signal");
+                offered = signal.Items.Cast<string>().ToArray();
+                signal.SelectedItem = "Hall PIR";
+                Find<Button>(dlg, offered.Contains("Hall PIR") ? "button_ok" : "button_cancel").PerformClick();
+            }));
+            Assert.Contains("Hall PIR", offered);
+            Assert.Contains("Hall button", offered);
+
             SaveAndLoad();
             GsmConfig gsm = GsmConfig.GetInstance();
             SmsNumber number = Assert.Single(gsm.SMSsettings.PhoneNumners);
@@ -53,9 +70,13 @@ namespace Tests.ZendeZoForms
             Assert.Equal("hall on", command.Text);
             Assert.Equal(ToggleId, command.Signal.Fx_ID);
             Assert.Equal(number.index, command.NumberImdex);
+            SmsCommand alert = Assert.Single(gsm.SMSoutgoing);
+            Assert.Equal("MOTION ALERT", alert.Text);
+            Assert.Equal(pir.Fx_ID, alert.Signal.Fx_ID);
             string report = Ui(() => new UserControl_SMS().ViewSmsSetup());
             Assert.Contains("+4512345678", report);
             Assert.Contains("hall on", report);
+            Assert.Contains("MOTION ALERT", report);
         }
     }
 }
