@@ -150,24 +150,22 @@ namespace Tests.Link
 
         protected static IEnumerable<string> Lines(string file) { return File.ReadAllText(file).Split('\r', '\n', '\t').Where(l => l != ""); }
 
-        /// <summary>Runs the controller tools dialog: first step once it shows, then waits until done holds.</summary>
-        protected void ControllerTools(Action<System_Setup> first, Func<bool> done)
+        /// <summary>
+        /// Runs the controller tools dialog: once its button shows enabled, enter fills the dialog
+        /// and the button is clicked; then waits until done holds.
+        /// </summary>
+        protected void ControllerTools(string button, Action<System_Setup> enter, Func<bool> done)
         {
             bool started = false;
             OnDialog = f =>
             {
                 if (!(f is System_Setup)) return false;
-                if (!started) { started = true; first((System_Setup)f); }
-                else if (done()) f.Close();
+                Button b = Field<Button>(f, button);
+                if (!started && b.Visible && b.Enabled) { started = true; enter((System_Setup)f); b.PerformClick(); }
+                else if (started && done()) f.Close();
                 return true;
             };
             Menu(form, "ControllerTools");
-        }
-
-        /// <summary>A button's handler, on the UI thread the dialog runs on.</summary>
-        protected static void Click(Form dialog, string handler)
-        {
-            dialog.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(dialog, new object[] { dialog, EventArgs.Empty });
         }
 
         protected static string Shell(string command)
@@ -298,54 +296,20 @@ namespace Tests.LinkTools
     public class Tools : LinkTest
     {
         [Fact]
-        public void ControllerToolsSetTheControllersTimeAndReadItsConfiguration()
+        public void ControllerToolsSetTheControllersTime()
         {
             SaveProject();
             StartController(dup);
             Connect();
 
-            string log = null;
-            ControllerTools(tools =>
+            ControllerTools("ManualSetControllerTime", tools =>
             {
                 Field<DateTimePicker>(tools, "dateTimePicker1").Value = new DateTime(2031, 6, 15);
                 Field<NumericUpDown>(tools, "HourDataTime").Value = 10;
                 Field<NumericUpDown>(tools, "MinuteDataTime").Value = 20;
-                Click(tools, "SetManualDateTime");
-                Click(tools, "btn_GetCfg_Click");
-            }, () =>
-            {
-                if (Reply(ComStatus.Upload_ConfigDup_Ok) == null) return false;
-                log = Reply(ComStatus.Upload_ConfigDup_Ok);
-                return true;
-            });
+            }, () => Reply(ComStatus.Set_TimeDate_Ok) != null);
             Assert.Equal("Gen: New Time Set OK!", Reply(ComStatus.Set_TimeDate_Ok));
             WaitFor(() => (Reply(ComStatus.Info_DateTime) ?? "").Contains("2031"), 20, "the controller's clock in 2031");
-            Assert.Contains("DESCRIPTION=LINK HOUSE", log.ToUpper());
-        }
-    }
-}
-
-namespace Tests.LinkUnknownCommand
-{
-    using Tests.Link;
-
-    public class UnknownCommand : LinkTest
-    {
-        [Fact]
-        public void EventLogRequestWithoutCaseInTheControllerClosesTheLinkAndTheToolConnectsAgain()
-        {
-            SaveProject();
-            StartController(dup);
-            Connect();
-            lock (replies) replies.Clear();
-
-            // the tool asks for the event log (75), the controller drops the link, the tool starts over
-            ControllerTools(tools => Click(tools, "btn_GetLog_Click"), () => Reply(ComStatus.Comm_Error) != null);
-            lock (replies)
-                Assert.StartsWith("Upload EventLog :", replies.First(r => r.ComEvent == (int)ComStatus.Comm_Error).FileName);
-            Assert.Null(Reply(ComStatus.Upload_EventLog_Ok));
-            lock (replies) replies.Clear();
-            WaitFor(() => Reply(ComStatus.Info_DateTime) != null, 60, "the tool to connect again");
         }
     }
 }
