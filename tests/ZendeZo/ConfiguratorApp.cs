@@ -201,6 +201,38 @@ namespace Tests.ZendeZo
         }
 
         /// <summary>
+        /// Chooses the main window's menu item of that name with the pointer: each menu on its
+        /// way, then the item, is clicked once shown and enabled; returns when the menu has closed
+        /// (a dialog the item opens may still be open).
+        /// </summary>
+        public static void ClickMenu(StartForm form, string name)
+        {
+            ToolStripMenuItem item = Field<ToolStripMenuItem>(form, name);
+            List<ToolStripItem> path = Ui(() =>
+            {
+                form.Activate();
+                var p = new List<ToolStripItem>();
+                for (ToolStripItem i = item; i != null; i = i.OwnerItem) p.Insert(0, i);
+                return p;
+            });
+            foreach (ToolStripItem step in path)
+            {
+                ToolStrip strip = WaitFor(() => step.Visible && step.Enabled ? step.Owner : null);
+                Rectangle r = Ui(() => step.Bounds);
+                Click(strip, 1, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            }
+            WaitFor(() => item.Owner.Visible ? null : item);
+        }
+
+        /// <summary>Clicks the node of the tree with that tag.</summary>
+        public static void ClickNode(TreeView tree, object tag)
+        {
+            TreeNode node = WaitFor(() => tree.Nodes.Cast<TreeNode>().FirstOrDefault(n => tag.Equals(n.Tag)));
+            Rectangle r = Ui(() => { node.EnsureVisible(); return node.Bounds; });
+            Click(tree, 1, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+        }
+
+        /// <summary>
         /// Answers the next file dialog with a path: its file name box gets the path and its
         /// Open/Save button is pressed.
         /// </summary>

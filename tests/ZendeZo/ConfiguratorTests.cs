@@ -22,10 +22,16 @@ namespace Tests.ZendeZo
         {
             OnDialog = f => { if (!(f is System_Setup)) return false; Field<Button>(f, "button_Ok").PerformClick(); return true; };
             Menu(form, "New_Projet");
+            AddBuilding(form, "Home");
+        }
+
+        /// <summary>Adds a building with the module tree's context menu.</summary>
+        static void AddBuilding(StartForm form, string name)
+        {
             Choose(Field<UserControl_ModulePlace>(form, "UC_Modules").treeView_Places, "m_AddBuilding", f =>
             {
                 if (!(f is PopUp_EnterModuleSignal)) return false;
-                f.Controls["cbo_UserEntry"].Text = "Home";
+                f.Controls["cbo_UserEntry"].Text = name;
                 ((Button)f.Controls["button_ok"]).PerformClick();
                 return true;
             });
@@ -129,32 +135,62 @@ namespace Tests.ZendeZo
                 ToolStripMenuItem first = Ui(() => Field<ToolStripMenuItem>(form, "mFile_Resent1"));
                 Assert.Equal(scc, Ui(() => (string)first.Tag));
 
-                NewProject(form);
-                Call(form, "ResentFiles", first, EventArgs.Empty);
+                // Saved under another name, the project is second in File > Recent and opens from there.
+                SaveAs(form, NewDir());
+                ClickMenu(form, "mFile_Resent2");
                 Assert.Equal(scc, Global.SCC_file);
             }
             finally { Close(form); }
         }
 
+        /// <summary>
+        /// Tools > Program properties: a setting changed on its first page is stored and written
+        /// to ConfigSettings.txt with OK; its Controller IP Setup page writes IPSettings.txt
+        /// (Create Config. File) into the folder picked.
+        /// </summary>
         [Fact]
-        public void ProgramPropertiesDialogStoresItsSettingsAndConfigSettingsFile()
+        public void ProgramPropertiesDialogStoresItsSettingsAndWritesItsFiles()
         {
             StartForm form = Open();
             string file = Path.Combine(Program.StartUpPath, "ConfigSettings.txt");
             try
             {
+                string dir = NewDir();
                 bool before = global::ZendeZo.Properties.Settings.Default.b_ShowModuleIcons;
+                System_Setup setup = null;
                 OnDialog = f =>
                 {
-                    if (!(f is System_Setup)) return false;
-                    CheckBox icons = Field<CheckBox>(f, "chk_ViewGrapic");
-                    icons.Checked = !icons.Checked;
-                    Field<Button>(f, "button_Ok").PerformClick();
-                    return true;
+                    var owner = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    FolderBrowserDialog folder = owner == null ? null : owner.GetValue(f) as FolderBrowserDialog;
+                    if (folder != null) { folder.SelectedPath = dir; Field<Button>(folder, "okButton").PerformClick(); return true; }
+                    setup = f as System_Setup ?? setup;
+                    return f is System_Setup;
                 };
-                Menu(form, "Edit_ProgramSetting");
+                ClickMenu(form, "mTools_ProgramProperties");
+                CheckBox icons = Field<CheckBox>(WaitFor(() => setup), "chk_ViewGrapic");
+                Ui(() => icons.Checked = !icons.Checked);
+                ClickNode(Field<TreeView>(setup, "treeView1"), System_Setup.ToDo.WebServerIPSetup);
+                Ui(() =>
+                {
+                    Field<CheckBox>(setup, "EnableDHCPcheckBox").Checked = false;
+                    string[] ip = { "10", "0", "0", "5" }, mask = { "255", "255", "255", "0" };
+                    for (int i = 0; i < 4; i++)
+                    {
+                        Field<TextBox>(setup, "IPTextBox" + (i + 1)).Text = ip[i];
+                        Field<TextBox>(setup, "NetMaskTextBox" + (i + 1)).Text = mask[i];
+                    }
+                });
+                Button create = Field<Button>(setup, "BrnCreateContrConfigFile");
+                WaitFor(() => create.Visible && create.Enabled ? create : null);
+                Ui(() => create.PerformClick());
+                Ui(() => Field<Button>(setup, "button_Ok").PerformClick());
+                WaitFor(() => setup.Visible ? null : setup);
+
                 Assert.Equal(!before, global::ZendeZo.Properties.Settings.Default.b_ShowModuleIcons);
                 Assert.Contains("ShowGraphicsModuleAndSignal=" + !before, File.ReadAllText(file));
+                string[] lines = File.ReadAllLines(Path.Combine(dir, "IPSettings.txt"));
+                Assert.Equal("disableDHCP", lines[0]);
+                Assert.Equal("10.0.0.5", lines[1]);
             }
             finally { Close(form); File.Delete(file); }
         }
@@ -204,44 +240,26 @@ namespace Tests.ZendeZo
         }
 
         [Fact]
-        public void ProjectSettingsDialogStoresItsValuesAndWritesTheIPSettingsFile()
+        public void ProjectSettingsDialogStoresItsValuesInTheProject()
         {
             StartForm form = Open();
             try
             {
-                string dir = NewDir();
                 NewProject(form);
-                bool filled = false;
                 OnDialog = f =>
                 {
-                    var owner = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                    FolderBrowserDialog folder = owner == null ? null : owner.GetValue(f) as FolderBrowserDialog;
-                    if (folder != null) { folder.SelectedPath = dir; Field<Button>(folder, "okButton").PerformClick(); return true; }
                     if (!(f is System_Setup)) return false;
-                    if (filled) return true;
-                    filled = true;
                     Field<TextBox>(f, "T_ProjectDescription").Text = "Test house";
-                    Field<CheckBox>(f, "EnableDHCPcheckBox").Checked = false;
-                    string[] ip = { "10", "0", "0", "5" };
-                    for (int i = 0; i < 4; i++) Field<TextBox>(f, "IPTextBox" + (i + 1)).Text = ip[i];
-                    // The file button opens a folder dialog: pressed after this answer returns.
-                    f.BeginInvoke(new Action(() =>
-                    {
-                        f.GetType().GetMethod("BrnCreateContrConfigFile_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                            .Invoke(f, new object[] { f, EventArgs.Empty });
-                        Field<Button>(f, "button_Ok").PerformClick();
-                    }));
+                    Field<Button>(f, "button_Ok").PerformClick();
                     return true;
                 };
                 Menu(form, "Edit_ProjectSetting");
                 Assert.Equal("Test house", Global.Description);
-                string[] lines = File.ReadAllLines(Path.Combine(dir, "IPSettings.txt"));
-                Assert.Equal("disableDHCP", lines[0]);
-                Assert.Equal("10.0.0.5", lines[1]);
             }
             finally { Close(form); }
         }
 
+        /// <summary>A saved project changed on screen (a building added): Exit asks to save it.</summary>
         [Fact]
         public void ExitAsksToSaveAChangedProject()
         {
@@ -249,7 +267,10 @@ namespace Tests.ZendeZo
             try
             {
                 NewProject(form);
-                Call(form, "MarkFileChanged", true);
+                SaveAs(form, NewDir());
+                AddBuilding(form, "Annex");
+                // The title marks the change.
+                Assert.Contains(" *", Ui(() => form.Text));
                 MessageAnswer = DialogResult.Cancel;
                 Messages.Clear();
                 Menu(form, "Exit");
