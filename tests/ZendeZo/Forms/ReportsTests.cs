@@ -41,15 +41,14 @@ namespace Tests.ZendeZoForms
             {
                 GsmConfig.GetInstance().AddPhoneNo("+4512345678");
                 RecordPlayback.GetInstance().RecordStart.Add(Button);
-                Assert.True(Project.CreateDUPfile(Scc));
-                Assert.True(Project.CreateSCCfile(Scc));
-                Project.ResetConfiguration(false);
             });
             StartForm form = Main;
-            // File > recent file (the item is hidden while the recent list is empty).
-            ToolStripMenuItem recent = Ui(() => Items(Field<MenuStrip>(form, "menuStrip1").Items).First(m => m.Name == "mFile_Resent1"));
-            recent.Tag = Scc;
-            Call(form, "ResentFiles", recent, EventArgs.Empty);
+            // Opened and saved (File > Open, File > Save), the project is first in File > Recent,
+            // and is opened from there once it is no longer loaded.
+            OpenProject();
+            Menu(form, "Save_Project");
+            Ui(() => Project.ResetConfiguration(false));
+            ClickMenu(form, "mFile_Resent1");
 
             Assert.Contains("IO 1: 0: A2     Hall button", Report(form, "View_Signals"));
             string modules = Report(form, "View_Modules");

@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using ConfigLoader;
 using Tests.ZendeZoForms;
@@ -25,38 +22,29 @@ namespace Tests.ZendeZoWebStyle
         public void WebStyleIsPickedAndSavedWithTheProject()
         {
             StartForm form = Main;
-            // The project is opened as a user opens it (File > recent file): Project settings
-            // works on an open project.
-            Ui(() =>
-            {
-                Assert.True(Project.CreateDUPfile(Scc));
-                Assert.True(Project.CreateSCCfile(Scc));
-                Project.ResetConfiguration(false);
-            });
-            ToolStripMenuItem recent = Ui(() => Items(Field<MenuStrip>(form, "menuStrip1").Items).First(m => m.Name == "mFile_Resent1"));
-            recent.Tag = Scc;
-            Call(form, "ResentFiles", recent, EventArgs.Empty);
+            // The project is opened as a user opens it (File > Open): Project settings works on an
+            // open project.
+            OpenProject();
             string before = GlobalConfiguration.GetInstance().WebStyle;
-            HashSet<Form> answered = new HashSet<Form>(), seen = new HashSet<Form>();
+            System_Setup setup = null;
             OnDialog = f =>
             {
-                // The settings dialog is answered on the tick after it is seen, once it has
-                // filled its fields; posted, so that the style dialog it opens is answered in
-                // turn.
-                if (f is System_Setup && !seen.Add(f) && answered.Add(f))
-                    f.BeginInvoke((MethodInvoker)(() =>
-                    {
-                        Raise(f, "buttonShowStyle_Click", f);
-                        Raise(f, "button_Ok_Click", f);
-                    }));
-                else if (f is global::ZendeZo.ProgramSettings.WebStyleEntry && answered.Add(f))
+                if (f is global::ZendeZo.ProgramSettings.WebStyleEntry)
                 {
                     Find<ComboBox>(f, "cbo_Style").Text = "Style2";
                     Find<Button>(f, "button_ok").PerformClick();
                 }
+                setup = f as System_Setup ?? setup;
                 return f is System_Setup || f is global::ZendeZo.ProgramSettings.WebStyleEntry;
             };
-            Ui(() => MenuItem(form, "Edit_ProjectSetting").PerformClick());
+            // Project settings, its Web Server setup page, the style button, then OK.
+            ClickMenu(form, "m_ProjectSetup");
+            ClickNode(Find<TreeView>(WaitFor(() => setup), "treeView1"), System_Setup.ToDo.WebServerSetup);
+            Button style = Find<Button>(setup, "buttonShowStyle");
+            WaitFor(() => style.Visible && style.Enabled ? style : null);
+            Ui(() => style.PerformClick());
+            Ui(() => Find<Button>(setup, "button_Ok").PerformClick());
+            WaitFor(() => setup.Visible ? null : setup);
             OnDialog = null;
 
             Assert.NotEqual("Style2", before);
