@@ -145,25 +145,9 @@ namespace Tests.ZendeZoForms
             };
         }
 
-        /// <summary>Shows a page in a window, as StartForm shows its pages (on the UI thread).</summary>
-        public static T Shown<T>(T page) where T : Control
-        {
-            Form window = new Form();
-            window.Controls.Add(page);
-            window.Show();
-            return page;
-        }
-
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>Calls a handler the designer wires (a click on a list or a menu item).</summary>
-        public static void Raise(object control, string handler, object sender)
-        {
-            control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(control, new object[] { sender, EventArgs.Empty });
         }
     }
 }
