@@ -100,7 +100,7 @@ namespace ZendeZo
             List<string> row = null;
             bool inCell = false;
 
-            foreach (Match m in Regex.Matches(s, @"<\s*(/?)\s*([a-zA-Z0-9]+)[^>]*>|[^<]+|<"))
+            foreach (Match m in Regex.Matches(s, @"<(/?)([a-zA-Z][a-zA-Z0-9]*)[^>]*>|[^<]+|<"))
             {
                 if (!m.Groups[2].Success)
                 {

@@ -888,9 +888,10 @@ namespace ZendeZo.UserControls
                 }
                 float HL = 0.0f, LL = 0.0f;
                 string Sw = ""; ;
-                // Stored tenths are shown with one decimal, so 215 reads "21.5".
-                HL = (float)AnaLink.Primary.HighLimit / 10;
-                LL = (float)AnaLink.Primary.LowLimit / 10;
+                // Stored tenths are shown with one decimal, so 215 reads "21.5"; lux limits are stored unscaled.
+                float Scale = ObjData.FxType == FunctionTypes.Fx_AnaLink_Lux ? 1 : 10;
+                HL = (float)AnaLink.Primary.HighLimit / Scale;
+                LL = (float)AnaLink.Primary.LowLimit / Scale;
                 if (AnaLink.Primary.SwitchLimits)
                     Sw = s_NormalOff + " :" + HL.ToString("0.0") + "  " + s_NormalOn + " :" + LL.ToString("0.0");
                 else
@@ -899,8 +900,8 @@ namespace ZendeZo.UserControls
                 // The secondary set is listed only when some input can select it.
                 if (AnaLink.SetLim2inputs.Count > 0)
                 {
-                    HL = (float)AnaLink.Secondary.HighLimit / 10;
-                    LL = (float)AnaLink.Secondary.LowLimit / 10;
+                    HL = (float)AnaLink.Secondary.HighLimit / Scale;
+                    LL = (float)AnaLink.Secondary.LowLimit / Scale;
                     if (AnaLink.Secondary.SwitchLimits)
                         Sw = s_NormalOff + " :" + HL.ToString("0.0") + "  " + s_NormalOn + " :" + LL.ToString("0.0");
                     else

@@ -96,8 +96,13 @@ namespace Tests.FunctionEditors.ExistingB
                 Ui(() => Box<NumericUpDown>(editor, "num_SecondaryHighLimit").Value = 3m);
                 Ui(() => Box<NumericUpDown>(editor, "num_SecondaryLowLimit").Value = 4.5m);
                 Ui(() => Box<CheckBox>(editor, "chk_InvertLim").Checked = true);
+                // A light level link keeps its lux limits unscaled: On < 200, Off > the sensor's 5000.
+                ModuleLocation lux = AddFunction(FunctionTypes.Fx_AnaLink_Lux, "Hall daylight");
+                editor = Edit<UC_AnaLink>(form, lux);
+                Pick(editor, "list_Sensor", "Hall lux", "m_Add");
+                Ui(() => Box<NumericUpDown>(editor, "num_HighLimit").Value = 200);
 
-                SaveNewAndOpen(form, at.FunctionName);
+                SaveNewAndOpen(form, at.FunctionName, lux.FunctionName);
 
                 Fx_AnaLink link = (Fx_AnaLink)Function(at);
                 Assert.Equal(new[] { 55, 80, 30, 45 }, new[] { link.Primary.HighLimit, link.Primary.LowLimit, link.Secondary.HighLimit, link.Secondary.LowLimit });
@@ -115,6 +120,9 @@ namespace Tests.FunctionEditors.ExistingB
                 Assert.Contains("Off < level :5.5  On > level :8.0", html);
                 Assert.Contains("<td>Secondary limit</td><td>Off < level :3.0  On > level :4.5</td>", html);
                 Assert.Contains("<td>Controlled outputs</td><td>Hall lamp</td>", html);
+                string report = ZendeZoForms.ReportsTests.Report(form, "View_Functions").Replace(',', '.');
+                Assert.Matches(@"Primary limit\s+Off < level :5\.5 On > level :8\.0", report);
+                Assert.Matches(@"Primary limit\s+On < level :200\.0 Off > level :5000\.0", report);
             }
             finally { Close(form); }
         }
