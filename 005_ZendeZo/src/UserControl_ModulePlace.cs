@@ -144,6 +144,7 @@ namespace ZendeZo
             InitializeComponent();
             if (myInf != null)
                 myInf.UserSetNewLanguage += new ProgramUserSettings.UserSettingDelegate(myInf_UserSetNewLanguage);
+            myFunctionConfig.FunctionChanged += new FunctionConfig.changeHandler(myFunctionConfig_FunctionChanged);
             ReadCaptions();
         }
 
@@ -634,6 +635,17 @@ namespace ZendeZo
                     }
                     break;
             }
+        }
+
+        /// <summary>
+        /// A function renamed in its editor is renamed in its place entry and node, as Rename does.
+        /// </summary>
+        private void myFunctionConfig_FunctionChanged(object sender, FunctionConfig.FxInfo e)
+        {
+            ModuleLocation ml = myModules.Get_FunctionPlace(e.Sid);
+            if (e.IrqReason != FunctionConfig.FxChange.Function_NameChanged || ml == null) return;
+            ml.FunctionName = myFunctionConfig.GetFunctionData(e.Sid).FunctionName;
+            foreach (TreeNode n in treeView_Places.Nodes.Find("X" + e.Sid.ToString(), true)) n.Text = FunctionText(ml);
         }
 
         private void m_Remove_Click(object sender, EventArgs e)

@@ -144,13 +144,24 @@ namespace Tests.FunctionEditors.ExistingA
                 UC_Toggle editor = Edit<UC_Toggle>(form, at);
                 Pick(editor, "lstInputs", "Hall button");
                 Pick(editor, "lstOutputs", "Hall lamp");
+                // Renamed in the editor's name box as a user types it.
+                TextBox name = Ui(() => Box<TextBox>(editor, "txtFunctionName"));
+                Click(name);
+                Xdo("key ctrl+a");
+                Xdo("type \"Hall toggle\"");
+                WaitFor(() => name.Text == "Hall toggle" ? name : null);
 
-                SaveNewAndOpen(form, "Hall switch");
+                SaveNewAndOpen(form, "Hall switch", "Hall toggle");
 
+                // The module tree and the project's place entry took the new name.
+                Assert.Contains(@"\Fname=Hall toggle\", System.IO.File.ReadAllText(GlobalConfiguration.GetInstance().SCC_file));
+                Click(Field<Button>(form, "btn_Edit_Functions"));
+                TreeView tree = Ui(() => Box<TreeView>(Field<UserControl_ModulePlace>(form, "UC_Modules"), "treeView_Places"));
+                Assert.Equal("Hall toggle [Fx_Toggle]", WaitFor(() => tree.Nodes.Find("X" + at.FunctionId, true).SingleOrDefault()?.Text));
                 editor = Edit<UC_Toggle>(form, at);
                 Assert.Equal(new[] { "Hall button" }, Items(editor, "lstInputs"));
                 Assert.Equal(new[] { "Hall lamp" }, Items(editor, "lstOutputs"));
-                Assert.Equal("Hall switch", Ui(() => Box<TextBox>(editor, "txtFunctionName").Text));
+                Assert.Equal("Hall toggle", Ui(() => Box<TextBox>(editor, "txtFunctionName").Text));
                 string html = Report(editor.GetHtmlConfig, at);
                 Assert.Contains("<td>On/Off signals</td><td>Hall button</td>", html);
                 Assert.Contains("<td>Controlled outputs</td><td>Hall lamp</td>", html);
