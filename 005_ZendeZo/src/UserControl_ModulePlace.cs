@@ -642,8 +642,9 @@ namespace ZendeZo
         /// </summary>
         private void myFunctionConfig_FunctionChanged(object sender, FunctionConfig.FxInfo e)
         {
+            if (e.IrqReason != FunctionConfig.FxChange.Function_NameChanged) return;
             ModuleLocation ml = myModules.Get_FunctionPlace(e.Sid);
-            if (e.IrqReason != FunctionConfig.FxChange.Function_NameChanged || ml == null) return;
+            if (ml == null) return;
             ml.FunctionName = myFunctionConfig.GetFunctionData(e.Sid).FunctionName;
             foreach (TreeNode n in treeView_Places.Nodes.Find("X" + e.Sid.ToString(), true)) n.Text = FunctionText(ml);
         }
