@@ -227,7 +227,13 @@ namespace Tests.ZendeZo
         /// <summary>Clicks the node of the tree with that tag.</summary>
         public static void ClickNode(TreeView tree, object tag)
         {
-            TreeNode node = WaitFor(() => tree.Nodes.Cast<TreeNode>().FirstOrDefault(n => tag.Equals(n.Tag)));
+            ClickNode(tree, () => tree.Nodes.Cast<TreeNode>().FirstOrDefault(n => tag.Equals(n.Tag)));
+        }
+
+        /// <summary>Clicks the tree's node that find gives, once there is one.</summary>
+        public static void ClickNode(TreeView tree, Func<TreeNode> find)
+        {
+            TreeNode node = WaitFor(find);
             Rectangle r = Ui(() => { node.EnsureVisible(); return node.Bounds; });
             Click(tree, 1, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -104,9 +103,7 @@ namespace Tests.FunctionEditors
         {
             Click(Field<Button>(form, "btn_Edit_Functions"));
             TreeView tree = Ui(() => Box<TreeView>(Field<UserControl_ModulePlace>(form, "UC_Modules"), "treeView_Places"));
-            TreeNode node = WaitFor(() => tree.Nodes.Find("X" + at.FunctionId, true).SingleOrDefault());
-            Rectangle r = Ui(() => { node.EnsureVisible(); return node.Bounds; });
-            Click(tree, 1, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            ClickNode(tree, () => tree.Nodes.Find("X" + at.FunctionId, true).SingleOrDefault());
             T editor = WaitFor(() => Shown<T>(form));
             Assert.Equal(at.FunctionName, Ui(() => new[] { "txtFunctionName", "Txt_Name", "Txt_HolidayName" }.SelectMany(n => editor.Controls.Find(n, true)).Single().Text));
             return editor;
