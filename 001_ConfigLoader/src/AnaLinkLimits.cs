@@ -108,7 +108,7 @@ namespace ConfigLoader
 
 		/// <summary>
 		/// With scaleF of 1 or more the scale is logarithmic from MinR, otherwise linear over
-		/// MaxR-MinR in tenths; results above 255 are clamped.
+		/// MaxR-MinR in tenths; results are clamped to 0 to 255.
 		/// </summary>
 		public int ConvertLimitToAnalinkValue(int scaleF, int MinR, int MaxR, int LimitInHumanValue)
 		{
@@ -144,12 +144,14 @@ namespace ConfigLoader
 			{
 				// Linear case: MinR 0, MaxR 10 and limit 50 give 50*255/100 = 127.
 				int deltaRange = (MaxR - MinR) * 10;
-				Value = (ushort)(((LimitInHumanValue - (MinR * 10)) * 255) / deltaRange);
+				Value = (int)(((LimitInHumanValue - (MinR * 10)) * 255) / deltaRange);
 			}
 
 
 			if (Value > 255)
 			{ Value = 255; }
+			else if (Value < 0)
+			{ Value = 0; }
 
 			return Value;
 		}
