@@ -271,9 +271,9 @@ namespace ConfigLoader
 					case (int)DataDirection.Input:
 						return ListOfBusChannels[Index].ListUsedChannels[BusNo].InputUsed > 0;
 					case (int)DataDirection.IO:
-						// For IO the channel counts as taken only when both sides are used, unlike
+						// For IO the channel counts as taken when either side is used, matching
 						// the free lists, which need both sides free.
-						return (ListOfBusChannels[Index].ListUsedChannels[BusNo].InputUsed > 0) && (ListOfBusChannels[Index].ListUsedChannels[BusNo].OutputUsed > 0);
+						return (ListOfBusChannels[Index].ListUsedChannels[BusNo].InputUsed > 0) || (ListOfBusChannels[Index].ListUsedChannels[BusNo].OutputUsed > 0);
 					default:
 						break;
 				}
@@ -333,9 +333,8 @@ namespace ConfigLoader
 			findStart(ref i, BusNo, direction, Mask);
 			while(i >= 0 && i < m_SetNumberOfChannels)
 			{
-				// i + wantedIos may pass the channel count, and the check then indexes past the
-				// end of the list.
-				if (ChekSuccesiveFree(i, i + wantedIos, BusNo, direction))
+				// A block that would pass the channel count is not checked.
+				if (i + wantedIos <= m_SetNumberOfChannels && ChekSuccesiveFree(i, i + wantedIos, BusNo, direction))
 				{
 					return i;
 				}
