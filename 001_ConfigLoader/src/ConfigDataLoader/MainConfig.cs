@@ -392,7 +392,7 @@ namespace ConfigDataLoader
         /// <returns>True if configuration data is present</returns>
         public bool ConfigHoldsData()
         {
-            return (m_SCC_ConfigFile.Length > 0) && (m_DUP_ConfigFile.Length > 0);
+            return !string.IsNullOrEmpty(m_SCC_ConfigFile) && !string.IsNullOrEmpty(m_DUP_ConfigFile);
         }
 
 
