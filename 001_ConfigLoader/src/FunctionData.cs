@@ -32,9 +32,8 @@ namespace ConfigLoader{
 
 		public override int GetHashCode()
 		{
-			// Stays reference-based, so two records that Equals calls equal can still give
-			// different hash codes.
-			return base.GetHashCode ();
+			// Built from the same fields Equals compares, so equal records give equal hash codes.
+			return (m_FunctionId * 397) ^ m_FxType.GetHashCode ();
 		}
 
 		/// <summary>
