@@ -745,11 +745,11 @@ namespace ConfigLoader
                             // example, with scale 2, min 5 and on level 500: 500/5 = 100, log10
                             // gives 2, 255/2 = 127, and 127*2 = 254. With on level 7: 7/5 = 1,
                             // log10 gives 0, and the result is 0.
-                            LuxOnLevel = (short)((255 / Tmp.LuxScalefactor) * Math.Log10(Tmp.LuxOnLevel / Tmp.LuxMinRange));
-                            LuxOffLevel = (short)((255 / Tmp.LuxScalefactor) * Math.Log10(Tmp.LuxOffLevel / Tmp.LuxMinRange));
+                            LuxOnLevel = (short)((255 / Tmp.LuxScalefactor) * Math.Log10(Math.Max(1, Tmp.LuxOnLevel / Tmp.LuxMinRange)));
+                            LuxOffLevel = (short)((255 / Tmp.LuxScalefactor) * Math.Log10(Math.Max(1, Tmp.LuxOffLevel / Tmp.LuxMinRange)));
 
-                            // Results are capped at 255 to fit the controller's byte range. Values
-                            // below 0 are not raised.
+                            // Results are capped at 255 to fit the controller's byte range. Levels
+                            // below the minimum range give 0.
                             if (LuxOnLevel > 255)
                                 LuxOnLevel = 255;
 
