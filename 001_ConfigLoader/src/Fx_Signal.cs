@@ -174,6 +174,15 @@ namespace ConfigLoader
                             break;
                         }
 
+                    case 4:
+                        {
+                            NewSignal.Signal_Origin = Convert.ToInt32(StringData[0]);
+                            NewSignal.Fx_ID = Convert.ToInt32(StringData[1]);
+                            NewSignal.Inverted = Convert.ToInt32(StringData[2]);
+                            NewSignal.FxSubSignal = Convert.ToInt32(StringData[3]);
+                            break;
+                        }
+
                     case 6:
                         {
                             NewSignal.Signal_Origin = Convert.ToInt32(StringData[0]);
@@ -239,7 +248,7 @@ namespace ConfigLoader
                             }
                         }
                     // The function form has four fields, including the sub signal. ParseXferString
-                    // accepts only three, so the sub signal is dropped on a round trip.
+                    // reads it back with its 4-field case.
                     case (int)MainConfig.SigOrigin.FX2104:
                         {
                             // builds [1,x,x,x] out string for dupline
@@ -368,7 +377,8 @@ namespace ConfigLoader
                     }
                     else
                     {
-                        return 1;
+                        return CompareSeq(new int[] { this.m_Signal_Origin, this.m_Fx_ID, this.m_BusNumber, this.m_Channel, this.m_ChannelGroup, this.m_Direction, this.m_FxSubSignal },
+                                          new int[] { Fxs.m_Signal_Origin, Fxs.m_Fx_ID, Fxs.m_BusNumber, Fxs.m_Channel, Fxs.m_ChannelGroup, Fxs.m_Direction, Fxs.m_FxSubSignal });
                     }
                 }
                 else
@@ -380,7 +390,8 @@ namespace ConfigLoader
                     }
                     else
                     {
-                        return 1;
+                        return CompareSeq(new int[] { this.m_Signal_Origin, this.m_Fx_ID, this.m_ChannelGroup, this.m_FxSubSignal },
+                                          new int[] { Fxs.m_Signal_Origin, Fxs.m_Fx_ID, Fxs.m_ChannelGroup, Fxs.m_FxSubSignal });
                     }
                 }
             }
@@ -388,6 +399,19 @@ namespace ConfigLoader
             {
                 return -1;
             }
+        }
+
+        private static int CompareSeq(int[] a, int[] b)
+        {
+            for (int i = 0; i < a.Length; i++)
+            {
+                int c = a[i].CompareTo(b[i]);
+                if (c != 0)
+                {
+                    return c;
+                }
+            }
+            return 0;
         }
 
         /// <summary>
