@@ -233,13 +233,13 @@ namespace ConfigLoader
             GlobalConfig.ModBusId1            = NewGlobalData.ModBusId1;                              // modbus connecion id
             GlobalConfig.ModBusId2            = NewGlobalData.ModBusId2;                              // modbus connecion id
             GlobalConfig.ModBusId3            = NewGlobalData.ModBusId3;                              // modbus connecion id
-            GlobalConfig.NextTouchPort        = NewGlobalData.NextTouchPort;    // the start poert for the construction of the KNX/EOB touch
+            GlobalConfig.TouchStartPort       = NewGlobalData.TouchStartPort;    // the start poert for the construction of the KNX/EOB touch
             GlobalConfig.NoBusModules         = NewGlobalData.NoBusModules;                          // Number of modules per. car bus.
             GlobalConfig.NoChannels           = NewGlobalData.NoChannels;                          // channels used
             GlobalConfig.Oem                  = NewGlobalData.Oem;                                   // The OEM
             GlobalConfig.SaveTouchOnSd        = NewGlobalData.SaveTouchOnSd;                     // default the touche is saved in controller
             GlobalConfig.TcpModbus            = NewGlobalData.TcpModbus;
-            GlobalConfig.TouchStartPort       = NewGlobalData.TouchStartPort;                    //the start poert for the construction of the KNX/EOB touch
+            GlobalConfig.NextTouchPort        = NewGlobalData.NextTouchPort;                    //the start poert for the construction of the KNX/EOB touch
             GlobalConfig.NewProject           = NewGlobalData.NewProject;                        // default its an old project      
         }
         public GlobalConfiguration GetCopy(GlobalConfiguration toCopy)
@@ -770,6 +770,7 @@ public int GetDataLinkSynch(int BusNumber)
                 if ((ToParse.Length == 1) && (ToParse[0] == cGlobalSetup_Start))
                 {
                     StartTagFound = true;
+                    ChekVal = 0;
                     return true;
                 }
                 else
