@@ -162,6 +162,7 @@ namespace ConfigLoader
         {
             SmsNumber Tel = new SmsNumber();
             Tel.Number = No;
+            Tel.index = 1;
             bool inside = false;
             // Gives the new number the lowest free index from 1 up. If all of 1..NoCount are taken
             // it uses NoCount+1; e.g. with indices 1 and 2 taken and NoCount 2, the new index is
