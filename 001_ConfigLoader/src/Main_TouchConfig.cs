@@ -409,7 +409,7 @@ namespace ConfigLoader
                 {
                     BaseDirFromScc = "~TpNew";
                     myGlobalConfig.TouchProjectRoot_loadedeFromSCC = BaseDir + BaseDirFromScc + ".scc";
-
+                    OrgBaseDir = BaseDir + "\\";
                 }
 
                 // define the pathroot where the TP project is saved
