@@ -625,8 +625,8 @@ namespace ConfigLoader
                 retString += slash;
             }
 
-            // Cabinet, Subcabinet and Building get no leading backslash, so if more than one is
-            // set they run together without a separator.
+            // Cabinet, Subcabinet and Building get a leading backslash only when an earlier field
+            // on the line does not already end in one.
             if (tmp.Cabinet != null)
             {
                 retString = retString + cs_Cabinet + eq + tmp.Cabinet;
@@ -634,11 +634,13 @@ namespace ConfigLoader
 
             if (tmp.SubCabinet != null)
             {
+                if (retString.Length > 0 && !retString.EndsWith(slash)) retString += slash;
                 retString = retString + cs_SubCabinet + eq + tmp.SubCabinet;
             }
 
             if (tmp.Building != null)
             {
+                if (retString.Length > 0 && !retString.EndsWith(slash)) retString += slash;
                 retString = retString + cs_Building + eq + tmp.Building;
             }
 
