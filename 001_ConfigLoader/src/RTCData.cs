@@ -169,14 +169,15 @@ namespace ConfigLoader
 
 				// anticipates all days to go beginning from monday if it goes before time
 				// if the day of week is before monday it follows to the end
-				int _days = trc.DayOfWeek * 2;
-				if (_days > 127)
-				{ _days = _days - 127; }
+				int _days = trc.DayOfWeek / 2;
+				if ((trc.DayOfWeek & 1) == 1)
+				{ _days = _days + 64; }
 				Buffer += trc.BeginDate + "/" + trc.beginMonth + "," + trc.EndDate + "/" + trc.EndMonth + "," + (_days) + "," + (_hours) + "," + (_min);
 			}
 			else
 			{	//normal times
-				Buffer += trc.BeginDate + "/" + trc.beginMonth + "," + trc.EndDate + "/" + trc.EndMonth + "," + trc.DayOfWeek + "," + trc.Hour + "," + trc.Minute;
+				int _timeMod = timeMod - anticipationMax;
+				Buffer += trc.BeginDate + "/" + trc.beginMonth + "," + trc.EndDate + "/" + trc.EndMonth + "," + trc.DayOfWeek + "," + (_timeMod / 60) + "," + (_timeMod % 60);
 			}
 			
 			return Buffer;
