@@ -358,7 +358,9 @@ namespace ConfigLoader
             if (m_SignalConfig.ContainsKey(SignalId))
             {
                 //Only remove if not used by a function
-                if (m_SignalConfig[SignalId].SignalUsedByFx <=0)
+                if (m_SignalConfig[SignalId].ModuleData.IoDirection == 0 ?
+                    m_SignalConfig[SignalId].OutputControlled < 0 :
+                    m_SignalConfig[SignalId].SignalUsedByFx < 0)
                 {
                     int Direction = m_SignalConfig[SignalId].ModuleData.IoDirection;
                     Fx_Signal Fx  = m_SignalConfig[SignalId].FxDup;
@@ -689,8 +691,7 @@ namespace ConfigLoader
                 DuplineSignal Ds = KVP.Value;
                 if (Ds.FxDup.ModulId == ModuleId)
                 {
-                    // A count of zero or above counts as used here, which is a different rule from
-                    // Remove_DuplineSignal, where only a count above zero blocks removal.
+                    // A count of zero or above counts as used here, as in Remove_DuplineSignal.
                     if (Ds.SignalUsedByFx >= 0 || Ds.SignalReadyForUse)
                     {
                         return true;
