@@ -175,7 +175,7 @@ namespace ProductDataLoader
                 {
                     if (LoadedModules == null)
                     {
-                        LoadedModules = new ModuleLoader();
+                        ModuleLoader loader = new ModuleLoader();
                         // BaseDir and Language are static and must be set before reading, because
                         // ParseModuleList builds the image and datasheet paths from them.
                         BaseDir = Basedir;
@@ -184,17 +184,18 @@ namespace ProductDataLoader
                         // module already in m_ModuleData. A false result from the language file,
                         // whether the file is missing or a line fails, falls back to the English
                         // list, which rebuilds all three dictionaries.
-                        if (LoadedModules.ReadModuleList(Basedir + @"\ModuleList_" + sprog + ".csv"))
+                        if (loader.ReadModuleList(Basedir + @"\ModuleList_" + sprog + ".csv"))
                         {
-                            if (LoadedModules.ReadModuleSignals(Basedir + @"\ModuleSignals.csv")) { }
+                            if (loader.ReadModuleSignals(Basedir + @"\ModuleSignals.csv")) { }
                         }
                         else
                         {
-                            if (LoadedModules.ReadModuleList(Basedir + @"\ModuleList_eng.csv"))
+                            if (loader.ReadModuleList(Basedir + @"\ModuleList_eng.csv"))
                             {
-                                if (LoadedModules.ReadModuleSignals(Basedir + @"\ModuleSignals.csv")) { }
+                                if (loader.ReadModuleSignals(Basedir + @"\ModuleSignals.csv")) { }
                             }
                         }
+                        LoadedModules = loader;
 
                     }
                 }
@@ -205,21 +206,25 @@ namespace ProductDataLoader
         //--------------------------------------------------------------------------------------
         public void ReloadDatabase(string sprog, string Basedir)
         {
-            // Replaces the shared instance without taking syncLock. Callers holding the old
-            // instance keep its old data. The instance this is called on is not changed.
-            LoadedModules = new ModuleLoader();
-            BaseDir = Basedir;
-            Language = sprog;
-            if (LoadedModules.ReadModuleList(Basedir + @"\ModuleList_" + sprog + ".csv"))
+            // Loads a new instance under syncLock and replaces the shared one once loaded. Callers
+            // holding the old instance keep its old data. The instance this is called on is not changed.
+            lock (syncLock)
             {
-                if (LoadedModules.ReadModuleSignals(Basedir + @"\ModuleSignals.csv")) { }
-            }
-            else
-            {
-                if (LoadedModules.ReadModuleList(Basedir + @"\ModuleList_eng.csv"))
+                ModuleLoader loader = new ModuleLoader();
+                BaseDir = Basedir;
+                Language = sprog;
+                if (loader.ReadModuleList(Basedir + @"\ModuleList_" + sprog + ".csv"))
                 {
-                    if (LoadedModules.ReadModuleSignals(Basedir + @"\ModuleSignals.csv")) { }
+                    if (loader.ReadModuleSignals(Basedir + @"\ModuleSignals.csv")) { }
                 }
+                else
+                {
+                    if (loader.ReadModuleList(Basedir + @"\ModuleList_eng.csv"))
+                    {
+                        if (loader.ReadModuleSignals(Basedir + @"\ModuleSignals.csv")) { }
+                    }
+                }
+                LoadedModules = loader;
             }
         }
         //--------------------------------------------------------------------------------------
