@@ -594,6 +594,7 @@ namespace ZendeZo.Communication
                             {
                                 worker.ReportProgress((int)EGuiState.ErrorMessage, "Data_DigitalIO :" + msg.Message);
                                 ComState = State.Restart_Communication;
+                                break;
                             }
 
                             TimeTik = 8;
@@ -629,6 +630,7 @@ namespace ZendeZo.Communication
                             {
                                 worker.ReportProgress((int)EGuiState.ErrorMessage, "Data_AnaLink :" + msg.Message);
                                 ComState = State.Restart_Communication;
+                                break;
                             }
 
                             TimeTik = 8;
@@ -664,6 +666,7 @@ namespace ZendeZo.Communication
                             {
                                 worker.ReportProgress((int)EGuiState.ErrorMessage, "FunctionData :" + msg.Message);
                                 ComState = State.Restart_Communication;
+                                break;
                             }
 
                             TimeTik = 8;
