@@ -103,6 +103,7 @@ namespace ZendeZo.Configuration
 					///destination directory
 					///----------------------------------------------------------
 					string Target_Dir="";
+					bool SourceFellBack = false;
 				
 					// The source is chosen in priority order: the folder loaded for a new project,
 					// then the controller upload folder, then the last opened project.
@@ -133,11 +134,13 @@ namespace ZendeZo.Configuration
 							if (Target_Dir == null)
 							{
 								Target_Dir = ConfigLoader.GlobalConfiguration.GetInstance().LastOpenProjectRootForTouch;
+								SourceFellBack = true;
 							}
 
 							if (!System.IO.Directory.Exists(Target_Dir))
 							{
 								Target_Dir = ConfigLoader.GlobalConfiguration.GetInstance().LastOpenProjectRootForTouch;
+								SourceFellBack = true;
 							}
 
 							// Only files one level down, inside each panel folder, are copied.
@@ -185,7 +188,7 @@ namespace ZendeZo.Configuration
 							///Finally, cleanup Touch files.
 							///Need to make sure we only delete the Touch files
 							///when we fetched it from the controller.
-							if (Target_Dir.EndsWith("~TpNew") || ConfigLoader.GlobalConfiguration.GetInstance().UploadProjectFromController)
+							if (Target_Dir.EndsWith("~TpNew") || (!SourceFellBack && ConfigLoader.GlobalConfiguration.GetInstance().UploadProjectFromController))
 							{
 								try
 								{
