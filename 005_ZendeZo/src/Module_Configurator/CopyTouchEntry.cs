@@ -50,9 +50,9 @@ namespace ZendeZo.Module_Configurator
                 // Entries have the form "name\folder": index 0 is the shown name, index 1 the
                 // folder under TouchProjectRoot.
                 string[] separatedTouch = listOfTouch[i].Split('\\');
-                // This is a substring match, so every entry whose name contains touchToCopy is
-                // left out of the list and read as the target; the last such entry wins.
-                if (!separatedTouch[0].Contains(touchToCopy))
+                // Only the entry whose name equals touchToCopy is left out of the list and read
+                // as the target.
+                if (separatedTouch[0] != touchToCopy)
                 {
                     // Remplis la ComboBox avec le nom des touches disponibles
                     comboBoxTouchList.Items.Add(separatedTouch[0]);
