@@ -87,7 +87,7 @@ namespace ZendeZo
             ToEdit = ToEdit.DoCopy(Pdat);
             Psize = size;
             txt_PageName.Text   = ToEdit.PageName;
-            chk_NoColor.Checked = isTransParent(ToEdit.BackColor);
+            chk_NoColor.Checked = isTransParent(ToEdit.BackColor) && ToEdit.BackColor.A == Color.Transparent.A;
             Color C             = ToEdit.BackColor;
             pan_Preview.BackColor = ToEdit.BackColor;
 
