@@ -465,7 +465,7 @@ namespace ZendeZo
             ZendeZo.Properties.Settings.Default.ls_UserLocations = this.m_UserLocations;
             ZendeZo.Properties.Settings.Default.ls_UserRooms = this.m_UserRooms;
             ZendeZo.Properties.Settings.Default.ls_MruList = m_ListRecentFiles;
-            ZendeZo.Properties.Settings.Default.s_TouchGrid = this.m_TouchGridSetting;
+            ZendeZo.Properties.Settings.Default.s_TouchGrid = this.TouchGridSetting;
             ZendeZo.Properties.Settings.Default.Save();
         }
 
