@@ -565,13 +565,15 @@ namespace ZendeZo
                             myCommands.IssueCommand(ComandList.Download_Touch_File, TouchConfigPath[i] + "\\Touch.cfg", TouchSourcefPath[i], SaveToSd);
 
                             String TouchPanelDir = myMainTouchConfig.GetTouchCongfigPath(TouchPanelNames[i], myProgramUserSettings.Folder_Project);
-                            // myTouchPanel is replaced by the config loaded for this panel. Its
-                            // ImageTotal lists the image files sent next.
-                            myTouchPanel = myTouchPanel.LoadTouchModuleConfig(TouchPanelDir);
+                            // myTouchPanel is replaced by the config loaded for this panel when one
+                            // loads. Its ImageTotal lists the image files sent next.
+                            var loadedPanel = myTouchPanel.LoadTouchModuleConfig(TouchPanelDir);
+                            if (loadedPanel != null)
+                                myTouchPanel = loadedPanel;
 
-                            if (myTouchPanel != null && myTouchPanel.ImageTotal != null && myTouchPanel.ImageTotal.Count > 0)
+                            if (loadedPanel != null && loadedPanel.ImageTotal != null && loadedPanel.ImageTotal.Count > 0)
                             {
-                                foreach (string FileName in myTouchPanel.ImageTotal)
+                                foreach (string FileName in loadedPanel.ImageTotal)
                                 {
                                     myCommands.IssueCommand(ComandList.Download_Touch_File, TouchConfigPath[i] + "\\" + FileName, TouchPanelDir + "\\" + FileName, SaveToSd);
                                 }
