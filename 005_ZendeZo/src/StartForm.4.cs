@@ -77,8 +77,8 @@ namespace ZendeZo
         }
 
         /// <summary>
-        /// Returns true when the caller may go on and false only when the user pressed Cancel. With
-        /// no unsaved changes it returns true without asking.
+        /// Returns true when the caller may go on and false when the user pressed Cancel or did not
+        /// save. With no unsaved changes it returns true without asking.
         /// </summary>
         private bool Dialog_SaveBeforeOpenNewFile(string DialogHeadline)
         {
@@ -94,8 +94,7 @@ namespace ZendeZo
                 // been saved therefore still gets a file picker.
                 if (AskResult == DialogResult.Yes)
                 {
-                    Dialog_SaveFile(false);
-                    return true;
+                    return Dialog_SaveFile(false);
                 }
                 else
                     if (AskResult == DialogResult.Cancel)
