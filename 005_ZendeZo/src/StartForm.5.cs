@@ -103,6 +103,7 @@ namespace ZendeZo
             Select_Main_UserControl("");
             string DetailInfo="";
 
+            myGlobalConfig.TouchNameOnProject.Clear();
             // initialize internal structure for modules (all closet) 
             for (int i = 0; i < myGlobalConfig.m_ModulesTypeNumber.Length; i++)
             {
@@ -111,15 +112,25 @@ namespace ZendeZo
 
             UC_Modules.Init_ModulePlace(false);
 
-            // Any result other than Ok counts as failure here, including Touch_FileError. The
-            // project is then treated as unreadable and dropped from the recent list, even though
-            // the file itself loaded.
-            bool result=OpenConfiguration(myFilePath,ref DetailInfo)==LoadFileResult.Ok;
+            // Only SCC_fileError counts as failure here. The project is then treated as
+            // unreadable and dropped from the recent list.
+            LoadFileResult loadResult=OpenConfiguration(myFilePath,ref DetailInfo);
+            bool result=loadResult==LoadFileResult.Ok;
             if (result)
             {
                 myGlobalConfig.SCC_file = myFilePath;
+                myGlobalConfig.UploadProjectFromController = false;
+                myGlobalConfig.LastOpenProjectRootForTouch = myFilePath.Remove(myFilePath.Length - 4, 4);
                 SetupFormsAfterLoad();    // on manual/internal change
                 UC_signals.RefreshCbos(); // for External Control
+            }
+            else if (loadResult == LoadFileResult.Touch_FileError)
+            {
+                SetupFormsAfterLoad();
+                UC_signals.RefreshCbos();
+                errMsg = msg_FileError + CrLf + CrLf + msg_TouchNotFound + CrLf + CrLf + DetailInfo + CrLf + CrLf + msg_TouchRemoved;
+                errTitle = sFileOpenTitle;
+                this.Invoke(m_ErrorMessageHandler, new object[] { errTitle, errMsg });
             }
             else
             {
