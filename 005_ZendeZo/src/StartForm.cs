@@ -559,8 +559,8 @@ namespace ZendeZo
 
         DialogResult res = MessageBox.Show(msg, sFileSaveBeforeClose, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
-        // Cancel keeps the form open, but execution still falls through to DefaultFiles below, so
-        // the temporary test files are removed even though the program keeps running.
+        // Cancel keeps the form open, and the temporary test files are kept while the program
+        // keeps running.
         if (res == DialogResult.Cancel)  // Stop the program from closing down
         {
           e.Cancel = true;
@@ -590,9 +590,12 @@ namespace ZendeZo
         DefaultFiles();
         System.Windows.Forms.Application.Exit();
       }
-      // This runs on every path, including Cancel, so DefaultFiles can be called twice during one
+      // This runs on every path except Cancel, so DefaultFiles can be called twice during one
       // close.
-      DefaultFiles();
+      if (!e.Cancel)
+      {
+        DefaultFiles();
+      }
     }  // End Sub
 
     /// <summary>
