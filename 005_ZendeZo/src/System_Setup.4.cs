@@ -470,6 +470,7 @@ namespace ZendeZo
 				// single line of the file.
 				tempStripping[15] = tempStripping[15].Replace("\r\n","|");
 				tempStripping[16] = tempStripping[16].Replace("\r\n","|");
+				tempStripping[17] = tempStripping[17].Replace("\r\n","|");
 
 				// The file is overwritten on every save. Any failure while building or writing it
 				// is swallowed by the catch below, so the dialog carries on.
