@@ -78,7 +78,7 @@ namespace ZendeZo
             {
                 e.Handled = false;
             }
-            else if ((Convert.ToByte(e.KeyChar) > Convert.ToByte('9')) || (Convert.ToByte(e.KeyChar) < Convert.ToByte('0')))
+            else if ((e.KeyChar > '9') || (e.KeyChar < '0'))
             {
                 e.Handled = true;
             }
@@ -233,40 +233,40 @@ namespace ZendeZo
             {
                 // An empty box leaves its slot holding whatever value was stored there before.
                 if (!IPTextBox1.Text.Equals(""))
-                    arrayToValidate[0] = Convert.ToInt32(IPTextBox1.Text);
+                    arrayToValidate[0] = ParseAddressPart(IPTextBox1.Text);
                 if (!IPTextBox2.Text.Equals(""))
-                    arrayToValidate[1] = Convert.ToInt32(IPTextBox2.Text);
+                    arrayToValidate[1] = ParseAddressPart(IPTextBox2.Text);
                 if (!IPTextBox3.Text.Equals(""))
-                    arrayToValidate[2] = Convert.ToInt32(IPTextBox3.Text);
+                    arrayToValidate[2] = ParseAddressPart(IPTextBox3.Text);
                 if (!IPTextBox4.Text.Equals(""))
-                    arrayToValidate[3] = Convert.ToInt32(IPTextBox4.Text);
+                    arrayToValidate[3] = ParseAddressPart(IPTextBox4.Text);
 
                 if (!NetMaskTextBox1.Text.Equals(""))
-                    arrayToValidate[4] = Convert.ToInt32(NetMaskTextBox1.Text);
+                    arrayToValidate[4] = ParseAddressPart(NetMaskTextBox1.Text);
                 if (!NetMaskTextBox2.Text.Equals(""))
-                    arrayToValidate[5] = Convert.ToInt32(NetMaskTextBox2.Text);
+                    arrayToValidate[5] = ParseAddressPart(NetMaskTextBox2.Text);
                 if (!NetMaskTextBox3.Text.Equals(""))
-                    arrayToValidate[6] = Convert.ToInt32(NetMaskTextBox3.Text);
+                    arrayToValidate[6] = ParseAddressPart(NetMaskTextBox3.Text);
                 if (!NetMaskTextBox4.Text.Equals(""))
-                    arrayToValidate[7] = Convert.ToInt32(NetMaskTextBox4.Text);
+                    arrayToValidate[7] = ParseAddressPart(NetMaskTextBox4.Text);
 
                 if (!GatewayTextBox1.Text.Equals(""))
-                    arrayToValidate[8] = Convert.ToInt32(GatewayTextBox1.Text);
+                    arrayToValidate[8] = ParseAddressPart(GatewayTextBox1.Text);
                 if (!GatewayTextBox2.Text.Equals(""))
-                    arrayToValidate[9] = Convert.ToInt32(GatewayTextBox2.Text);
+                    arrayToValidate[9] = ParseAddressPart(GatewayTextBox2.Text);
                 if (!GatewayTextBox3.Text.Equals(""))
-                    arrayToValidate[10] = Convert.ToInt32(GatewayTextBox3.Text);
+                    arrayToValidate[10] = ParseAddressPart(GatewayTextBox3.Text);
                 if (!GatewayTextBox4.Text.Equals(""))
-                    arrayToValidate[11] = Convert.ToInt32(GatewayTextBox4.Text);
+                    arrayToValidate[11] = ParseAddressPart(GatewayTextBox4.Text);
 
                 if (!DNSTextBox1.Text.Equals(""))
-                    arrayToValidate[12] = Convert.ToInt32(DNSTextBox1.Text);
+                    arrayToValidate[12] = ParseAddressPart(DNSTextBox1.Text);
                 if (!DNSTextBox2.Text.Equals(""))
-                    arrayToValidate[13] = Convert.ToInt32(DNSTextBox2.Text);
+                    arrayToValidate[13] = ParseAddressPart(DNSTextBox2.Text);
                 if (!DNSTextBox3.Text.Equals(""))
-                    arrayToValidate[14] = Convert.ToInt32(DNSTextBox3.Text);
+                    arrayToValidate[14] = ParseAddressPart(DNSTextBox3.Text);
                 if (!DNSTextBox4.Text.Equals(""))
-                    arrayToValidate[15] = Convert.ToInt32(DNSTextBox4.Text);
+                    arrayToValidate[15] = ParseAddressPart(DNSTextBox4.Text);
 
                 bool AllFilled = true;
                 if (!EnableDHCPcheckBox.Checked)
@@ -303,6 +303,14 @@ namespace ZendeZo
             } //do this for addresses only		
         }
 
+
+        // Text that cannot be parsed as Int32 gives int.MaxValue, so the < 256 test rejects it.
+        private static int ParseAddressPart(string text)
+        {
+            int value;
+            if (!int.TryParse(text, out value)) value = int.MaxValue;
+            return value;
+        }
 
 		private void group_installer_Enter(object sender, System.EventArgs e)
 		{
