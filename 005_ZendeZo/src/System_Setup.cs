@@ -606,24 +606,27 @@ namespace ZendeZo
                         chk_TimeSet.Text = sTimeSetFailed;
                     }
                     btn_SetTime.Enabled = true;
+                    ManualSetControllerTime.Enabled = true;
                     this.Cursor = Cursors.Default;
                     break;
-                // The boot file result enables btn_Firmware again, the same button the firmware
-                // result uses.
+                // The boot file result enables the boot loader file chooser and program button
+                // again, whether the load worked or not.
                 case ComStatus.Download_Bootfile_Ok:
                     chk_Boot.Visible = true;
                     // LightGray text marks success and Red marks failure, for both boot and
                     // firmware results.
                     chk_Boot.ForeColor = Color.LightGray;
                     chk_Boot.Text = sBootLoadedOk;
-                    btn_Firmware.Enabled = true;
+                    btn_BootLoader.Enabled = true;
+                    btn_ProgBoot.Enabled = true;
                     this.Cursor = Cursors.Default;
                     break;
                 case ComStatus.Download_Bootfile_Failed:
                     chk_Boot.Visible = true;
                     chk_Boot.ForeColor = Color.Red;
                     chk_Boot.Text = sBootLoadedError;
-                    btn_Firmware.Enabled = true;
+                    btn_BootLoader.Enabled = true;
+                    btn_ProgBoot.Enabled = true;
                     this.Cursor = Cursors.Default;
                     break;
                 // Firmware replies enable both the file chooser and the program button again,
