@@ -463,7 +463,7 @@ namespace ZendeZo.TouchScreen
             m_ImageOn = "";
             m_TextOn = "";
             m_TextOff = "";
-            new Font("Tahoma", 8, FontStyle.Regular);
+            m_ObjFont = new Font("Tahoma", 8, FontStyle.Regular);
             m_BlinkOn = false;
             m_BlinkOff = false;
             m_SignalSource = "";
@@ -517,6 +517,7 @@ namespace ZendeZo.TouchScreen
                  || (a.TargetPropertyIndex != b.TargetPropertyIndex)
                  || (a.SourceFxId != b.SourceFxId) || (a.SourcePropertyNumber != b.SourcePropertyNumber)
                  || (a.SourcePropertyIndex != b.SourcePropertyIndex) || (a.SetAnticipation1 != b.SetAnticipation1) || (a.SetAnticipation2 != b.SetAnticipation2) || (a.SetSetpoint1 != b.SetSetpoint1) || (a.SetSetpoint2 != b.SetSetpoint2)
+                 || (a.SetRangeMin != b.SetRangeMin) || (a.SetRangeMax != b.SetRangeMax)
                  ))
             {
                 ret = true;
@@ -573,6 +574,8 @@ namespace ZendeZo.TouchScreen
             a.SetSetpoint1 = b.SetSetpoint1;
             a.SetSetpoint2 = b.SetSetpoint2;
             a.m_fxType = b.m_fxType;
+            a.SetRangeMin = b.SetRangeMin;
+            a.SetRangeMax = b.SetRangeMax;
             return a;
         }
 
