@@ -80,7 +80,7 @@ namespace ZendeZo.TouchScreen
                         DoOffset = e.Location;
                         break;
                     case 2:
-                        DoOffset = new Point((e.Location.X),(e.Location.Y)) ;
+                        DoOffset = new Point((e.Location.X),(e.Location.Y - dx)) ;
                         break;
                     case 3:
                         DoOffset = new Point(e.Location.X-dx, 0);
