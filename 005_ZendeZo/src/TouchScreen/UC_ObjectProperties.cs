@@ -714,7 +714,7 @@ namespace ZendeZo.TouchScreen
                 if (ObjectType == "Touch_SignalImage")
                 {
                     sendChanges();
-                    oldSignalSource.SetSignalUsed(oldSignalTarget, true, -1);
+                    oldSignalSource.SetSignalUsed(SelectSignal, true, -1);
                 }
                 else if (ObjectType == "Touch_SignalLabel")
                 {
@@ -999,7 +999,7 @@ namespace ZendeZo.TouchScreen
                     sendChanges();
                     oldSignalSource.SetSignalUsed(SelectSignal, true, -1);
                 }
-                else if (ObjectType == "Touch_SignalButton"  )
+                else if (ObjectType == "Touch_SignalButton" || ObjectType == "Touch_SignalButtonON" || ObjectType == "Touch_SignalButtonOFF")
                 {
                     string Name = cbo_TargetSignal.Text;
                     Fx_Signal SelectSignal = new Fx_Signal();
