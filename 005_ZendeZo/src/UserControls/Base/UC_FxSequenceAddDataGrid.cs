@@ -228,14 +228,15 @@ namespace ZendeZo.UserControls.Base
             sequenceSignal = signal;
             this.cap = cap;
             // While this is set, CurrentCellChanged and CellEnter ignore the events raised as rows
-            // are added. It is cleared after the catch, so it is also cleared when loading fails.
+            // are added. It is cleared on every path, so it is also cleared when loading fails.
             _isOnLoadData = true;
                     try
                     {
                         _cDisp.DispatchCustomMessage(CustomDispatchedMessage.UpdateTreeInfoMessage());
                         TreeView tree = StartForm.tree;
                         BindingSource binSrc = (BindingSource)dtgSignals.DataSource;
-                        _dsSequences = (dsFxSignalsToShow)binSrc.DataSource;
+                        DataView boundView = binSrc.DataSource as DataView;
+                        _dsSequences = (dsFxSignalsToShow)(boundView != null ? boundView.Table.DataSet : binSrc.DataSource);
                         string room = string.Empty;
                         string floor = string.Empty;
                         _dicSequences = new Dictionary<int, SequenceSignal>();
@@ -285,6 +286,8 @@ namespace ZendeZo.UserControls.Base
                     }
                     catch (Exception)
                     {
+                        _isOnLoadData = false;
+                        throw;
                     }
             _isOnLoadData = false;
         }
@@ -330,7 +333,8 @@ namespace ZendeZo.UserControls.Base
                 _cDisp.DispatchCustomMessage(CustomDispatchedMessage.UpdateTreeInfoMessage());
                 TreeView tree = StartForm.tree;
                 BindingSource binSrc = (BindingSource)dtgSignals.DataSource;
-                _dsSequences = (dsFxSignalsToShow)binSrc.DataSource;
+                DataView boundView = binSrc.DataSource as DataView;
+                _dsSequences = (dsFxSignalsToShow)(boundView != null ? boundView.Table.DataSet : binSrc.DataSource);
                 dsFxSignalsToShow.dtFxSignalDataTable rows = this._dsSequences.dtFxSignal;
 
                 if (editHelper != null)
@@ -466,6 +470,7 @@ namespace ZendeZo.UserControls.Base
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
