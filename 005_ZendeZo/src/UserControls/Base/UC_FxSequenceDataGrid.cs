@@ -271,7 +271,7 @@ namespace ZendeZo.UserControls.Base
 				for (int i = 0; i < cmbFloors.Items.Count; i++) {
 					if ((cmbFloors.Items[i].ToString()).Equals(StartForm.selectedFloor) && cmbFloors.Items.Count > i) {
 						cmbFloors.SelectedIndex = i;
-						cmbFloors.SelectedIndex = 0;
+						break;
 					}
 				}
 			}
@@ -280,7 +280,7 @@ namespace ZendeZo.UserControls.Base
 				for (int i = 0; i < cmbRooms.Items.Count; i++) {
 					if ((cmbRooms.Items[i].ToString()).Equals(StartForm.selectedRoom) && cmbRooms.Items.Count > i) {
 						cmbRooms.SelectedIndex = i;
-						cmbRooms.SelectedIndex = 0;
+						break;
 					}
 				}
 			}
@@ -1374,6 +1374,7 @@ namespace ZendeZo.UserControls.Base
 				int DeletedIndexValue = dataRow.Index;
 
 				dataRow.Delete();
+				_dsSequences.dtFxSignal.AcceptChanges();
 
 				// The loop lowers every Index above the deleted one by one, and _maxSequenceId
 				// drops with it to keep the move limit at the last Index.
