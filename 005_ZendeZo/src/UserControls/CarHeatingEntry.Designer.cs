@@ -793,7 +793,7 @@ namespace ZendeZo.UserControls
                         this.numH.Select();
                 }
                 if (currentSelection.Checked)
-                    this.buttonOK.Enabled = true;
+                    this.checkForEnableTheButtonOk();
             }
         }			
 
@@ -808,7 +808,7 @@ namespace ZendeZo.UserControls
             CheckBox currentSelection = (CheckBox)sender;
             currentSelection.BackColor = Color.PapayaWhip;
             if (currentSelection.Checked)
-                this.buttonOK.Enabled = true;
+                this.checkForEnableTheButtonOk();
         }			
 
         private void numM_Enter(object sender, EventArgs e)
