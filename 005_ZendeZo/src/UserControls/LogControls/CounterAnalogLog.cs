@@ -96,6 +96,7 @@ namespace ZendeZo.UserControls.LogControls
         /// Log Data object
         /// </summary>
         LogInformation m_logData;
+        bool m_handlersAttached;
         public LogInformation LogData
         {
             get { return m_logData; }
@@ -204,28 +205,33 @@ namespace ZendeZo.UserControls.LogControls
                             break;
                     }
 
-                    // Handlers are attached here rather than in the constructor, so the editors
+                    // Handlers are attached here once rather than in the constructor, so the editors
                     // stay inert until valid log data is set.
-                    lbl_SignalName.Click += new EventHandler(lbl_SignalName_Click);
+                    if (!m_handlersAttached)
+                    {
+                        m_handlersAttached = true;
 
-                    btn_Event.Click += new EventHandler(btn_Event_Click);
-                    btn_Event.KeyDown += new KeyEventHandler(btn_Event_KeyDown);
+                        lbl_SignalName.Click += new EventHandler(lbl_SignalName_Click);
 
-                    num_Deltavalue.ValueChanged += new EventHandler(num_Deltavalue_ValueChanged);
-                    num_Deltavalue.Enter += new EventHandler(num_Deltavalue_Enter);
-                    num_Deltavalue.KeyDown += new KeyEventHandler(num_Deltavalue_KeyDown);
+                        btn_Event.Click += new EventHandler(btn_Event_Click);
+                        btn_Event.KeyDown += new KeyEventHandler(btn_Event_KeyDown);
 
-                    cbo_LogInterval.KeyDown += new KeyEventHandler(cbo_LogInterval_KeyDown);
+                        num_Deltavalue.ValueChanged += new EventHandler(num_Deltavalue_ValueChanged);
+                        num_Deltavalue.Enter += new EventHandler(num_Deltavalue_Enter);
+                        num_Deltavalue.KeyDown += new KeyEventHandler(num_Deltavalue_KeyDown);
 
-                    txt_LogTimeOfDayHours.Enter += new EventHandler(txt_LogTimeOfDayHours_Enter);
-                    txt_LogTimeOfDayHours.KeyDown += new KeyEventHandler(txt_LogTimeOfDayHours_KeyDown);
-                    txt_LogTimeOfDayHours.TextChanged += new EventHandler(txt_LogTimeOfDayHours_TextChanged);
-                    txt_LogTimeOfDayHours.Leave += new EventHandler(txt_LogTimeOfDayHours_Leave);
+                        cbo_LogInterval.KeyDown += new KeyEventHandler(cbo_LogInterval_KeyDown);
 
-                    txt_LogTimeOfDayMinutes.Enter += new EventHandler(txt_LogTimeOfDayMinutes_Enter);
-                    txt_LogTimeOfDayMinutes.KeyDown += new KeyEventHandler(txt_LogTimeOfDayMinutes_KeyDown);
-                    txt_LogTimeOfDayMinutes.TextChanged += new EventHandler(txt_LogTimeOfDayMinutes_TextChanged);
-                    txt_LogTimeOfDayMinutes.Leave += new EventHandler(txt_LogTimeOfDayMinutes_Leave);
+                        txt_LogTimeOfDayHours.Enter += new EventHandler(txt_LogTimeOfDayHours_Enter);
+                        txt_LogTimeOfDayHours.KeyDown += new KeyEventHandler(txt_LogTimeOfDayHours_KeyDown);
+                        txt_LogTimeOfDayHours.TextChanged += new EventHandler(txt_LogTimeOfDayHours_TextChanged);
+                        txt_LogTimeOfDayHours.Leave += new EventHandler(txt_LogTimeOfDayHours_Leave);
+
+                        txt_LogTimeOfDayMinutes.Enter += new EventHandler(txt_LogTimeOfDayMinutes_Enter);
+                        txt_LogTimeOfDayMinutes.KeyDown += new KeyEventHandler(txt_LogTimeOfDayMinutes_KeyDown);
+                        txt_LogTimeOfDayMinutes.TextChanged += new EventHandler(txt_LogTimeOfDayMinutes_TextChanged);
+                        txt_LogTimeOfDayMinutes.Leave += new EventHandler(txt_LogTimeOfDayMinutes_Leave);
+                    }
 
                 }
             }
@@ -687,24 +693,28 @@ namespace ZendeZo.UserControls.LogControls
         {
             btn_Event.BackgroundImage = mnu_Digital_None.Image;
             m_logData.EventType = 0;
+            SetChanged(m_logData);
         }
 
         void mnu_SwitchOn_1_Click(object sender, EventArgs e)
         {
             btn_Event.BackgroundImage = mnu_SwitchOn_1.Image;
             m_logData.EventType = 1;
+            SetChanged(m_logData);
         }
 
         void mnu_SwitchOff_2_Click(object sender, EventArgs e)
         {
             btn_Event.BackgroundImage = mnu_SwitchOff_2.Image;
             m_logData.EventType = 2;
+            SetChanged(m_logData);
         }
 
         void mnu_Change_3_Click(object sender, EventArgs e)
         {
             btn_Event.BackgroundImage = mnu_Change_3.Image;
             m_logData.EventType = 3;
+            SetChanged(m_logData);
         }
 
         #endregion
