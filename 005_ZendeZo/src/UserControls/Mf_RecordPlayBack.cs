@@ -201,6 +201,7 @@ namespace ZendeZo.UserControls
                 case State.RecordStart:
                     this.m_Add.Text = this.s_Add + " " + this.s_StartPlay;
                     this.m_edit.Text = this.s_Edit + " " + this.s_StartPlay;
+                    this.m_edit.Visible = true;
                     this.m_Remove.Text = this.s_Remove + " " + this.s_StartPlay;
                     this.editKeyToshow = false;
                     break;
