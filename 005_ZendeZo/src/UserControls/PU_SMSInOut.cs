@@ -243,15 +243,15 @@ namespace ZendeZo.UserControls
                 // because the alarm list has three items.
                 this.cbo_EventAction.SelectedIndex = 2;
             }
-            else if (this.cbo_EventAction.Items.Count < this.currentCmd.Event)
+            else if (this.cbo_EventAction.Items.Count <= this.currentCmd.Event)
             {
                 /// Adatta l'indice per le funzioni PULSE
                 this.cbo_EventAction.SelectedIndex = this.cbo_EventAction.Items.Count - 1;
             }
             else
             {
-                // Reached when Event is within the item count. A larger Event, for example 5 with
-                // four items, was clamped above to the last index, 3.
+                // Reached when Event is below the item count. An equal or larger Event, for
+                // example 5 with four items, was clamped above to the last index, 3.
                 this.cbo_EventAction.SelectedIndex = this.currentCmd.Event;
             }
 
