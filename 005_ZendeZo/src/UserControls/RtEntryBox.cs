@@ -105,7 +105,7 @@ namespace ZendeZo.UserControls
 
             // Day mask: Monday is 1, doubling up to Sunday at 64. Monday, Wednesday and Friday
             // give 1+4+16 = 21, and all days give 127.
-            dw = SetupData.DayOfWeek;
+            dw = (SetupData != null) ? SetupData.DayOfWeek : 0;
             if (dw > 0)
             {
                 button_all.Text = DayNone;
