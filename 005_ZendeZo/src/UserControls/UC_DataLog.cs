@@ -61,6 +61,8 @@ namespace ZendeZo.UserControls
          // A full rebuild resets the stacking offset and drops every row; Remove is hidden until a
          // row is selected again.
          m_ypos = 0;
+         for (int i = pan_Logs.Controls.Count - 1; i >= 0; i--)
+            pan_Logs.Controls[i].Dispose();
          pan_Logs.Controls.Clear();
          m_Remove.Visible = false;
 
