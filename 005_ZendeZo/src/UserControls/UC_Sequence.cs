@@ -243,7 +243,7 @@ namespace ZendeZo.UserControls
             int theTotalOutputs = FxToEdit.SequenceOutPuts.Count;
             int theSelectedRowNo = OutSelIndex; ;
             Sequence Temp = new Sequence();
-            if (theSelectedRowNo > 0 && theSelectedRowNo <= theTotalOutputs)
+            if (theSelectedRowNo > 0 && theSelectedRowNo < theTotalOutputs)
             {
                 Temp = FxToEdit.SequenceOutPuts[theSelectedRowNo - 1];
                 FxToEdit.SequenceOutPuts[theSelectedRowNo - 1] = FxToEdit.SequenceOutPuts[theSelectedRowNo];
