@@ -435,8 +435,9 @@ namespace ZendeZo.UserControls
                 }
 
                 int j = cbo_RtCalendar.SelectedIndex;
-                // The combo index is used directly as an index into PossibleCalendars.
-                FxToEdit.Calendar = PossibleCalendars[j];
+                // The combo holds only the calendars that have a signal name, so the index is
+                // taken among those calendars.
+                FxToEdit.Calendar = PossibleCalendars.FindAll(delegate(Fx_Signal c) { return c.SignalName != null; })[j];
                 FxToEdit.Calendar.SetSignalUsed(FxToEdit.Calendar, true, Fx.FunctionId);
                 myFunctions.RaiseEventFxNameChanged(Fx.FunctionId);
 
