@@ -819,9 +819,8 @@ namespace ZendeZo.UserControls
                 htmlString += "<tr>";
                 String Number = "";
 
-                // Here an index of 0, rather than a negative index as in GetPhoneNumber, selects
-                // the all-numbers caption.
-                if (Scmd.NumberImdex != 0)
+                // As in GetPhoneNumber, a negative index selects the all-numbers caption.
+                if (Scmd.NumberImdex >= 0)
                     Number = myGsmSettings.GetPhoneNo(Scmd.NumberImdex);
                 else
                     Number = CapOutSMS[10];
@@ -856,7 +855,7 @@ namespace ZendeZo.UserControls
 
                 String Number = "";
 
-                if (Scmd.NumberImdex != 0)
+                if (Scmd.NumberImdex >= 0)
                     Number = myGsmSettings.GetPhoneNo(Scmd.NumberImdex);
                 else
                     Number = CapInSMS[10];
