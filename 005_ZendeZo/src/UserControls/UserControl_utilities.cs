@@ -308,8 +308,8 @@ namespace ZendeZo.UserControls
 
 
 
-            // Unlike the overload above, the signal is not removed from FilterList, and on cancel
-            // it is neither restored nor replaced, so it stays released.
+            // Unlike the overload above, the signal is not removed from FilterList; when nothing
+            // valid is chosen it is marked used again below.
             PopUp_FxSignalEntry SignalPopUp = new PopUp_FxSignalEntry(PUtext,
                                                                       allowedsignaltype,
                                                                       FilterList,
@@ -339,6 +339,10 @@ namespace ZendeZo.UserControls
                     }
                 }
                 //
+            }
+            if (!Found && signal != null && signal.Fx_ID >= 0)
+            {
+                signal.SetSignalUsed(signal, true, ThisFxId);
             }
 
             return Found;
