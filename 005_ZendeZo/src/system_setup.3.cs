@@ -34,12 +34,16 @@ namespace ZendeZo
                         {
                             // Setting Value here raises ValueChanged again, so the check repeats
                             // until the ID no longer matches bus 0, 1 or 2. If the step would
-                            // leave the spinner's Minimum or Maximum, NumericUpDown throws.
+                            // leave the spinner's Minimum, NumericUpDown throws. At the Maximum
+                            // the previous accepted value is restored instead.
                             num_ModbusId3.Value--;
                         }
                         else
                         {
-                            num_ModbusId3.Value++;
+                            if (num_ModbusId3.Value < num_ModbusId3.Maximum)
+                                num_ModbusId3.Value++;
+                            else
+                                num_ModbusId3.Value = pModbusId3;
                         }
                     }
                 }
@@ -590,8 +594,7 @@ namespace ZendeZo
             TreeNode treeProgramSetting = new TreeNode();
             TreeNode treeEditInstaller = new TreeNode();
             TreeNode treeEditLocRoom = new TreeNode();
-            // This node is never added to the tree, so selecting it with selnode 3 leaves the tree
-            // without a valid selection.
+            // This node is never added to the tree.
             TreeNode treeModuleTagSetup = new TreeNode();
             TreeNode treeWebServerIPSetup = new TreeNode();
             TreeNode treeModuleTags = new TreeNode();
@@ -636,7 +639,7 @@ namespace ZendeZo
                     treeView1.SelectedNode = treeEditLocRoom;
                     break;
                 case 3:
-                    treeView1.SelectedNode = treeModuleTagSetup;
+                    treeView1.SelectedNode = treeModuleTags;
                     break;
             }
             treeView1.Select();
