@@ -51,6 +51,7 @@ namespace ChangeToolSccFile
 		private static string m_DupFileToChangePath = "\\NandFlash\\SmartHouse\\SmartHouseConfig_Changed.dup";
 		private static string m_SccFileToChangePath = "\\NandFlash\\SmartHouse\\ToolConfig_Changed.Scc";
 		private MainState m_CurrentState = MainState.Idle_State;
+		private volatile bool m_StopRequested = false;
 		private System.Threading.Thread m_ChangeSccThread = null;
 		private Queue<ParamToChange> m_ChangeCmdQueue = new Queue<ParamToChange>();
 		private ParamToChange m_CurrentParamToChange;
@@ -128,7 +129,9 @@ namespace ChangeToolSccFile
 					case MainState.CreateLists_State:
 						// Commands queued before a configuration change are discarded, because
 						// their offsets would refer to the old files.
-						m_ChangeCmdQueue.Clear();
+						lock (m_ChangeCmdQueue) {
+							m_ChangeCmdQueue.Clear();
+						}
 						OpenAndReadDupConfigFile();
 						System.Threading.Thread.Sleep(0);
 
@@ -152,9 +155,11 @@ namespace ChangeToolSccFile
 							m_DupListIndexToRewriteFrom = 0;
 							m_SccListIndexToRewriteFrom = 0;
 							m_FxTypeToChange = ChangeFunctionType.UNDEFINED;
-							// Queue<T> is not thread-safe. Enqueue runs on the caller's thread
-							// while Dequeue runs here, with no lock between them.
-							m_CurrentParamToChange = m_ChangeCmdQueue.Dequeue();
+							// Queue<T> is not thread-safe, so Enqueue and Dequeue both lock
+							// the queue.
+							lock (m_ChangeCmdQueue) {
+								m_CurrentParamToChange = m_ChangeCmdQueue.Dequeue();
+							}
 							m_CurrentState = MainState.ParsingCmd_State;
 						} else {
 							System.Threading.Thread.Sleep(500);
@@ -223,6 +228,10 @@ namespace ChangeToolSccFile
 						break;
 				}
 
+				if (m_StopRequested) {
+					m_CurrentState = MainState.Idle_State;
+				}
+
 				// This pause runs after every state. Even with a full queue, each command takes at
 				// least about 1.6 seconds.
 				System.Threading.Thread.Sleep(500);
@@ -241,7 +250,9 @@ namespace ChangeToolSccFile
 			NewParam.ParamIndex = ParamIndex;
 			NewParam.NewParamValue = NewParamValue;
 			NewParam.NewStringParamValue = NewStringParamValue;
-			m_ChangeCmdQueue.Enqueue(NewParam);
+			lock (m_ChangeCmdQueue) {
+				m_ChangeCmdQueue.Enqueue(NewParam);
+			}
 		}
 
 
@@ -252,6 +263,7 @@ namespace ChangeToolSccFile
 		{
 			// This is the only path out of Idle. Until this is called, queued commands are never
 			// processed.
+			m_StopRequested = false;
 			m_CurrentState = MainState.CreateLists_State;
 		}
 
@@ -263,6 +275,7 @@ namespace ChangeToolSccFile
 		{
 			// Leaving this state requires a new call to ToolCofigurationChanged, and that call
 			// clears the queue.
+			m_StopRequested = true;
 			m_CurrentState = MainState.Idle_State;
 		}
 
@@ -679,7 +692,7 @@ namespace ChangeToolSccFile
 						NewConfLine += ",";
 						NewConfLine += WatchFx.ModGetNormalOnTimeDow((byte)CurrParam.ParamIndex).ToString();
 						m_TokenToSearchFor = "NormalOn=";
-						m_LineNumber = CurrParam.ParamIndex;
+						m_LineNumber = CurrParam.ParamIndex + 1;
 
 					} else if (CurrParam.ParamNr == 1) {
 						NewConfLine = "NormalOff=";
@@ -689,7 +702,7 @@ namespace ChangeToolSccFile
 						NewConfLine += ",";
 						NewConfLine += WatchFx.ModGetNormalOffTimeDow((byte)CurrParam.ParamIndex).ToString();
 						m_TokenToSearchFor = "NormalOff=";
-						m_LineNumber = CurrParam.ParamIndex;
+						m_LineNumber = CurrParam.ParamIndex + 1;
 
 					}
 
@@ -702,7 +715,7 @@ namespace ChangeToolSccFile
 							NewConfLine += ",";
 							NewConfLine += WatchFx.ModGetCalendarOnTimeDow((byte)CurrParam.ParamIndex).ToString();
 							m_TokenToSearchFor = "CalendarOn=";
-							m_LineNumber = CurrParam.ParamIndex;
+							m_LineNumber = CurrParam.ParamIndex + 1;
 						}
 
 					else
@@ -714,7 +727,7 @@ namespace ChangeToolSccFile
 							NewConfLine += ",";
 							NewConfLine += WatchFx.ModGetCalendarOffTimeDow((byte)CurrParam.ParamIndex).ToString();
 							m_TokenToSearchFor = "CalendarOff=";
-							m_LineNumber = CurrParam.ParamIndex;
+							m_LineNumber = CurrParam.ParamIndex + 1;
 						}
 
 
@@ -732,7 +745,7 @@ namespace ChangeToolSccFile
 						NewConfLine += ",";
 						NewConfLine += CalenderFx.GetOffDateDay((byte)CurrParam.ParamIndex).ToString();
 						m_TokenToSearchFor = "DateSet=";
-						m_LineNumber = CurrParam.ParamIndex;
+						m_LineNumber = CurrParam.ParamIndex + 1;
 
 					}
 
@@ -916,8 +929,8 @@ namespace ChangeToolSccFile
 								} else {
 									// When the target lies after the token, LineCounter is the
 									// absolute list index to reach. The loop then keeps scanning
-									// until i equals it. If the list ends first, the index stays
-									// 0, while FoundParam is already true.
+									// until i equals it. If the list ends first, the command is
+									// dropped below.
 									LineCounter = (int)(m_LineNumber + i);
 								}
 							}
@@ -944,7 +957,7 @@ namespace ChangeToolSccFile
 				//
 				//  Did we find the function ID and the param...
 				//
-				if (!FoundFunction || !FoundParam) {
+				if (!FoundFunction || !FoundParam || (m_LineNumber != 0 && m_DupListIndexToRewriteFrom != LineCounter)) {
 					// Clearing the line makes the state machine drop this command instead of
 					// writing it.
 					m_NewConfLineForDupFile = "";
@@ -1033,7 +1046,7 @@ namespace ChangeToolSccFile
 				//
 				//  Did we find the function ID and the param...
 				//
-				if (!FoundFunction || (!FoundParam && (m_FxTypeToChange != ChangeFunctionType.ANALINK))) {
+				if (!FoundFunction || !FoundParam) {
 					m_NewConfLineForSccFile = "";
 				}
 			}
@@ -1124,12 +1137,10 @@ namespace ChangeToolSccFile
 		private double Analink_Tem_GetHalfDegreePrecision(double val)
 		{
 			double fraction, decimalValue;
-			short intValue = System.Convert.ToInt16(val);
-			// IEEERemainder returns a value in [-0.5, 0.5], so this fraction is the distance to
-			// the nearest whole number, not the part after the point. Convert.ToInt16 also rounds
-			// to nearest (ties to even), so intValue is already the nearest integer. Example: 22.7
-			// gives intValue 23 and fraction 0.3, which selects 23.5.
-			fraction = Math.Abs(Math.IEEERemainder(val, 1));
+			short intValue = (short)Math.Floor(val);
+			// The fraction is the part after the point, measured from the integer below. Example:
+			// 22.7 gives intValue 22 and fraction 0.7, which selects 22.5.
+			fraction = val - intValue;
 			decimalValue = 0;
 
 			if (fraction <= 0.25)
@@ -1161,11 +1172,10 @@ namespace ChangeToolSccFile
 		private double Analink_Hum_GetHalfDegreePrecision(double val)
 		{
 			double fraction, decimalValue;
-			// Unlike the temperature variant, this cast truncates toward zero while IEEERemainder
-			// still measures from the nearest integer. Example: 45.8 gives intValue 45 and
-			// fraction 0.2, which selects 45.5.
+			// The fraction is measured from the truncated integer. Example: 45.8 gives intValue 45
+			// and fraction 0.8, which selects 46.
 			int intValue = (int)val;
-			fraction = Math.Abs(Math.IEEERemainder(val, 1));
+			fraction = val - intValue;
 			decimalValue = 0;
 
 			if (fraction <= 0.17)
