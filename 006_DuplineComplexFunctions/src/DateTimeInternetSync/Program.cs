@@ -30,6 +30,7 @@ namespace DateTimeInternetSync
             {
                //Start the thread
                m_UpdateTimeThread = new Thread(CheckInternetTime);
+               m_UpdateTimeThread.IsBackground = true;
                // Lowest priority keeps the background clock loop from taking time from the
                // controller's other threads.
                m_UpdateTimeThread.Priority = ThreadPriority.Lowest;
