@@ -351,7 +351,7 @@ namespace ChangeToolSccFile
 
 					// Parameters 0 and 1 both rewrite the whole day-limit line from the function's
 					// current values, so the function must already hold the new value. Parameters
-					// 2 and 3 instead insert NewParamValue into the night line.
+					// 2 and 3 rewrite the night line the same way.
 					if (CurrParam.ParamNr == 0 || CurrParam.ParamNr == 1)
 					{
 						NewConfLine = AnalinkFx.GetDayHighLimitValue().ToString();
@@ -368,7 +368,7 @@ namespace ChangeToolSccFile
 						else
 						if (CurrParam.ParamNr == 2)
 						{
-							NewConfLine = CurrParam.NewParamValue.ToString();
+							NewConfLine = AnalinkFx.GetNightHighLimitValue().ToString();
 							NewConfLine += ",";
 							NewConfLine += AnalinkFx.GetNightLowLimitValue().ToString();
 							if (AnalinkFx.GetLimitsInvertedState()) {
@@ -385,7 +385,7 @@ namespace ChangeToolSccFile
 					{
 						NewConfLine = AnalinkFx.GetNightHighLimitValue().ToString();
 						NewConfLine += ",";
-						NewConfLine += CurrParam.NewParamValue.ToString();
+						NewConfLine += AnalinkFx.GetNightLowLimitValue().ToString();
 						if (AnalinkFx.GetLimitsInvertedState()) {
 							NewConfLine += ",1";
 						} else {

@@ -698,6 +698,7 @@ namespace DuplineBasicFunctions
                         {
                             m_StopByActive = true;
                             m_StopByActiveCount++;
+                            m_InputsChanged = true;
                         }
                         else
                         {
@@ -708,6 +709,7 @@ namespace DuplineBasicFunctions
                             if (m_StopByActiveCount == 0)
                             {
                                 m_StopByActive = false;
+                                m_InputsChanged = true;
                             }
                         }
                         break;
