@@ -468,14 +468,12 @@ namespace DuplineBasicFunctions
                     // loop turns it back off.
                     if ((m_OffDates[i].Month < m_OnDates[i].Month))
                     {//Off month lies before the On month
-                        // Wrap-around pair (On month later than Off month). Month and day are
-                        // compared separately, not as one date, so with On 15/11 the 3rd of
-                        // December fails the day test here.
-                        if (((byte)m_CalendarDate.Month >= m_OnDates[i].Month))
-                            if (((byte)m_CalendarDate.Day >= m_OnDates[i].Day))
+                        // Wrap-around pair (On month later than Off month). The day is only
+                        // compared in the On or Off month itself, so with On 15/11 the 3rd of
+                        // December counts as on.
+                        if (((byte)m_CalendarDate.Month > m_OnDates[i].Month) || (((byte)m_CalendarDate.Month == m_OnDates[i].Month) && ((byte)m_CalendarDate.Day >= m_OnDates[i].Day)))
                                 NewState = true;
-                        if (((byte)m_CalendarDate.Month <= m_OffDates[i].Month))
-                            if (((byte)m_CalendarDate.Day <= m_OffDates[i].Day))
+                        if (((byte)m_CalendarDate.Month < m_OffDates[i].Month) || (((byte)m_CalendarDate.Month == m_OffDates[i].Month) && ((byte)m_CalendarDate.Day <= m_OffDates[i].Day)))
                                 NewState = true;
 
 
