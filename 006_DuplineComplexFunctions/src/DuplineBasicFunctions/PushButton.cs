@@ -62,14 +62,15 @@ namespace DuplineBasicFunctions
         }
 
         /// <summary>
-        /// This overload never sets m_UsingLongPressOnInput, so it keeps its initial false and the
-        /// input is read in short-press mode even if the channel has long press enabled.
+        /// This overload takes m_UsingLongPressOnInput from the long-press setting of the given
+        /// input channel.
         /// </summary>
         public PushButton(ref DuplineBusHandler TheBusHandler, DuplineInputChannel InputChannel, DuplineOutputChannel OutputChannel)
         {
             m_FunctionID            = m_FunctionIdCount++;
             m_TheBusHandler         = TheBusHandler;
             m_InputAddress          = InputChannel;
+            m_UsingLongPressOnInput = m_InputAddress.LongPressEnabled;
             m_OutputAddress         = OutputChannel;
             m_InputInverted         = false;
             m_CurrentOutputState    = false;
