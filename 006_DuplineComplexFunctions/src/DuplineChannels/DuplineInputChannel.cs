@@ -544,7 +544,7 @@ namespace DuplineChannels
         /// <summary>
         /// Works like RetrieveNewChannelState but uses the filtered bus state. It also sets
         /// m_noFireEvent so HandleLongPressChannel skips its short press event after a long press.
-        /// Unlike the unfiltered version, release here does not clear m_LongPressCounterStarted.
+        /// Like the unfiltered version, release here clears m_LongPressCounterStarted.
         /// </summary>
         public uint RetrieveNewChannelStateFiltered()
         {
@@ -584,6 +584,7 @@ namespace DuplineChannels
 
                         if (m_LongPressCounterStarted)
                         {
+                            m_LongPressCounterStarted = false;
                             m_LongPressCounter = 0;
 
                             if (m_LongPressActive)
