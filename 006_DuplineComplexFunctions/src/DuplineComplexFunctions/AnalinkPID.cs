@@ -1045,6 +1045,12 @@ namespace DuplineComplexFunctions
 					GlobalApplicationConfigClass.main_TimerEvents.m_SecondEvent += new SystemTimerEvents.OneSecondPastHandler(SensorLostCycleTimerEvent);
 					m_SubscribingSensorLostTimer = true;
 				}
+				else if(m_SensorLostHeatOnCycle == 0 && m_HeatOutState)
+				{
+					m_HeatOutState = false;
+					SetHeatOutputs(m_HeatOutState);
+					m_InputsChanged = true;
+				}
 			}
 			
 			if(!m_SensorInputLost)
