@@ -987,7 +987,7 @@ namespace DuplineComplexFunctions
                 {
                     Config += "Function State: Error/Disabled \r\n";
                 }
-                else
+                else if (m_OutputAddressList != null)
                 {
                     foreach (DuplineChannels.DuplineOutputChannel MyOutputChannel in m_OutputAddressList)
                     {
