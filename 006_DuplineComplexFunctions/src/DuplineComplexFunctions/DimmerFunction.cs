@@ -1052,7 +1052,7 @@ namespace DuplineComplexFunctions
                 else
                 {
                     LocalDebug ( "Risultato OR = False" );
-                    m_AutoSwitchingDisabled = false;
+                    m_AutoSwitchingDisabled = ( m_AutoSwitchingCount != 0 );
                 }
                 
 
