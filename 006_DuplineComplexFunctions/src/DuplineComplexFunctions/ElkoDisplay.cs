@@ -86,8 +86,8 @@ namespace DuplineComplexFunctions
         private ushort  m_MinCoolSetpoint_RegTEMP = 0;          //Same as normal but for limit checks
         private ushort  m_HeatSetpointExtern = 0;
         private ushort  m_CoolSetpointExtern = 0;
-        private ushort  m_HeatEsSetpointExtern = 50000;
-        private ushort  m_CoolEsSetpointExtern = 50000;
+        private ushort  m_HeatEsSetpointExtern = 0;
+        private ushort  m_CoolEsSetpointExtern = 0;
         private ushort  m_TempMinHeatSetPoint = 0;
         private ushort  m_TempMinHeatEsSetPoint = 0;
         private ushort  m_TempMinCoolSetPoint = 0;
@@ -616,6 +616,7 @@ namespace DuplineComplexFunctions
         public void UnsubscribeUpdateFxEvent()
         {
             UnsubscribeFromFxFlagEvents();
+            StopDispLostCycleTimer();
             //NEW TO INITIALIZE COUNTERS ON SERVER RESTART
             m_cambiosetPointH = 0;
             m_cambioAnalinkCounter = 0;
@@ -2657,8 +2658,8 @@ namespace DuplineComplexFunctions
 
                     m_P_I_Part_Counter++;
 
-                    // The error is clamped to plus or minus 8000 so that the multiplication by 7
-                    // fits in a short before P is clamped to plus or minus 20000. The difference
+                    // The error is clamped to plus or minus 8000, and the multiplication by 7 is
+                    // done in int and limited to plus or minus 20000 before it is stored in P. The difference
                     // is taken in int and then cast, so a gap larger than a short wraps before it
                     // is clamped.
                     CurrError = (short)(WantedTemp - CurrTemp);
@@ -2672,7 +2673,7 @@ namespace DuplineComplexFunctions
                     }
 
                     
-                    P_Part = (short)(CurrError * 7);
+                    P_Part = (short)Math.Max(-20000, Math.Min(20000, CurrError * 7));
                     if (P_Part > 20000)
                     {
                         P_Part = 20000;
