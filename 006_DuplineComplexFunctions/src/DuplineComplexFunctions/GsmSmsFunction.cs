@@ -671,7 +671,7 @@ namespace DuplineComplexFunctions
                         SmartHouseController.GlobalApplicationConfigClass.m_Global_FunctionDictionary[InDP.ToFxId].RunFunctionIfNotRunThisScan();
 
                         string[] TextOnOffSplitter = (InDP.smsInTextLanguage.Split(' '));
-                        if (arrivedSmsNumber.Equals(""))
+                        if (InDP.PhoneNrIndex != -1)
                         {
                             numCommand2 = m_PhoneNumberList[InDP.PhoneNrIndex];
                         }
@@ -726,7 +726,7 @@ namespace DuplineComplexFunctions
                         TestValue = SmartHouseController.GlobalApplicationConfigClass.m_Global_FunctionDictionary[InDP.ToFxId].GetFunctionValues(0);
                         TestValue--;
 
-                        if (arrivedSmsNumber.Equals(""))
+                        if (InDP.PhoneNrIndex != -1)
                         {
                             numCommand3 = m_PhoneNumberList[InDP.PhoneNrIndex];
                         }
@@ -778,7 +778,7 @@ namespace DuplineComplexFunctions
                                 {
                                     smsOut += TextOnOffSplitter[4] + ":" + TextOnOffSplitter2[1] + " ";
                                 }
-                                PutAnSmsOutInQueue(m_PhoneNumberList[InDP.PhoneNrIndex], smsOut);
+                                PutAnSmsOutInQueue(numCommand3, smsOut);
                                 break;
 
                             case "FX_SMOKE":
@@ -806,7 +806,7 @@ namespace DuplineComplexFunctions
                                 {
                                     smsOutSMOKE += TextOnOffSplitterSMOKE[1] + ":" + TextOnOffSplitter2SMOKE[1] + " ";
                                 }
-                                PutAnSmsOutInQueue(m_PhoneNumberList[InDP.PhoneNrIndex], smsOutSMOKE);
+                                PutAnSmsOutInQueue(numCommand3, smsOutSMOKE);
                                 break;
 
                             case "FX_WATER":
@@ -841,7 +841,7 @@ namespace DuplineComplexFunctions
                                 {
                                     if (TestValue != -1)
                                     {
-                                        TestValueAnalogue = m_TemperatureTable[TestValue - 1];
+                                        TestValueAnalogue = m_TemperatureTable[Math.Max(TestValue - 1, 0)];
                                         PutAnSmsOutInQueue(numCommand3, m_SmsLeadText + InDP.smsInTextLanguage + " " + TestValueAnalogue.ToString("#0.0") + " °C ");
                                     }
                                     else
@@ -945,13 +945,11 @@ namespace DuplineComplexFunctions
                                     {
                                         PutAnSmsOutInQueue(numCommand3, m_SmsLeadText + InDP.smsInTextLanguage + " --");
                                     }
-                                    else if (TestValue > 0)
-                                    {
-                                        TestValue--;
-                                    }
                                     else
                                     {
+                                        if (TestValue > 0) TestValue--;
                                         TestValueAnalogue = m_TemperatureTable[TestValue];
+                                        PutAnSmsOutInQueue(numCommand3, m_SmsLeadText + InDP.smsInTextLanguage + " " + TestValueAnalogue.ToString("#0.0") + " °C ");
                                     }
                                 }
                                 else
@@ -1044,6 +1042,7 @@ namespace DuplineComplexFunctions
 
                             if (m_SmsInGoingList[i].PhoneNrIndex == -1)
                             {
+                                temp.PhoneNrIndex = -1;
                                 arrivedSmsNumber = SmsArgs.m_PhoneNumberString;
                             }
                             else
@@ -1096,6 +1095,7 @@ namespace DuplineComplexFunctions
 
                             if (m_SmsInGoingList[i].PhoneNrIndex == -1)
                             {
+                                temp.PhoneNrIndex = -1;
                                 arrivedSmsNumber = SmsArgs.m_PhoneNumberString;
                             }
                             else
@@ -1240,8 +1240,8 @@ namespace DuplineComplexFunctions
                                                         1, 1.4, 1.7, 2.1, 2.4, 2.8, 3.1, 3.5, 3.8, 4.2, 4.5, 4.9, 5.2, 5.6, 6, 6.3, 6.7, 7, 7.4, 7.7, 8.1, 8.4, 8.8, 9.1, 9.5,
                                                             9.8, 10.2, 10.5, 10.9, 11.3, 11.6, 12, 12.3, 12.7, 13, 13.4, 13.7, 14.1, 14.4, 14.8, 15.1, 15.5, 15.8, 16.2, 16.5, 16.9, 17.3,
                                                                 17.6, 18, 18.3, 18.7, 19, 19.4, 19.7, 20.1, 20.4, 20.8, 21.1, 21.5, 21.8, 22.2, 22.5, 22.9, 23.3, 23.6, 24, 24.3, 24.7, 24.7,
-                                                                    25.4, 25.7, 26.1, 26.4, 26.8, 27.1, 27.5, 27.8, 28.2, 28.2, 28.5, 29.3, 29.6, 30, 30.3, 30.3, 30.7, 31, 31.4, 32, 1, 32,
-                                                                        4, 32.8, 33.1, 33.5, 33.8, 33.1, 34.2, 34.5, 35.3, 35.6, 36, 36.3, 36.7, 37.4, 37.4, 37.7, 38.1, 38.4, 38.8, 38.8, 39.1,
+                                                                    25.4, 25.7, 26.1, 26.4, 26.8, 27.1, 27.5, 27.8, 28.2, 28.2, 28.5, 29.3, 29.6, 30, 30.3, 30.3, 30.7, 31, 31.4, 32.1, 32.4,
+                                                                        32.8, 33.1, 33.5, 33.8, 33.1, 34.2, 34.5, 35.3, 35.6, 36, 36.3, 36.7, 37.4, 37.4, 37.7, 38.1, 38.4, 38.8, 38.8, 39.1,
                                                                             39.8, 40.2, 40.6, 40.9, 40.9, 41.3, 42, 42.3, 42.7, 43, 43.4, 43.7, 44.1, 44.4, 44.4, 45.1, 45.5, 45.8, 46.2, 46.6, 46.9,
                                                                                 47.3, 47.6, 48, 48.3, 48.3, 48.7, 49.4, 49.7, 50.1, 50.4, 50.8, 51.1, 51.5, 51.8, 52.2, 52.6, 52.9, 53.3, 53.6, 53.6, 54.3,
                                                                                     54.7, 55, 55.4, 55.7, 56.1, 56.4, 56.8, 57.1, 57.5, 57.8, 58.2, 58.6, 58.9, 59.3, 59.6, 60};
