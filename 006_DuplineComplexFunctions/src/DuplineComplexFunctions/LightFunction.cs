@@ -1167,6 +1167,7 @@ namespace DuplineComplexFunctions
                 if (Args.m_ChannelState)
                 {
                     m_RealPirState = true;
+                    m_PirActiveCount++;
                     LocalDebug("->LightFx: Incremento -- m_PirActiveCount=" + m_PirActiveCount);
                     
                     // An active PIR with no timer running is treated as stale. It is cleared so
@@ -1191,13 +1192,13 @@ namespace DuplineComplexFunctions
                 }
                 else
                 {
-                    m_RealPirState = false;
                     if (m_PirActiveCount != 0)
                     {
 
                         m_PirActiveCount--;
                         LocalDebug("->LightFx: Decremento -- m_PirActiveCount=" + m_PirActiveCount.ToString());
                     }
+                    m_RealPirState = (m_PirActiveCount != 0);
                     if ((m_PirActiveCount == 0) && (m_FirstScan == false))
                     {
                         m_PirOffTimerCount = m_PirOffTime;
