@@ -106,8 +106,7 @@ namespace DuplineComplexFunctions
         public void SetDelayTimeValue(uint DelayTimeValue)
         {
             //calcola tempo
-            m_DelayTimeValue = (uint)((float)DelayTimeValue *
-                GlobalApplicationConfigClass.GetNumberOfDupScansForOneSecond());
+            m_DelayTimeValue = DelayTimeValue;
         }
 
         /// <summary>
@@ -268,9 +267,8 @@ namespace DuplineComplexFunctions
                     m_TimerOutputValue++;
                     LocalDebug("->MonostableFx: Timer spegnimento = : " + m_TimerOutputValue.ToString());
                     // m_TimerOutputValue advances once per timer tick and is compared directly
-                    // with m_DelayTimeValue. SetDelayTimeValue stores seconds times scans per
-                    // second (5 seconds at 10 scans per second stores 50), while
-                    // SetNewDelayTimeValue stores its value as given.
+                    // with m_DelayTimeValue. SetDelayTimeValue and SetNewDelayTimeValue both
+                    // store the value in seconds as given.
                     if (m_TimerOutputValue >= m_DelayTimeValue)
                     {
                         m_CurrentOutputState = false;
@@ -412,12 +410,8 @@ namespace DuplineComplexFunctions
                             LocalDebug("->MonostableFx: Tempo impostato a 0, uscita = OFF");
                         }
 
-                        // With zero delay only ON is raised, and switching off here raises no
-                        // event.
-                        if (m_CurrentOutputState)
-                        {
-                            RaiseFxChangedEvent(0, m_CurrentOutputState);
-                        }
+                        // With zero delay the new state is raised, ON or OFF.
+                        RaiseFxChangedEvent(0, m_CurrentOutputState);
                     }
                     else
                     {
