@@ -490,7 +490,7 @@ namespace DuplineComplexFunctions
                         if (IsAnyFunctionNeededToRun())
                         {
                             //Process all functions in queue that is in the temp list
-                            for (int iter = 0; iter < m_TempRecordIndexList.Count; iter++)
+                            for (int iter = m_TempRecordIndexList.Count - 1; iter >= 0; iter--)
                             {
                                 //Get function and state out from the dual lists
                                 ListNr = m_FunctionThatChangedState[(int)m_TempRecordIndexList[iter]];
