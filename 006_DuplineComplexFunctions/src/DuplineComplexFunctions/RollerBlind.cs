@@ -1250,8 +1250,8 @@ namespace DuplineComplexFunctions
             return TempState;
         }
         /// <summary>
-        /// Input 0 is up and input 1 is down. Only a true value sets the command; false is
-        /// acknowledged but does not clear a held level.
+        /// Input 0 is up and input 1 is down. Only a true value sets the command. On a tilt blind
+        /// false clears the held level; otherwise false is only acknowledged.
         /// </summary>
         public bool SetFunctionInput(uint InputNr, bool NewState)
         {
@@ -1262,6 +1262,11 @@ namespace DuplineComplexFunctions
                     m_UpInputState = true;
                     m_InputsChanged = true;
                 }
+                else if (m_TiltBlind)
+                {
+                    m_UpInputState = false;
+                    m_InputsChanged = true;
+                }
                 return true;
             }
             else if (InputNr == 1)
@@ -1269,6 +1274,11 @@ namespace DuplineComplexFunctions
                 if (NewState == true)
                 {
                     m_DownInputState = true;
+                    m_InputsChanged = true;
+                }
+                else if (m_TiltBlind)
+                {
+                    m_DownInputState = false;
                     m_InputsChanged = true;
                 }
                 return true;
@@ -1577,8 +1587,9 @@ namespace DuplineComplexFunctions
         #endregion
         #region WATCH EVENTS
         /// <summary>
-        /// Only the matching sub-signal counts, and only its active edge. The inactive edge is
-        /// ignored, so another function cannot hold or release a tilt move.
+        /// Only the matching sub-signal counts. On a tilt blind the inactive edge clears the level,
+        /// so another function holds and releases a tilt move like a button. Otherwise the inactive
+        /// edge is ignored.
         /// </summary>
         private void BasicFxInputUpEvent(FxFlagEventArgs Args)
         {
@@ -1591,12 +1602,22 @@ namespace DuplineComplexFunctions
                         m_UpInputState = true;
                         m_InputsChanged = true;
                     }
+                    else if (m_TiltBlind)
+                    {
+                        m_UpInputState = false;
+                        m_InputsChanged = true;
+                    }
                 }
                 else
                 {
                     if (Args.SignalState == true)
                     {
                         m_UpInputState = true;
+                        m_InputsChanged = true;
+                    }
+                    else if (m_TiltBlind)
+                    {
+                        m_UpInputState = false;
                         m_InputsChanged = true;
                     }
                 }
@@ -1613,12 +1634,22 @@ namespace DuplineComplexFunctions
                         m_DownInputState = true;
                         m_InputsChanged = true;
                     }
+                    else if (m_TiltBlind)
+                    {
+                        m_DownInputState = false;
+                        m_InputsChanged = true;
+                    }
                 }
                 else
                 {
                     if (Args.SignalState == true)
                     {
                         m_DownInputState = true;
+                        m_InputsChanged = true;
+                    }
+                    else if (m_TiltBlind)
+                    {
+                        m_DownInputState = false;
                         m_InputsChanged = true;
                     }
                 }
