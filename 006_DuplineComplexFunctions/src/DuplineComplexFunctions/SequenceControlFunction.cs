@@ -424,7 +424,7 @@ namespace DuplineComplexFunctions
                     }
 
                     //always do some state machine calculations if we are active
-                    if (m_SequenceControlActive)
+                    if ((m_SequenceControlActive) && (m_CurrentSequenceTimeRunning == 0))
                     {
                         // Runs steps back to back until one has a non-zero delay. For example,
                         // with delays {0, 0, 5}, steps 1, 2 and 3 all fire in this scan and the
@@ -721,8 +721,11 @@ namespace DuplineComplexFunctions
                         //only accept it if we are not waiting for a reset
                         if (m_AcceptNewBasicInputFromTs)
                         {
-                            m_BasicInputState = true;
-                            m_InputsChanged = true;
+                            if (!m_SequenceControlActive)
+                            {
+                                m_BasicInputState = true;
+                                m_InputsChanged = true;
+                            }
                             m_AcceptNewBasicInputFromTs = false;
                         }
                     }
