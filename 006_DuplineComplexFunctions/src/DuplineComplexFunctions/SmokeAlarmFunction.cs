@@ -811,7 +811,7 @@ namespace DuplineComplexFunctions
 
                     if (m_ResetUsed)
                     {
-                        RetStr += "Alarm Reset Input: " +  m_ActivateResetInput.GetChannelAddressAsString();
+                        RetStr += "Alarm Reset Input: " +  (m_ResetFxUsed ? ("Fx ID: " + m_ResetFxInId.ToString()) : m_ActivateResetInput.GetChannelAddressAsString());
 
                         if (m_ResetInputInverted)
                         {
@@ -1044,7 +1044,16 @@ namespace DuplineComplexFunctions
                     }
                     else
                     {
-                        if (m_ActivateResetInput.RetrieveNewChannelState() == 1)
+                        bool ResetPressed = (m_ActivateResetInput.RetrieveNewChannelState() == 1);
+
+                        // Inversion is applied only in this short-press branch, before the edge
+                        // detection, so an inverted input fires once on its active edge.
+                        if (m_ResetInputInverted)
+                        {
+                            ResetPressed = !ResetPressed;
+                        }
+
+                        if (ResetPressed)
                         {
                             if (m_AcceptNewResetInput)
                             {
@@ -1056,14 +1065,6 @@ namespace DuplineComplexFunctions
                         else
                         {
                             m_AcceptNewResetInput = true;
-                        }
-
-                        // Inversion is applied only in this short-press branch, after the edge
-                        // detection. An inverted input therefore reads true on every scan except
-                        // the edge scan.
-                        if (m_ResetInputInverted)
-                        {
-                            RetVal = !RetVal;
                         }
                     }
                 }
@@ -1182,22 +1183,11 @@ namespace DuplineComplexFunctions
                 {
                     foreach (KeyValuePair<uint, GenericFxSignal> iterator in m_BasicFxInputs)
                     {
-                        // State already has the inversion applied when it was stored, and it is
-                        // compared against Inverted again here. For an inverted source, the two
-                        // flips cancel, so the raw signal level is what is tested.
+                        // State already has the inversion applied when it was stored, so it is
+                        // tested directly here.
                         if (iterator.Value.State)
                         {
-                            if (!iterator.Value.Inverted)
-                            {
-                                RetVal = true;
-                            }
-                        }
-                        else
-                        {
-                            if (iterator.Value.Inverted)
-                            {
-                                RetVal = true;
-                            }
+                            RetVal = true;
                         }
                     }
                 }
