@@ -1567,6 +1567,7 @@ namespace DuplineComplexFunctions
                 if (m_HeatExtDisabled == false)
                 {
                     m_HeatRegulatingOn = true;
+                    m_MasterOutputStatus_Reg |= HEAT_ON_OFF;
                 }
             }
             if ((m_UserCommandWord_Reg & SET_HEAT_ES_OFF) == SET_HEAT_ES_OFF)
