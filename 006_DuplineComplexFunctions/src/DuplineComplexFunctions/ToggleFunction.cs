@@ -167,8 +167,7 @@ namespace DuplineComplexFunctions
                 if (m_OutputAddressList == null)
                     {
                     // The list is created lazily on the first output. It stays null when no
-                    // outputs were added, and GetFunctionConfig then throws inside its try and
-                    // reports the function as in error.
+                    // outputs were added, and GetFunctionConfig then lists no outputs.
                     m_OutputAddressList = new List<DuplineOutputChannel>();
                     }
 
@@ -485,7 +484,7 @@ namespace DuplineComplexFunctions
             else
             {
 
-                foreach (DuplineOutputChannel CurrentOutputAddress in m_OutputAddressList)
+                foreach (DuplineOutputChannel CurrentOutputAddress in m_OutputAddressList ?? new List<DuplineOutputChannel>())
                 {
                     ConfigString += "Output: " + CurrentOutputAddress.GetChannelAddressAsString() + "\r\n";
                 }
