@@ -525,10 +525,9 @@ namespace DuplineComplexFunctions
 
                     if (m_ResetUsed)
                     {
-                        // This reads m_ActivateResetInput even when the reset comes only from a
-                        // function input. If that channel is null, the catch below puts the
-                        // function into the error state.
-                        FunctionConfig += "Alarm Reset Input: " + m_ActivateResetInput.GetChannelAddressAsString();
+                        // The channel address is printed only when a reset channel is set; a reset
+                        // that comes only from a function input prints no channel address.
+                        FunctionConfig += "Alarm Reset Input: " + (m_ActivateResetInput != null ? m_ActivateResetInput.GetChannelAddressAsString() : "");
                         if (m_ResetInputInverted) FunctionConfig += " + INV";
                         if (m_UsingLongPressOnResetInput) FunctionConfig += " + LP";
                         FunctionConfig += "\r\n";
@@ -698,7 +697,7 @@ namespace DuplineComplexFunctions
                     }
                     else
                     {
-                        if (m_ActivateResetInput.RetrieveNewChannelState() == 1)
+                        if ((m_ActivateResetInput.RetrieveNewChannelState() == 1) != m_ResetInputInverted)
                         {
                             if (m_AcceptNewResetInput)
                             {
@@ -711,10 +710,8 @@ namespace DuplineComplexFunctions
                             m_AcceptNewResetInput = true;
                         }
 
-                        // Inversion is applied after the edge detection and only in the
-                        // short-press path. An inverted input therefore returns true on every scan
-                        // except the activation edge.
-                        if (m_ResetInputInverted) ResetState = !ResetState;
+                        // Inversion is applied to the channel state before the edge detection and
+                        // only in the short-press path.
                     }
                 }
                 else
@@ -779,9 +776,8 @@ namespace DuplineComplexFunctions
         }
 
         /// <summary>
-        /// The result is true if any sensor is active (logical OR). Because of the inversion on the
-        /// next lines, an inverted short-press input flips the state accumulated from all earlier
-        /// inputs, not only its own.
+        /// The result is true if any sensor is active (logical OR). An inverted short-press input
+        /// counts as active when its own channel is not active.
         /// </summary>
         private bool GetAlarmChannelState()
         {
@@ -800,12 +796,10 @@ namespace DuplineComplexFunctions
                     }
                     else
                     {
-                        if (m_WaterInputList[i].RetrieveNewChannelState() == 1)
+                        if ((m_WaterInputList[i].RetrieveNewChannelState() == 1) != m_WaterInputInvertedList[i])
                         {
                             AlarmState = true;
                         }
-
-                        if (m_WaterInputInvertedList[i]) AlarmState = !AlarmState;
                     }
                 }
             }
