@@ -768,7 +768,8 @@ namespace EthernetSupport
 														
 								while (NumbOfBytesToWrite > 0)
 								{
-									Transfersize = m_Reader.Read(BytesToDownload, 0, BytesToDownload.Length);
+									Transfersize = m_Reader.Read(BytesToDownload, 0, (int)Math.Min(NumbOfBytesToWrite, (long)BytesToDownload.Length));
+									if (Transfersize <= 0) throw new EndOfStreamException();
 									Fs.Write(BytesToDownload, 0, Transfersize);
 									NumbOfBytesToWrite -= Transfersize;
 								}
@@ -819,7 +820,8 @@ namespace EthernetSupport
 														
 								while (NumbOfBytesToWrite > 0)
 								{
-									Transfersize = m_Reader.Read(BytesToDownload, 0, BytesToDownload.Length);
+									Transfersize = m_Reader.Read(BytesToDownload, 0, (int)Math.Min(NumbOfBytesToWrite, (long)BytesToDownload.Length));
+									if (Transfersize <= 0) throw new EndOfStreamException();
 									Fs.Write(BytesToDownload, 0, Transfersize);
 									NumbOfBytesToWrite -= Transfersize;
 								}
@@ -1017,7 +1019,8 @@ namespace EthernetSupport
 									{
 										Thread.Sleep(1);
 										
-										Transfersize = m_Reader.Read(BytesToDownload, 0, BytesToDownload.Length);
+										Transfersize = m_Reader.Read(BytesToDownload, 0, Math.Min(PacketsToDownload, BytesToDownload.Length));
+										if (Transfersize <= 0) throw new EndOfStreamException();
 										Fs.Write(BytesToDownload, 0, Transfersize);
 										PacketsToDownload -= Transfersize;
 									}
@@ -1110,7 +1113,7 @@ namespace EthernetSupport
 										Thread.Sleep(1);
 
 										Transfersize = Fs.Read(BytesToUpload, 0, BytesToUpload.Length);
-										m_Writer.Write(BytesToUpload);
+										m_Writer.Write(BytesToUpload, 0, Transfersize);
 										NumbOfBytesToWrite -= Transfersize;
 									}
 								
