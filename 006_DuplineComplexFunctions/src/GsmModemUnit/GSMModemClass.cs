@@ -294,7 +294,7 @@ namespace GsmModemUnit
         private string CheckForSMSSent()
         {
             int timeout = 0;
-            while (m_ReceiveBuffer.IndexOf("+CMGS") == 0)
+            while (m_ReceiveBuffer.IndexOf("+CMGS") == -1)
             {
                 Thread.Sleep(100);
                 timeout++;
@@ -928,14 +928,14 @@ namespace GsmModemUnit
                                     if (m_SmsBuffer.Count > 0)
                                     {
                                         HandleSmsBuffer();
+                                    }
 
-                                        // New messages are read one index at a time, in arrival
-                                        // order. Each read is followed by a delete before idle is
-                                        // re-entered.
-                                        if (m_SmsIndexList.Count > 0)
-                                        {
-                                            m_GsmCurrentState = GsmMainThreadStates.RECEIVE_SMS;
-                                        }
+                                    // New messages are read one index at a time, in arrival
+                                    // order. Each read is followed by a delete before idle is
+                                    // re-entered.
+                                    if (m_SmsIndexList.Count > 0)
+                                    {
+                                        m_GsmCurrentState = GsmMainThreadStates.RECEIVE_SMS;
                                     }
 
                                 }
@@ -1696,10 +1696,10 @@ namespace GsmModemUnit
 
                                     if (FirstIdx != -1)
                                     {
-                                        // The index runs from after the comma to the last CR in
-                                        // the piece. Its length picks the one-, two- or
+                                        // The index runs from after the comma to the first CR
+                                        // after it. Its length picks the one-, two- or
                                         // three-digit decode.
-                                        SecondIdx = TempString.LastIndexOf("\r");
+                                        SecondIdx = TempString.IndexOf("\r", FirstIdx);
 
                                         if ((SecondIdx - FirstIdx - 1) == 1)
                                         {
