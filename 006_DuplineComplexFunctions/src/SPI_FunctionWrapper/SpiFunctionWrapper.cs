@@ -558,8 +558,8 @@ namespace SPI_FunctionWrapper
             //Clear Tx Buffer - This will Ensure 0 APPLICATION IF Bus Line Sent to Micro which will Switch Off the APPLICATION Data Transation.
             for (UInt32 i = 0; i < 16; i++)
             {
-                // Zeroing the buffers matters only if the frame is rebuilt later, because the
-                // thread is stopped next and the last frame queued has already been sent.
+                // The cleared buffers are built into a frame and queued once the thread is
+                // stopped, so the micro receives empty bus data.
                 m_Bus_0_TX_Buffer[i] = 0;
                 m_Bus_1_TX_Buffer[i] = 0;
                 m_Bus_2_TX_Buffer[i] = 0;
@@ -569,6 +569,9 @@ namespace SPI_FunctionWrapper
             // Abort can end the thread in the middle of a wait or a native call. The handle and
             // the driver are closed only after the abort.
             m_SpiData_Rx_Tx_Thread.Abort();
+
+            SetUpTXBuffer();
+            SPISlaveTxForNextTransfer(ref TxBuffer[0]);
             
             //Close the Even
             CloseHandle(m_handle);
