@@ -443,6 +443,12 @@ namespace SdCardSupport
                     case SdCardStates.COPY_FILES_FROM_CARD:
                         if (CheckForSdCardPresent() == false)
                         {
+                            // Unlock file
+                            if (m_SdCardHasControlOverGlobalConfigFiles)
+                            {
+                                GlobalApplicationConfigClass.main_ConfigFileInUse = false;
+                                m_SdCardHasControlOverGlobalConfigFiles = false;
+                            }
                             m_SdCardState = SdCardStates.STOP_FLASHLOADER;
                         }
                         else
