@@ -47,11 +47,20 @@ namespace SmartHouseController
                 {
                     GlobalApplicationConfigClass.main_ConfigFileInUse = true;   
 
-                    // A working copy that already exists is kept, so the lines read below come
-                    // from it and not from the watched file.
+                    // A working copy that already exists keeps the parameter changes made on the
+                    // controller; it is replaced only when the watched file is newer, and the lines
+                    // read below come from it and not from the watched file.
                     if(!File.Exists(m_ConfigFileChangedPath))
                     {
                        File.Copy(m_ConfigFilePath, m_ConfigFileChangedPath);  //save copy
+                    }
+                    else if (File.GetLastWriteTime(m_ConfigFilePath) > File.GetLastWriteTime(m_ConfigFileChangedPath))
+                    {
+                       File.Copy(m_ConfigFilePath, m_ConfigFileChangedPath, true);  //overwrite old copy
+                       if (File.Exists(m_ConfigSccFilePath))
+                       {
+                           File.Copy(m_ConfigSccFilePath, m_ConfigSccFileChangedPath, true);
+                       }
                     }
 
                     // The tool settings file is optional. It is copied only when present and when
@@ -85,6 +94,7 @@ namespace SmartHouseController
             }
              catch  
             {
+                GlobalApplicationConfigClass.main_ConfigFileInUse = false;
             }
         }
 
@@ -414,7 +424,7 @@ namespace SmartHouseController
                                           // The new times are stored only after the reread, and
                                           // they become the reference for the next comparison.
                                           m_ConfigFileCreationTime = tempCreationTime;
-                                          m_ConfigFileLastAccessTime = tempAccessTime;
+                                          m_ConfigFileLastAccessTime = File.GetLastAccessTime(m_ConfigFilePath);
                                           m_ConfigFileLastWriteTime = tempWriteTime;
                                       }
                                       else
