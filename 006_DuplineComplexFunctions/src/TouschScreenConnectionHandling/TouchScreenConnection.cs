@@ -452,7 +452,7 @@ namespace TouschScreenConnectionHandling
 										{
 											length = myFile.Read(myReadBuffer, 0, myReadBuffer.Length);
 											FileLength = FileLength - length;
-											m_TsWriter.Write(myReadBuffer);
+											m_TsWriter.Write(myReadBuffer, 0, length);
 											Thread.Sleep(60);		// We've now changed over from ethernet based Touch to a wireless one - seems to work best with a real long wait
 										}
 										myFile.Close();
