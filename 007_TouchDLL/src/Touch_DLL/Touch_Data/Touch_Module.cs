@@ -82,9 +82,9 @@ public class Touch_Module
     Nothing
   }
   /// <summary>
-  /// Static, so the page parsing state is shared by every module instance and by concurrent loads.
+  /// Per instance, so each module keeps its own page parsing state.
   /// </summary>
-  private static Loading NowParsing = Loading.Nothing;
+  private Loading NowParsing = Loading.Nothing;
   private Touch_Page NewPage;
   public Touch_Module()
   {
