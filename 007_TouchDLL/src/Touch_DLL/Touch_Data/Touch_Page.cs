@@ -17,7 +17,7 @@ namespace Touch_DLL.Touch_Data
 
         /// <summary>
         /// The object currently being built between an ObjectType line and the end tag;
-        /// end-of-object adds whatever this holds, so an unknown type adds null.
+        /// end-of-object adds whatever this holds, except null left by an unknown type.
         /// </summary>
         private object tmpObject = new object();
 
@@ -57,11 +57,10 @@ namespace Touch_DLL.Touch_Data
         }
 
         /// <summary>
-        /// Static, so the parse state is shared by every page; a page whose object lines come
-        /// before any ObjectType line goes on feeding them to whatever type the last parsed page
-        /// used.
+        /// Per page, so the parse state starts fresh on every page; object lines that come
+        /// before any ObjectType line are ignored.
         /// </summary>
-        private static Loading NowParsing = Loading.Nothing;
+        private Loading NowParsing = Loading.Nothing;
 
 
         private const string Eq = "=";
@@ -189,6 +188,7 @@ namespace Touch_DLL.Touch_Data
                                     break;
                                 default:
                                     tmpObject = null;
+                                    NowParsing = Loading.Nothing;
                                     break;
                             }
                         }
@@ -196,7 +196,8 @@ namespace Touch_DLL.Touch_Data
                     case tag_Object_End:
                         // Nothing clears tmpObject here, so a second end tag adds the same object
                         // again.
-                        ObjectsOnPage.Add(tmpObject);
+                        if (tmpObject != null)
+                            ObjectsOnPage.Add(tmpObject);
                         break;
                     default:
                         switch (NowParsing)
