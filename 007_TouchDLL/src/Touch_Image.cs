@@ -147,7 +147,7 @@ public class Touch_Image : PictureBox
                     // relative while the file is looked up under ImageFolder.
                     string[] tmpimagepath = ConfigLine.Split(new char[] { '=' });
                     ImagePath = tmpimagepath[1];
-                    string imagepath = ImageFolder + "\\" + tmpimagepath[1];
+                    string imagepath = Path.IsPathRooted(tmpimagepath[1]) ? tmpimagepath[1] : ImageFolder + "\\" + tmpimagepath[1];
                     if (File.Exists(imagepath))
                     {
                         Image = Utils.GetImageFromFile(imagepath);
