@@ -387,14 +387,14 @@ public class Touch_ValueSet : Button
 #region SetConfig, GetConfigString
 
 	/// <summary>
-	/// ForeCol is accepted but never applied, and Text is set directly, so TextOnCaption keeps its
-	/// old value.
+	/// The caption is stored through TextOnCaption, which also sets the visible Text.
 	/// </summary>
 	public void SetConfig(Font font, Color ForeCol, Color BackCol, string Caption, SetTypes SetType)
 	{
 		Font = font;
+		ForeColor = ForeCol;
 		BackColor = BackCol;
-		Text = Caption;
+		TextOnCaption = Caption;
 		SettingType = SetType;
     }
     #region GetConfigString
@@ -419,7 +419,7 @@ public class Touch_ValueSet : Button
 		Temp += cs_Font + Eq + myFontIO.FontToString(tmp.Font) + CrLf;
 		Temp += cs_ForeColor + Eq + tmp.ForeColor.ToArgb() + CrLf;
 		Temp += cs_BackColor + Eq + tmp.BackColor.ToArgb() + CrLf;
-		// This writes TextOnCaption, not Text, so text set only through SetConfig is not saved.
+		// This writes TextOnCaption, not Text, so text set directly on Text is not saved.
 		Temp += cs_Text + Eq + tmp.TextOnCaption + CrLf;
 		Temp += cs_AdjTarget + Eq + tmp.TargetFxId + "," + tmp.TargetPropertyNumber + "," + tmp.TargetPropertyIndex + CrLf;
 		Temp += cs_SettingType + Eq + (int)tmp.SettingType + CrLf;
