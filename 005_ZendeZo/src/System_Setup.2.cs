@@ -1007,7 +1007,10 @@ namespace ZendeZo
                         }
                         else
                         {
-                            num_ModbusId0.Value++;
+                            if (num_ModbusId0.Value < num_ModbusId0.Maximum)
+                                num_ModbusId0.Value++;
+                            else
+                                num_ModbusId0.Value = pModbusId0;
                         }
                     }
                 // Record the accepted value so the next change can tell whether the user stepped
@@ -1036,7 +1039,10 @@ namespace ZendeZo
                         }
                         else
                         {
-                            num_ModbusId1.Value++;
+                            if (num_ModbusId1.Value < num_ModbusId1.Maximum)
+                                num_ModbusId1.Value++;
+                            else
+                                num_ModbusId1.Value = pModbusId1;
                         }
                     }
                 pModbusId1 = (int)num_ModbusId1.Value;
@@ -1062,7 +1068,10 @@ namespace ZendeZo
                         }
                         else
                         {
-                            num_ModbusId2.Value++;
+                            if (num_ModbusId2.Value < num_ModbusId2.Maximum)
+                                num_ModbusId2.Value++;
+                            else
+                                num_ModbusId2.Value = pModbusId2;
                         }
                     }
                 pModbusId2 = (int)num_ModbusId2.Value;
