@@ -569,7 +569,11 @@ namespace ZendeZo
         // On No none of the stop steps here run, and the form simply closes.
         if (res == DialogResult.Yes)   // Save file
         {
-          Dialog_SaveFile(false);
+          if (!Dialog_SaveFile(false))
+          {
+            e.Cancel = true;
+            return;
+          }
           // And continue to close the program
           timer_refresh.Enabled = false;
 
