@@ -169,6 +169,8 @@ namespace Tests.ZendeZo
                 ClickMenu(form, "mTools_ProgramProperties");
                 CheckBox icons = Field<CheckBox>(WaitFor(() => setup), "chk_ViewGrapic");
                 Ui(() => icons.Checked = !icons.Checked);
+                ClickNode(Field<TreeView>(setup, "treeView1"), System_Setup.ToDo.Modify_GroupRoomLocations);
+                Ui(() => Field<TextBox>(setup, "txt_Locations").Text = "Hall\r\nAttic");
                 ClickNode(Field<TreeView>(setup, "treeView1"), System_Setup.ToDo.WebServerIPSetup);
                 Ui(() =>
                 {
@@ -188,6 +190,7 @@ namespace Tests.ZendeZo
 
                 Assert.Equal(!before, global::ZendeZo.Properties.Settings.Default.b_ShowModuleIcons);
                 Assert.Contains("ShowGraphicsModuleAndSignal=" + !before, File.ReadAllText(file));
+                Assert.Contains("DefineLocation=Hall|Attic", File.ReadAllLines(file));
                 string[] lines = File.ReadAllLines(Path.Combine(dir, "IPSettings.txt"));
                 Assert.Equal("disableDHCP", lines[0]);
                 Assert.Equal("10.0.0.5", lines[1]);
@@ -276,6 +279,24 @@ namespace Tests.ZendeZo
                 Menu(form, "Exit");
                 Assert.Contains(Messages, m => m.Contains("Do you want to save the changes ?"));
                 Assert.True(Ui(() => form.Visible));
+            }
+            finally { Close(form); }
+        }
+
+        /// <summary>A changed project never saved: New asks to save it, and Yes with the file dialog cancelled keeps it.</summary>
+        [Fact]
+        public void NewKeepsAChangedProjectWhoseSaveIsCancelled()
+        {
+            StartForm form = Open();
+            try
+            {
+                NewProject(form);
+                AddBuilding(form, "Annex");
+                bool replaced = false;
+                MessageAnswer = DialogResult.Yes;
+                OnDialog = f => { replaced |= f is System_Setup; return false; };
+                Menu(form, "New_Projet");
+                Assert.False(replaced);
             }
             finally { Close(form); }
         }
