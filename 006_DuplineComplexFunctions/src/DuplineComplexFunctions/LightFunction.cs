@@ -842,7 +842,7 @@ namespace DuplineComplexFunctions
                 {
                     ReturnStr += "Function State: Error/Disabled \r\n";
                 }
-                else
+                else if (m_OutputAddressList != null)
                 {
                     foreach (DuplineOutputChannel OutputChannel in m_OutputAddressList)
                     {
