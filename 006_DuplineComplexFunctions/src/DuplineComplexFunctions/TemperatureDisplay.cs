@@ -1647,8 +1647,8 @@ namespace DuplineComplexFunctions
                 }
                 m_P_I_Part_Counter++;
 
-                // The error is clamped to ±8000, so P = 5 × error stays within the short range
-                // before its own clamp to ±20000.
+                // The error is clamped to ±8000, and P = 5 × error is limited to ±20000 in int
+                // before it is stored in the short.
                 CurrError = (short)(WantedTemp - CurrTemp);
                 if (CurrError > 8000)
                 {
@@ -1659,7 +1659,7 @@ namespace DuplineComplexFunctions
                     CurrError = -8000;
                 }
 
-                ProportionalPart = (short)(CurrError * 5);
+                ProportionalPart = (short)Math.Max(-20000, Math.Min(20000, CurrError * 5));
                 if (ProportionalPart > 20000)
                 {
                     ProportionalPart = 20000;
