@@ -103,6 +103,9 @@ namespace Tests.Controller
                 gsm.SMSincomming.Add(new SmsCommand { Signal = FunctionConfig.GetInstance().GetFunctionsByType(FunctionTypes.Fx_ToSMS).Single(s => s.Fx_ID == lightId), Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "hall light on" });
                 gsm.SMSoutgoing.Add(new SmsCommand { Signal = ((Fx_Light)Function(lightId)).Inputs[0], Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "Hall button pressed" });
             }
+            if (touchPanel)   // two switch-on times of the watch, for the panel to change the second
+                foreach (int hour in new[] { 7, 8 })
+                    ((Fx_Watch)Function(watchId)).Normal_On.Add(new OnOfTime { Hour = hour, Minute = 0, DayOfWeek = 127 });
             if (touchPanel)
                 Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall(), "TOUCH7"), 800, 480));
 
@@ -387,9 +390,15 @@ namespace Tests.Controller
                 Assert.InRange(onDelay.Elapsed.TotalSeconds, 0.7, 2);
                 writer.Write(22u); writer.Write((uint)timerId);
                 Assert.True(reader.ReadBoolean());
+                foreach (uint value in new uint[] { 21, (uint)watchId, 0, 1, 0x7F091E })   // the watch's second switch-on time to 09:30
+                    writer.Write(value);
+                Assert.True(reader.ReadBoolean());
             }
             string changed = Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig_Changed.dup");
             WaitFor(() => File.ReadAllLines(changed).Select(line => line.Trim()).Contains("OnDelay=1"), 10, "the new delay in the config");
+            string scc = Path.Combine(run, "NandFlash", "SmartHouse", "ToolConfig_Changed.Scc");
+            WaitFor(() => File.ReadAllLines(scc).Contains("NormalOn=9,30,127"), 10, "the new watch time in the project");
+            Assert.Equal(new[] { "NormalOn=7,0,127", "NormalOn=9,30,127" }, File.ReadAllLines(scc).Where(line => line.StartsWith("NormalOn=")));
         }
     
         [DllImport("libc")] static extern int open(string path, int flags);
