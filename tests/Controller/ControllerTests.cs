@@ -467,6 +467,14 @@ namespace Tests.Controller
         }
 
         [Fact]
+        public void TwoSmsArrivingTogetherAreBothRead()
+        {
+            StartController(WriteProject(0, sms: true));
+            File.WriteAllText(Path.Combine(run, "devices", "sms-in"), "+4599999999 hall light on\n" + Phone + " Hall Light On\n");
+            WaitFor(() => Outputs().Contains("0:C1"), 90, "the light output C1 switched by the second SMS");
+        }
+
+        [Fact]
         public void ChannelEventSendsTheConfiguredSms()
         {
             StartController(WriteProject(0, sms: true));
