@@ -375,7 +375,7 @@ namespace ZendeZo
             }
             else
             {
-                PopUp_EnterModuleSignal.EditActions action = longPress.SignalUsedByFx > 0 ? PopUp_EnterModuleSignal.EditActions.EditLongPressSignalUsed : PopUp_EnterModuleSignal.EditActions.EditLongPressSignal;
+                PopUp_EnterModuleSignal.EditActions action = longPress.SignalUsedByFx >= 0 ? PopUp_EnterModuleSignal.EditActions.EditLongPressSignalUsed : PopUp_EnterModuleSignal.EditActions.EditLongPressSignal;
                 PopUp_EnterModuleSignal pu = new PopUp_EnterModuleSignal(action, Captions(button_LongPress.Text, longPress.FxDup.SignalName), longPress, sn.Module.TypeNumber);
                 pu.ShowDialog(this);
                 if (pu.Cancled) return;
