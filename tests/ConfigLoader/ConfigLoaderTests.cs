@@ -108,6 +108,7 @@ namespace Tests.ConfigLoaderJobs
         [Fact]
         public void ProjectIsSavedAndLoadedBackEqual()
         {
+            ModuleConfig.GetInstance().Add_Module(new ModuleLocation { Cabinet = "Board", SubCabinet = "Row 1" }, "GAO4");
             Save();
             string dup = File.ReadAllText(Path.Combine(dir, "DuplineConfig.dup"));
             Assert.StartsWith("[KONFIGKEY]\r\n" + GlobalConfiguration.GetInstance().HashKey + "\r\n", dup);
@@ -128,6 +129,15 @@ namespace Tests.ConfigLoaderJobs
             Assert.Equal(functions, FunctionConfig.GetInstance().GetSccConfig());
             Assert.Equal(90, ((Fx_Timer)Function(timerId)).OffDelay);
             Assert.True(FunctionConfig.GetInstance().GetFunctionData(lightId).HoldsData);
+        }
+
+        [Fact]
+        public void SignalUsedByOneFunctionIsNotRemoved()
+        {
+            lamp.SetSignalUsed(lamp, true, toggleId);
+            button.SetSignalUsed(button, true, toggleId);
+            Assert.False(SignalConfig.GetInstance().Remove_DuplineSignal(lamp.Fx_ID));
+            Assert.False(SignalConfig.GetInstance().Remove_DuplineSignal(button.Fx_ID));
         }
 
         [Fact]
