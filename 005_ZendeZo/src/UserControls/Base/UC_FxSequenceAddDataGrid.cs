@@ -201,7 +201,7 @@ namespace ZendeZo.UserControls.Base
                             if (cmbFloors.Items.Count > i)
                             {
 							    cmbFloors.SelectedIndex = i;
-                                cmbFloors.SelectedIndex = 0;
+                                break;
                             }
                         }
                     }
@@ -215,7 +215,7 @@ namespace ZendeZo.UserControls.Base
                             if (cmbRooms.Items.Count > i)
                             {
 							    cmbRooms.SelectedIndex = i;
-                                cmbRooms.SelectedIndex = 0;
+                                break;
                             }
                         }
                     }
