@@ -182,10 +182,16 @@ namespace Tests.FunctionEditors.ExistingA
                 Pick(editor, "list_OutDoorTemp", "Outdoor");
                 Pick(editor, "list_OutSignals", "Hall lamp");
                 Pick(editor, "llist_ManualInput", "Hall button");
-                // Weekdays at 07:15 from 1 November to 31 December.
+                // Weekdays at 07:15 from 1 November to 31 December; a day ticked and left before
+                // any date is chosen leaves OK disabled.
+                bool okWithoutDates = true;
                 ListMenu(editor, "list_RTC", "m_AddSignal", f =>
                 {
                     if (!(f is CarHeatingEntry)) return false;
+                    Field<CheckBox>(f, "chk_monday").Focus();
+                    Field<CheckBox>(f, "chk_monday").Checked = true;
+                    Field<NumericUpDown>(f, "numH").Focus();
+                    okWithoutDates = Field<Button>(f, "buttonOK").Enabled;
                     Field<ComboBox>(f, "cbo_BgnMonth").SelectedIndex = 10;
                     Field<ComboBox>(f, "cbo_BgnDate").SelectedIndex = 0;
                     Field<ComboBox>(f, "cbo_EndMonth").SelectedIndex = 11;
@@ -198,6 +204,7 @@ namespace Tests.FunctionEditors.ExistingA
                     Field<Button>(f, "buttonOK").PerformClick();
                     return true;
                 });
+                Assert.False(okWithoutDates);
                 Set(editor, "numericUpDownsetpoint2", 7.5m);
                 Set(editor, "numericUpDownSetpoint1", -15m);
                 Set(editor, "numericUpDownMinutes1", 120);
