@@ -73,7 +73,16 @@ namespace Tests.ZendeZoForms
             SmsCommand alert = Assert.Single(gsm.SMSoutgoing);
             Assert.Equal("MOTION ALERT", alert.Text);
             Assert.Equal(pir.Fx_ID, alert.Signal.Fx_ID);
+
+            // An outgoing command left on all numbers shows that caption in the report.
+            Choose(Ui(() => Find<ListBox>(page, "list_OutGoing")), "m_Add", Answering<PU_SMSInOut>(dlg =>
+            {
+                Find<TextBox>(dlg, "txt_smsTxt").Text = "BUTTON PRESSED";
+                Find<ComboBox>(dlg, "cbo_Signal").SelectedItem = "Hall button";
+                Find<Button>(dlg, "button_ok").PerformClick();
+            }));
             string report = Ui(() => new UserControl_SMS().ViewSmsSetup());
+            Assert.Contains("<td><b>All Number on list</b></td><td>BUTTON PRESSED</td>", report);
             Assert.Contains("+4512345678", report);
             Assert.Contains("hall on", report);
             Assert.Contains("MOTION ALERT", report);
