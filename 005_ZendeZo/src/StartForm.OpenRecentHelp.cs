@@ -48,7 +48,7 @@ namespace ZendeZo
                 FileName = Sid;
             }
         };
-#if false // duplicate of CommStatus in StartForm.3.cs
+#if false // duplicate of CommStatus in StartForm.ScreensAndComm.cs
         public delegate void CommStatus(object a, ComIrqInfo ComInfoViaMain);
 #endif
         static bool FormHasBeenShown = false;
