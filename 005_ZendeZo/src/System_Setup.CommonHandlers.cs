@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace ZendeZo
 {
     /// <summary>
-    /// The part of the setup dialog that InitializeComponent (System_Setup.6.cs) wires and the
+    /// The part of the setup dialog that InitializeComponent (System_Setup.Designer.cs) wires and the
     /// other pieces call: field colouring, enter-to-next handlers, web server and DHCP handlers,
     /// captions, bus filter settings and path display.
     /// </summary>
