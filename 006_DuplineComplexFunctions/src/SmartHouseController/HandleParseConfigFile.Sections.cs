@@ -448,7 +448,7 @@ namespace SmartHouseController
         private const char LineSignChar = '-';
         private const char PlusSignChar = '+';
 
-#if false // duplicates of m_ConfigFilePath, m_ConfLines and m_LineIndex in HandleParseConfigFile.7.cs
+#if false // duplicates of m_ConfigFilePath, m_ConfLines and m_LineIndex in HandleParseConfigFile.ValueParsers.cs
         public static string m_ConfigFilePath;
         public static List<string> m_ConfLines;
 
