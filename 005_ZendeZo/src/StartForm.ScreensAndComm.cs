@@ -273,7 +273,7 @@ namespace ZendeZo
                     control.Visible = false;
                     control.BackColor = SubFormColor;
                     control.Top = UC_Modules.Location.Y;
-                    control.Width = 400; // Not resizeable
+                    control.Width = FxControlsWidth; // Not resizeable
                     control.Height = FxControlsHeight;
                 }
 

@@ -78,7 +78,7 @@ namespace ZendeZo
     string IPfileName = Application.UserAppDataPath + "\\Ipconfiguration.txt";
 
     Config_RW ConfigLoader = new Config_RW();
-    int MainWidth = 400;    // Sets the maximum width by installation
+    int MainWidth = UcMinWidth;    // Sets the maximum width by installation
 
     /// This defines the colors on the UI
     Color PreferredMainBackColor = Color.Tan;
