@@ -224,7 +224,7 @@ public class Touch_ValueLabel : Label
                         {
                             //special processing for 20*log10() range
                             double factor = ((double)3) * (((double)m_SignalValue) + 1) / ((double)128);
-                            double tmp = System.Math.Pow(10, factor) * ((double)0.1);
+                            double tmp = System.Math.Pow(10, factor) * 0.1;
                             Text = tmp.ToString("0") + " " + m_MeasuringUnit;
                         }
                         break;

@@ -91,11 +91,11 @@ namespace ZendeZo.Communication
                 myCommands.Comm_Command_Irq += new ComCommandCenter.commandDelegate(myCommands_Comm_Command_Irq);   // Start or stop request on the connection.
 
                 m_UdpClientBroadcast = new UdpClient(new IPEndPoint(IPAddress.Any, 48005));
-                m_IpEndPoint = new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.s_DiscoveryAddress), (int)48005);   // broadcast unless the setting names another target
+                m_IpEndPoint = new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.s_DiscoveryAddress), 48005);   // broadcast unless the setting names another target
                 m_UdpClientBroadcast.EnableBroadcast = true;
 
                 // For reception of individual  replies
-                m_UdpClientListen = new UdpClient(new IPEndPoint(IPAddress.Any, (int)48006));
+                m_UdpClientListen = new UdpClient(new IPEndPoint(IPAddress.Any, 48006));
                 m_Controller_IpEndPoint = new IPEndPoint(IPAddress.Any, 0);
 
                 // For handling Pending USB Listening
@@ -247,7 +247,7 @@ namespace ZendeZo.Communication
                         {
                             m_ListenForTcpUsb.Stop();
                         }
-                        m_ListenForTcpUsb = new TcpListener(IPAddress.Any, (int)48007);
+                        m_ListenForTcpUsb = new TcpListener(IPAddress.Any, 48007);
 
                         UsbPendingTimer.Interval = 5000;
                         UsbPendingTimer.Enabled = true;

@@ -829,7 +829,7 @@ namespace ZendeZo.UserControls
 			nud.Maximum = maxv;
 			//
 			// if input is a time
-			if (nud.DecimalPlaces == (int) 1)
+			if (nud.DecimalPlaces == 1)
 			{
 				// Extra Check for maximum exceed
 				//-----------------------------------
@@ -874,7 +874,7 @@ namespace ZendeZo.UserControls
 		public void SetValue(int setvalue, ref NumericUpDown nud)
 		{
 			// if input is a time
-			if (nud.DecimalPlaces == (int) 1)
+			if (nud.DecimalPlaces == 1)
 			{
 				// Extra Check for maximum exceed
 				//-----------------------------------
@@ -914,7 +914,7 @@ namespace ZendeZo.UserControls
 		public void SetValue(int setvalue, ref NumericUpDown nud, bool SetMin)
 		{
 			// if input is a time
-			if (nud.DecimalPlaces == (int) 1)
+			if (nud.DecimalPlaces == 1)
 			{
 				// Extra Check for maximum exceed
 				//-----------------------------------

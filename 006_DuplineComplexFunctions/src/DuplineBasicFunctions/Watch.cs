@@ -14,7 +14,7 @@ namespace DuplineBasicFunctions
 
 
         // Global variables, persists across function calls!
-        private uint m_FunctionID = (uint)0;
+        private uint m_FunctionID = 0;
         private DuplineBusHandler m_TheBusHandler;
         private bool m_FirstRun = true;
         private bool m_HaveIRunThisScan = false;
@@ -855,7 +855,7 @@ namespace DuplineBasicFunctions
         /// <returns></returns>
         public int GetParameterValue(int ParamNr, int ParamIndex)
         {
-            int ReturnedValue = (int)0;
+            int ReturnedValue = 0;
             switch (ParamNr)
             {
                 case 0:
@@ -902,7 +902,7 @@ namespace DuplineBasicFunctions
                     }
                     break;
                 default:
-                    ReturnedValue = (int)0;
+                    ReturnedValue = 0;
                     break;
 
             }
@@ -1057,7 +1057,7 @@ namespace DuplineBasicFunctions
         /// <returns></returns>
         public bool GetFunctionVirtualOutput(uint VirtualOutputNumber)
         {
-            bool OperationResult = (bool)false;
+            bool OperationResult = false;
 
             // A block in error state always reports Off, whatever its stored output.
             if (m_IsThisFunctionInErrorState == false)
@@ -1143,14 +1143,14 @@ namespace DuplineBasicFunctions
                     // Setting this state is decided only by exact matches plus the first-run
                     // look-back. Between points the last state is held.
                     m_CurrentCalendarState = false;
-                    RaiseFxChangedEvent((UInt32)0, m_CurrentCalendarState);
+                    RaiseFxChangedEvent(0, m_CurrentCalendarState);
                 }
                 // On the first run this search returns the look-back result, so it may set On even
                 // with no exact match. It never sets Off; a false result leaves the earlier state.
                 if (SearchTimeMatch(1) == true)
                 {
                     m_CurrentCalendarState = true;
-                    RaiseFxChangedEvent((UInt32)0, m_CurrentCalendarState);
+                    RaiseFxChangedEvent(0, m_CurrentCalendarState);
                 }
 
                 // This ensures subscribers get one event with the state that was found at
@@ -1158,8 +1158,8 @@ namespace DuplineBasicFunctions
                 // searches match only exact minutes.
                 if (m_FirstRun == true)
                 {
-                    RaiseFxChangedEvent((UInt32)0, m_CurrentCalendarState);
-                    m_FirstRun = (bool)false;
+                    RaiseFxChangedEvent(0, m_CurrentCalendarState);
+                    m_FirstRun = false;
                 }
             }
             else
@@ -1167,17 +1167,17 @@ namespace DuplineBasicFunctions
                 if (SearchTimeMatch(2) == true)
                 {
                     m_CurrentNormalState = false;
-                    RaiseFxChangedEvent((UInt32)0, m_CurrentNormalState);
+                    RaiseFxChangedEvent(0, m_CurrentNormalState);
                 }
                 if (SearchTimeMatch(3) == true)
                 {
                     m_CurrentNormalState = true;
-                    RaiseFxChangedEvent((UInt32)0, m_CurrentNormalState);
+                    RaiseFxChangedEvent(0, m_CurrentNormalState);
                 }
                 if (m_FirstRun == true)
                 {
-                    RaiseFxChangedEvent((UInt32)0, m_CurrentNormalState);
-                    m_FirstRun = (bool)false;
+                    RaiseFxChangedEvent(0, m_CurrentNormalState);
+                    m_FirstRun = false;
                 }
             }
         }
@@ -1198,9 +1198,9 @@ namespace DuplineBasicFunctions
             {
                 // Indexed by DayOfWeek16. A value outside 0 to 6 throws here, the catch swallows
                 // it, and the method returns false.
-                byte[] DowMask = new byte[] { (byte)64, (byte)1, (byte)2, (byte)4, (byte)8, (byte)16, (byte)32 };
+                byte[] DowMask = new byte[] { 64, 1, 2, 4, 8, 16, 32 };
 
-                if (ListToSearch == (int)0)
+                if (ListToSearch == 0)
                 {
                     foreach (PointOfTime SomePointOfTime in m_CalendarOffTimes)
                     {
@@ -1220,7 +1220,7 @@ namespace DuplineBasicFunctions
                     }
                 }
 
-                else if (ListToSearch == (int)1)
+                else if (ListToSearch == 1)
                 {
                     foreach (PointOfTime SomePointOfTime in m_CalendarOnTimes)
                     {
@@ -1242,7 +1242,7 @@ namespace DuplineBasicFunctions
                     }
                 }
 
-                else if (ListToSearch == (int)2)
+                else if (ListToSearch == 2)
                 {
                     foreach (PointOfTime SomePointOfTime in m_NormalOffTimes)
                     {
@@ -1259,7 +1259,7 @@ namespace DuplineBasicFunctions
                     }
                 }
 
-                else if (ListToSearch == (int)3)
+                else if (ListToSearch == 3)
                 {
                     foreach (PointOfTime SomePointOfTime in m_NormalOnTimes)
                     {
@@ -1297,12 +1297,12 @@ namespace DuplineBasicFunctions
         /// <returns></returns>
         private bool FirstRunSearchForMissedOnTimes(bool CalendarTime)
         {
-            bool ReturnedValue = (bool)false;
+            bool ReturnedValue = false;
 
-            int TimeInMinutesNow = (int)0;
+            int TimeInMinutesNow = 0;
             // Index is the day number used by DayOfWeek16, Sunday = 0. The value is that day's bit
             // in DayOfWeek, so Sunday is 64 and Monday is 1.
-            byte[] DowMask = new byte[] { (byte)64, (byte)1, (byte)2, (byte)4, (byte)8, (byte)16, (byte)32 };
+            byte[] DowMask = new byte[] { 64, 1, 2, 4, 8, 16, 32 };
 
             // Minutes since the start of the week with Sunday as day 0. Example: Tuesday 07:30
             // gives 30 + 7*60 + 2*1440 = 3330. Range is 0 to 10079 when the clock fields are in
@@ -1311,14 +1311,14 @@ namespace DuplineBasicFunctions
 
             try
             {
-                int TheOnTimeFound = (int)0;
-                int ResultContainer = (int)0;
+                int TheOnTimeFound = 0;
+                int ResultContainer = 0;
                 // Starts at int.MaxValue so that any entry found replaces it. With both lists
                 // empty the result stays false, which means Off.
                 int ClosestMatch = (int)int.MaxValue;
                 // Whichever of On or Off happened most recently, walking back from now, decides
                 // the start-up state. True means the last event was an On.
-                bool OnTimeMatchIsClosest = (bool)false;
+                bool OnTimeMatchIsClosest = false;
 
 
 
@@ -1347,7 +1347,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1364,7 +1364,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1379,7 +1379,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1394,7 +1394,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1409,7 +1409,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1424,7 +1424,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1439,7 +1439,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1462,7 +1462,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1477,7 +1477,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1492,7 +1492,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1507,7 +1507,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1522,7 +1522,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1537,7 +1537,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1552,7 +1552,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1573,7 +1573,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1588,7 +1588,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1603,7 +1603,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1618,7 +1618,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1633,7 +1633,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1648,7 +1648,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
 
@@ -1663,7 +1663,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)true;
+                                OnTimeMatchIsClosest = true;
                             }
                         }
                     }
@@ -1682,7 +1682,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1697,7 +1697,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1712,7 +1712,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1727,7 +1727,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1742,7 +1742,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1757,7 +1757,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 
@@ -1772,7 +1772,7 @@ namespace DuplineBasicFunctions
                             if (ResultContainer < ClosestMatch)
                             {
                                 ClosestMatch = (int)ResultContainer;
-                                OnTimeMatchIsClosest = (bool)false;
+                                OnTimeMatchIsClosest = false;
                             }
                         }
 

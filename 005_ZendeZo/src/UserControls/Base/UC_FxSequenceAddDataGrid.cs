@@ -1050,7 +1050,7 @@ namespace ZendeZo.UserControls.Base
                 {
                     if (!String.IsNullOrEmpty(cmbFloors.SelectedItem.ToString()))
                     {
-                        if (cmbFloors.SelectedIndex > (int)0)
+                        if (cmbFloors.SelectedIndex > 0)
                         {
                             queryFilter.AddCritria(SignalQueryFilter.Keys.Floor, cmbFloors.SelectedItem.ToString());
                         }
@@ -1061,7 +1061,7 @@ namespace ZendeZo.UserControls.Base
                 {
                     if (!String.IsNullOrEmpty(cmbRooms.SelectedItem.ToString()))
                     {
-                        if (cmbRooms.SelectedIndex > (int)0)
+                        if (cmbRooms.SelectedIndex > 0)
                         {
                             queryFilter.AddCritria(SignalQueryFilter.Keys.Room, cmbRooms.SelectedItem.ToString());
                             RoomSelectedIndexAfterFSSignal = cmbRooms.SelectedIndex;
@@ -1074,7 +1074,7 @@ namespace ZendeZo.UserControls.Base
                 {
                     if (!String.IsNullOrEmpty(cmbCabinet.SelectedItem.ToString()))
                     {
-                        if (cmbCabinet.SelectedIndex > (int)0)
+                        if (cmbCabinet.SelectedIndex > 0)
                         {
                             queryFilter.AddCritria(SignalQueryFilter.Keys.Cabinet, cmbCabinet.SelectedItem.ToString());
                         }
