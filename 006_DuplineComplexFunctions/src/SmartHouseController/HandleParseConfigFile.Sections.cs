@@ -433,18 +433,18 @@ namespace SmartHouseController
         private const string EaqualSign = "=";
         private const string CommaChar = ",";
         /// <summary>
-        /// Despite the name, this holds a colon, not a semicolon.
+        /// Holds a colon.
         /// </summary>
-        private const string SemiColon = ":";
+        private const string Colon = ":";
         private const string LineSign = "-";
         private const string PlusSign = "+";
 
         private const char EaqualSignChar = '=';
         private const char CommaCharChar = ',';
         /// <summary>
-        /// Also a colon, the char form of SemiColon.
+        /// The char form of Colon.
         /// </summary>
-        private const char SemiColonChar = ':';
+        private const char ColonChar = ':';
         private const char LineSignChar = '-';
         private const char PlusSignChar = '+';
 
