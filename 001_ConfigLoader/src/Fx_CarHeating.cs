@@ -126,8 +126,7 @@ namespace ConfigLoader{
 		#endregion
 
 		/// <summary>
-		/// One parse buffer shared by every signal key, so all signal fields and list entries set
-		/// by Load point at this same object.
+		/// Takes each signal that Fx_Signal.ParseConfig gives back; every call gives a new Fx_Signal.
 		/// </summary>
 		private Fx_Signal FxsParse = new Fx_Signal();
 
