@@ -249,6 +249,9 @@ namespace Tests.ZendeZo
             Find(f, ref name, ref ok);
             if (name == null || ok == null) return false;
             name.Text = path;
+            // Mono's file dialog makes thumbnails of the folder's images on a thread that waits for
+            // this one, and pressing Open then waits for that thread: let it finish first.
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(25); }
             ok.PerformClick();
             return true;
         }
