@@ -144,7 +144,7 @@ namespace ConfigLoader
 			{
 				// Linear case: MinR 0, MaxR 10 and limit 50 give 50*255/100 = 127.
 				int deltaRange = (MaxR - MinR) * 10;
-				Value = (int)(((LimitInHumanValue - (MinR * 10)) * 255) / deltaRange);
+				Value = ((LimitInHumanValue - (MinR * 10)) * 255) / deltaRange;
 			}
 
 
