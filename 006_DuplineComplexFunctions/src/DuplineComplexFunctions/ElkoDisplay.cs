@@ -2674,14 +2674,6 @@ namespace DuplineComplexFunctions
 
                     
                     P_Part = (short)Math.Max(-20000, Math.Min(20000, CurrError * 7));
-                    if (P_Part > 20000)
-                    {
-                        P_Part = 20000;
-                    }
-                    if (P_Part < -20000)
-                    {
-                        P_Part = -20000;
-                    }
                     PIDString += "|" + P_Part.ToString();
 
             

@@ -1660,14 +1660,6 @@ namespace DuplineComplexFunctions
                 }
 
                 ProportionalPart = (short)Math.Max(-20000, Math.Min(20000, CurrError * 5));
-                if (ProportionalPart > 20000)
-                {
-                    ProportionalPart = 20000;
-                }
-                else if (ProportionalPart < -20000)
-                {
-                    ProportionalPart = -20000;
-                }
 
                 // The integral is updated on every 4th call, and the derivative only on the 20th
                 // call, when the counter wraps. On other calls these parts stay 0, so the output
