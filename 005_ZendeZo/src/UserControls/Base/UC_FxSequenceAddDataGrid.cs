@@ -234,9 +234,7 @@ namespace ZendeZo.UserControls.Base
                     {
                         _cDisp.DispatchCustomMessage(CustomDispatchedMessage.UpdateTreeInfoMessage());
                         TreeView tree = StartForm.tree;
-                        BindingSource binSrc = (BindingSource)dtgSignals.DataSource;
-                        DataView boundView = binSrc.DataSource as DataView;
-                        _dsSequences = (dsFxSignalsToShow)(boundView != null ? boundView.Table.DataSet : binSrc.DataSource);
+                        _dsSequences = BoundSequences();
                         string room = string.Empty;
                         string floor = string.Empty;
                         _dicSequences = new Dictionary<int, SequenceSignal>();
@@ -332,9 +330,7 @@ namespace ZendeZo.UserControls.Base
             {
                 _cDisp.DispatchCustomMessage(CustomDispatchedMessage.UpdateTreeInfoMessage());
                 TreeView tree = StartForm.tree;
-                BindingSource binSrc = (BindingSource)dtgSignals.DataSource;
-                DataView boundView = binSrc.DataSource as DataView;
-                _dsSequences = (dsFxSignalsToShow)(boundView != null ? boundView.Table.DataSet : binSrc.DataSource);
+                _dsSequences = BoundSequences();
                 dsFxSignalsToShow.dtFxSignalDataTable rows = this._dsSequences.dtFxSignal;
 
                 if (editHelper != null)
@@ -472,6 +468,16 @@ namespace ZendeZo.UserControls.Base
             {
                 throw;
             }
+        }
+
+        /// <summary>
+        /// The data set behind the grid, also when a filter pass has bound a view of its table.
+        /// </summary>
+        private dsFxSignalsToShow BoundSequences()
+        {
+            BindingSource binSrc = (BindingSource)dtgSignals.DataSource;
+            DataView boundView = binSrc.DataSource as DataView;
+            return (dsFxSignalsToShow)(boundView != null ? boundView.Table.DataSet : binSrc.DataSource);
         }
 
         private void SearchFloorAndRoomText(TreeView tree, string FunctionName, int FxId, ref string NameRoom, ref string NameFloor)
