@@ -103,11 +103,13 @@ namespace Tests.Controller
                 gsm.SMSincomming.Add(new SmsCommand { Signal = FunctionConfig.GetInstance().GetFunctionsByType(FunctionTypes.Fx_ToSMS).Single(s => s.Fx_ID == lightId), Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "hall light on" });
                 gsm.SMSoutgoing.Add(new SmsCommand { Signal = ((Fx_Light)Function(lightId)).Inputs[0], Event = 0, NumberImdex = gsm.GetPhoneNoIndex(Phone), Text = "Hall button pressed" });
             }
-            if (touchPanel)   // two switch-on times of the watch, for the panel to change the second
+            if (touchPanel)
+            {
+                // two switch-on times of the watch, for the panel to change the second
                 foreach (int hour in new[] { 7, 8 })
                     ((Fx_Watch)Function(watchId)).Normal_On.Add(new OnOfTime { Hour = hour, Minute = 0, DayOfWeek = 127 });
-            if (touchPanel)
                 Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall(), "TOUCH7"), 800, 480));
+            }
 
             Assert.True(MainConfig.GetConfiguration().CreateDUPfile(global.SCC_file));
             Assert.True(MainConfig.GetConfiguration().CreateSCCfile(global.SCC_file));
