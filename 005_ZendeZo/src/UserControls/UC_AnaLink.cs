@@ -598,14 +598,14 @@ namespace ZendeZo.UserControls
                     StartForm.SignalTocheckCancelAdded.Add(FxToEdit.Sensor);
                     Cursor.Current = Cursors.WaitCursor;
                     Fx_Signal temp = FxToEdit.Sensor;
-                    // If the add does not succeed, the sensor is replaced by an empty Fx_Signal,
-                    // so cancelling clears any previous sensor. NewSensorAdded makes the next
-                    // UpdateFormData reset both limit sets to the sensor range.
+                    // Cancelling hands back the previous sensor; only without one is the sensor
+                    // replaced by an empty Fx_Signal. NewSensorAdded, set only for another sensor,
+                    // makes the next UpdateFormData reset both limit sets to the sensor range.
                     if (utils.AddListItem(ref list_Sensor, ref temp, Current, Cap, SensorToFind, FxId))
                     {
+                        NewSensorAdded = temp != FxToEdit.Sensor;
                         FxToEdit.Sensor = temp;
                         LockThisFx();
-                        NewSensorAdded = true;
                     }
                     else
                     {

@@ -96,6 +96,8 @@ namespace Tests.FunctionEditors.ExistingB
                 Ui(() => Box<NumericUpDown>(editor, "num_SecondaryHighLimit").Value = 3m);
                 Ui(() => Box<NumericUpDown>(editor, "num_SecondaryLowLimit").Value = 4.5m);
                 Ui(() => Box<CheckBox>(editor, "chk_InvertLim").Checked = true);
+                // Cancelling the sensor picker keeps the sensor and the limits set above.
+                ListMenu(editor, "list_Sensor", "m_Add", f => { if (!(f is PopUp_FxSignalEntry)) return false; Box<Button>(f, "button_cancel").PerformClick(); return true; });
                 // A light level link keeps its lux limits unscaled: On < 200, Off > the sensor's 5000.
                 ModuleLocation lux = AddFunction(FunctionTypes.Fx_AnaLink_Lux, "Hall daylight");
                 editor = Edit<UC_AnaLink>(form, lux);
