@@ -376,7 +376,7 @@ namespace ZendeZo {
 
             myObjectConfig.ChangedObjectData += new UC_ObjectProperties.ObjProperties(myObjectConfig_ChangedObjectData);
             // StartForm.ComReply is a static event, so it keeps a reference to this form until the
-            // handler is removed in FormClosing.
+            // handler is removed in FormClosed.
             StartForm.ComReply += new StartForm.CommStatus(StartForm_ComReply);
         }
 
@@ -1173,6 +1173,7 @@ namespace ZendeZo {
         }
 
         void TouchSc_Editor_FormClosed(object sender, FormClosedEventArgs e) {
+            StartForm.ComReply -= StartForm_ComReply;
         }
 
         public bool tcChanged() {
@@ -2946,8 +2947,9 @@ namespace ZendeZo {
 
         /// <summary>
         /// Only an unsaved project asks before closing. Yes saves, No discards and Cancel keeps the
-        /// form open. Handlers on long-lived sources are detached only on Yes or No. The selected
-        /// panel index is stored in every case, even when closing is cancelled.
+        /// form open. Handlers are detached here only on Yes or No; FormClosed detaches ComReply on
+        /// every close. The selected panel index is stored in every case, even when closing is
+        /// cancelled.
         /// </summary>
         private void TouchSc_Editor_FormClosing(object sender, FormClosingEventArgs e) {
             if (!TouchIsSaved) {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ConfigDataLoader;
@@ -191,6 +192,9 @@ namespace Tests.ZendeZo.Touch
                 Assert.Equal("Hall", shown.OfType<Touch_Label>().Single().Text);
                 editor.Close();
             });
+            // Both closed editors, saved, no longer listen to the main window's replies.
+            Delegate replies = (Delegate)typeof(StartForm).GetField("ComReply", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(replies?.GetInvocationList() ?? new Delegate[0], d => d.Target is TouchSc_Editor);
         }
 
         [Fact]
