@@ -319,18 +319,23 @@ namespace ZendeZo
                     }
                     else
                     {
-                        // This version only logs a failure. The third log field names the step
-                        // that failed.
+                        // As in SaveConfiguration, the same read-only message is shown whichever
+                        // step fails. The third log field names the step that failed.
+                        MessageBox.Show(LanguageHolder.GetText("lblFileReadOnly", "Error: the file cannot be overwritten because it is read only."), "",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Stop);
                         myErrorLog.AddToLog("Saving Configuration", "Error", "Touch files");
                     }
                 }
                 else
                 {
+                    MessageBox.Show(LanguageHolder.GetText("lblFileReadOnly", "Error: the file cannot be overwritten because it is read only."), "",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Stop);
                     myErrorLog.AddToLog("Saving Configuration", "Error", SCCfilename);
                 }
             }
             else
-            { myErrorLog.AddToLog("Saving Configuration", "Error", "DuplineConfig.dup"); }
+            {
+                MessageBox.Show(LanguageHolder.GetText("lblFileReadOnly", "Error: the file cannot be overwritten because it is read only."), "",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Stop);
+                myErrorLog.AddToLog("Saving Configuration", "Error", "DuplineConfig.dup");
+            }
         }
 
 
