@@ -1046,7 +1046,7 @@ namespace DuplineComplexFunctions
                             else
                             {
                                 //Check if there is a valid state
-                                if (m_InputAddressList[i].RetrieveNewChannelStateFiltered() == (uint)EnumDuplineSignalType.OffToOn)
+                                if ((m_InputAddressList[i].RetrieveNewChannelStateFiltered() == (uint)EnumDuplineSignalType.OffToOn) != m_ChannelInputInvertedList[i])
                                 {
                                     //Check that we accept a new input
                                     if (m_AcceptNewInputFromChannel[i])
@@ -1059,14 +1059,6 @@ namespace DuplineComplexFunctions
                                 else
                                 {
                                     m_AcceptNewInputFromChannel[i] = true;
-                                }
-
-                                //Check if the channel input should be inverted or not
-                                if (m_ChannelInputInvertedList[i] == true)
-                                {
-                                    // Inversion flips the accumulated result across all inputs so
-                                    // far, not just this input.
-                                    TempChangeState = !TempChangeState;
                                 }
                             }
                         }
@@ -1095,7 +1087,7 @@ namespace DuplineComplexFunctions
                             else
                             {
                                 //Check if there is a valid state
-                                if (m_InputAddressList[i].RetrieveNewChannelState() == (uint)EnumDuplineSignalType.OffToOn)
+                                if ((m_InputAddressList[i].RetrieveNewChannelState() == (uint)EnumDuplineSignalType.OffToOn) != m_ChannelInputInvertedList[i])
                                 {
                                     //Check that we accept a new input
                                     if (m_AcceptNewInputFromChannel[i])
@@ -1108,12 +1100,6 @@ namespace DuplineComplexFunctions
                                 else
                                 {
                                     m_AcceptNewInputFromChannel[i] = true;
-                                }
-
-                                //Check if the channel input should be inverted or not
-                                if (m_ChannelInputInvertedList[i] == true)
-                                {
-                                    TempChangeState = !TempChangeState;
                                 }
                             }
                         }
