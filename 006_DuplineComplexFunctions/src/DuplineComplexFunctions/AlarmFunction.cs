@@ -1289,7 +1289,7 @@ namespace DuplineComplexFunctions
                             if (this.m_AlarmStartAddress.ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                             if (FilterActive)
                             {
-                                if (this.m_AlarmStartAddress.RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
+                                if ((this.m_AlarmStartAddress.RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE) != this.m_AlarmStartInverted)
                                 {
                                     if (m_AcceptNewAlarmStartInput)
                                     {
@@ -1304,7 +1304,7 @@ namespace DuplineComplexFunctions
                             }
                             else
                             {
-                                if (this.m_AlarmStartAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
+                                if ((this.m_AlarmStartAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE) != this.m_AlarmStartInverted)
                                 {
                                     if (m_AcceptNewAlarmStartInput)
                                     {
@@ -1316,12 +1316,6 @@ namespace DuplineComplexFunctions
                                 {
                                     m_AcceptNewAlarmStartInput = true;
                                 }
-                            }
-                            // Inversion is applied only to the plain (non long press) start
-                            // channel, and it is applied after the edge detection.
-                            if (this.m_AlarmStartInverted)
-                            {
-                                Retval = !Retval;
                             }
                         }
                     }
