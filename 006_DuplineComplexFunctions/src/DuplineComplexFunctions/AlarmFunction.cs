@@ -1781,7 +1781,7 @@ namespace DuplineComplexFunctions
                         if (this.m_ZoneStartAddress.ChannelBus == 3 && GlobalApplicationConfigClass.m_Bus3FilterActive) FilterActive = true;
                         if (FilterActive)
                         {
-                            if (this.m_ZoneStartAddress.RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
+                            if ((this.m_ZoneStartAddress.RetrieveNewChannelStateFiltered() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE) != this.m_ZoneStartInverted)
                             {
                                 if (m_AcceptNewZoneStartInput)
                                 {
@@ -1796,7 +1796,7 @@ namespace DuplineComplexFunctions
                         }
                         else
                         {
-                            if (this.m_ZoneStartAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE)
+                            if ((this.m_ZoneStartAddress.RetrieveNewChannelState() == (uint)SignalState.CHANNEL_SHORT_PRESS_ACTIVE) != this.m_ZoneStartInverted)
                             {
                                 if (m_AcceptNewZoneStartInput)
                                 {
@@ -1808,10 +1808,6 @@ namespace DuplineComplexFunctions
                             {
                                 m_AcceptNewZoneStartInput = true;
                             }
-                        }
-                        if (this.m_ZoneStartInverted)
-                        {
-                            Retval = !Retval;
                         }
                     }
                 }
