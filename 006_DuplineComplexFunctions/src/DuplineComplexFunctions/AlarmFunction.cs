@@ -987,9 +987,9 @@ namespace DuplineComplexFunctions
                 }
                 else
                 {
-                    // Throws when no start channel was set. The catch below then latches the error
-                    // state and returns only the name.
-                    FunctionConfig += "Arm/Desarm Input: " + this.m_AlarmStartAddress.GetChannelAddressAsString();
+                    // The channel address is printed only when a start channel is set; a start
+                    // that comes only from a function input or touch switch prints no address.
+                    FunctionConfig += "Arm/Desarm Input: " + (this.m_AlarmStartAddress != null ? this.m_AlarmStartAddress.GetChannelAddressAsString() : "");
                     if (m_AlarmStartInverted)
                     {
                         FunctionConfig += " + INV";
@@ -1023,7 +1023,7 @@ namespace DuplineComplexFunctions
                     }
                     if (m_ZoneUsed)
                     {
-                        FunctionConfig += "Arm/Desarm Input: " + this.m_ZoneStartAddress.GetChannelAddressAsString();
+                        FunctionConfig += "Arm/Desarm Input: " + (this.m_ZoneStartAddress != null ? this.m_ZoneStartAddress.GetChannelAddressAsString() : "");
                         if (m_ZoneStartInverted)
                         {
                             FunctionConfig += " + INV";
