@@ -925,8 +925,9 @@ namespace DuplineComplexFunctions
 
         /// <summary>
         /// 0 disarms main when it is armed or arming, 1 starts arming main when it is idle, 2
-        /// disarms the zone and 3 arms the zone. The setters toggle, so the guard on the current
-        /// state turns each toggle into a fixed command. A repeated request has no effect.
+        /// disarms the zone and 3 arms the zone, when a zone is configured. The setters toggle, so
+        /// the guard on the current state turns each toggle into a fixed command. A repeated
+        /// request has no effect.
         /// </summary>
         public void RunMasterOverrideFunction(UInt32 MasterState)
         {
@@ -946,14 +947,14 @@ namespace DuplineComplexFunctions
                 }
             }
 
-            if (MasterState == 2)
+            if (MasterState == 2 && this.m_ZoneUsed)
             {
                 if (this.m_ZoneAlarmArmed)
                 {
                     this.SetZoneArmedDesArmedState(true);
                 }
             }
-            else if (MasterState == 3)
+            else if (MasterState == 3 && this.m_ZoneUsed)
             {
                 if (! this.m_ZoneAlarmArmed)
                 {
