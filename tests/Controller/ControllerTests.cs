@@ -242,6 +242,77 @@ namespace Tests.Controller
             Thread.Sleep(2500);
             Assert.DoesNotContain("0:C2", Outputs());
         }
+
+        /// <summary>The config text the config tool shows for a function, read ten times a scan or two apart.</summary>
+        static string[] FunctionConfigs(uint id)
+        {
+            return ConfigTool((writer, reader) => Enumerable.Range(0, 10).Select(i =>
+            {
+                Thread.Sleep(70);
+                writer.Write(15u);
+                writer.Write(id);
+                return reader.ReadString();
+            }).ToArray());
+        }
+
+        /// <summary>
+        /// Adds to the project an alarm armed by normally closed keys (inverted: A5 main, A6 zone,
+        /// 1 s exit delay, status lamp C4), an alarm armed only by the light's function output,
+        /// a sequence on A7 that arms that alarm's zone and then switches the light on, and a
+        /// record/playback started by an inverted A8; writes the .dup again and starts with A5, A6, A8 on.
+        /// </summary>
+        void StartWithAlarmsAndRecordPlayback(out int houseAlarmId, out int lightAlarmId)
+        {
+            WriteProject(0);
+            ModuleLocation hall = new ModuleLocation { Building = "Home", Floor = "Ground", Room = "Hall" };
+            int inputs = ModuleConfig.GetInstance().Add_Module(hall, "BACC-KEYPAD-DC"), outputs = ModuleConfig.GetInstance().Add_Module(hall, "BDA-RE13A");
+            Fx_Alarm house = (Fx_Alarm)Function(houseAlarmId = AddFunction(FunctionTypes.Fx_Alarm, "House alarm"));
+            house.ArmouringTime = 1;
+            house.AlarmStartInput = AddSignal(inputs, "BACC-KEYPAD-DC", 0, 4, "Alarm key");
+            house.ZoneStartInput = AddSignal(inputs, "BACC-KEYPAD-DC", 0, 5, "Zone key");
+            house.AlarmStartInput.Inverted = house.ZoneStartInput.Inverted = 1;
+            house.StatusOut = AddSignal(outputs, "BDA-RE13A", 2, 3, "Alarm lamp");
+            Fx_Signal light = new Fx_Signal { Signal_Origin = 1, Fx_ID = lightId };
+            ((Fx_Alarm)Function(lightAlarmId = AddFunction(FunctionTypes.Fx_Alarm, "Garage alarm"))).AlarmStartInput = light;
+            Fx_Sequence sequence = (Fx_Sequence)Function(AddFunction(FunctionTypes.Fx_Sequence, "Leave home"));
+            sequence.StartSignals.Add(AddSignal(inputs, "BACC-KEYPAD-DC", 0, 6, "Leave key"));
+            sequence.SequenceOutPuts.Add(new Sequence { Signal = new Fx_Signal { Signal_Origin = 1, Fx_ID = lightAlarmId }, SignalArt = "Fx_Alarm", Action = 3 });   // Alarm Zone On
+            sequence.SequenceOutPuts.Add(new Sequence { Signal = light, SignalArt = "Fx_Light", Action = 1 });
+            RecordPlayback.GetInstance().RecordStart.Add(AddSignal(inputs, "BACC-KEYPAD-DC", 0, 7, "Record key"));
+            RecordPlayback.GetInstance().RecordStart[0].Inverted = 1;
+            Assert.True(MainConfig.GetConfiguration().CreateDUPfile(GlobalConfiguration.GetInstance().SCC_file));
+            Assert.True(MainConfig.GetConfiguration().CreateSCCfile(GlobalConfiguration.GetInstance().SCC_file));
+            Directory.CreateDirectory(Path.Combine(run, "devices"));
+            SetInputs("0:A5", "0:A6", "0:A8");
+            StartController(Path.Combine(project, "DuplineConfig.dup"));
+        }
+
+        [Fact]
+        public void InvertedKeysArmTheAlarmAndStartRecordingOnlyWhenPressed()
+        {
+            int houseAlarm, lightAlarm;
+            StartWithAlarmsAndRecordPlayback(out houseAlarm, out lightAlarm);
+            Thread.Sleep(1500);
+
+            // idle normally closed keys change nothing
+            Assert.Single(FunctionConfigs(0xFFFFFFFE).Select(config => config.Split('\n').First(line => line.StartsWith("Function is currently"))).Distinct());
+            Assert.Single(FunctionConfigs((uint)houseAlarm).Distinct());
+            Assert.DoesNotContain("0:C4", Outputs());
+
+            // the zone key arms the zone and it stays armed
+            SetInputs("0:A5", "0:A8");
+            Thread.Sleep(500);
+            Assert.All(FunctionConfigs((uint)houseAlarm), config => Assert.Contains("- Zone Alarm Armed!", config));
+            // the main key starts the exit delay, then the alarm is armed
+            SetInputs("0:A6", "0:A8");
+            WaitFor(() => Outputs().Contains("0:C4"), 5, "the alarm status lamp C4");
+
+            // an alarm armed only by a function output shows its config
+            Assert.DoesNotContain("Error/Disabled", FunctionConfigs((uint)lightAlarm)[0]);
+            // arming the zone of an alarm that has none does not stop the sequence
+            SetInputs("0:A6", "0:A7", "0:A8");
+            WaitFor(() => Outputs().Contains("0:C1"), 5, "the light output C1 from the sequence");
+        }
     
         [Fact]
         public void ConfigToolSetsTheClockAndReadsMemoryAndBusStatus()
