@@ -131,7 +131,8 @@ namespace ConfigLoader
 				}
 				else
 				{
-					decimal oDeltaRange = Limit / minRange;
+					// A range from 0 counts as from 1: the low-range scale is based at 0.1 either way.
+					decimal oDeltaRange = Limit / Math.Max(minRange, 1);
 					// Multiplying by 10 keeps the logarithm positive for small ranges; Limit 50
 					// with MinR 1 gives log10(500), about 2.7, times 42, which is 113.
 					double oDeltaDouble = Convert.ToDouble(oDeltaRange *10);

@@ -45,11 +45,13 @@ namespace Tests.ConfigLoaderJobs
                 "; product list", "[SupplyOption];1;Dupline bus",
                 "[Module];GTU8;1;Input;;;Wall;1;Push button;8 inputs",
                 "[Module];GAO4;7;Output;;;DIN;1;Relay;4 outputs",
+                "[Module];DKC;3;Input;;;Wall;1;Sensor;Analogue sensor",
                 "[Module];BTM-T10-230;9;Touch;800;480;Wall;1;Touch panel;Panel" });
             File.WriteAllLines(Path.Combine(dir, "ModuleSignals.csv"), new[] {
                 "; signals", "",
                 "[S];GTU8;1;1;DI;Push;btn;0;1;;1;;Button 1;",
-                "[S];GAO4;1;0;DO;Relay;lamp;0;1;;1;;Relay 1;" });
+                "[S];GAO4;1;0;DO;Relay;lamp;0;1;;1;;Relay 1;",
+                "[S];DKC;1;1;AnaLink;DKC;;0;100;;2;;Level;" });
             ModuleLoader.GetInstance().ReloadDatabase("eng", Win(dir));
 
             GlobalConfiguration global = GlobalConfiguration.GetInstance();
@@ -109,8 +111,15 @@ namespace Tests.ConfigLoaderJobs
         public void ProjectIsSavedAndLoadedBackEqual()
         {
             ModuleConfig.GetInstance().Add_Module(new ModuleLocation { Cabinet = "Board", SubCabinet = "Row 1" }, "GAO4");
+            // An analogue link on a sensor whose log scale starts at 0 (range and scale as the
+            // editor takes them from the sensor's product data).
+            Fx_AnaLink link = (Fx_AnaLink)Function(AddFunction(FunctionTypes.Fx_AnaLink, "Level link"));
+            link.Sensor = AddSignal(ModuleConfig.GetInstance().Add_Module(new ModuleLocation { Building = "Home", Room = "Hall" }, "DKC"), "DKC", 1, 0, "Level");
+            link.MinRange = 0; link.MaxRange = 100; link.Scalefactor = 2;
+            link.Primary = new AnaLinkLimits { LowLimit = 0, HighLimit = 50, Valid = true };
             Save();
             string dup = File.ReadAllText(Path.Combine(dir, "DuplineConfig.dup"));
+            Assert.Contains("\t[LIMIT 1]\r\n\t0,113,0\r\n", dup);
             Assert.StartsWith("[KONFIGKEY]\r\n" + GlobalConfiguration.GetInstance().HashKey + "\r\n", dup);
             Assert.Contains("[FX TIMER]\r\nFxId=" + timerId + "\r\n\tOnDelay=5\r\n\tOffDelay=90\r\n\t[START IN]\r\n", dup);
             Assert.Contains("[FX LIGHT]\r\nFxId=" + lightId + "\r\n\t[PIR IN]\r\n\tOFF DELAY=120\r\n\tPIRSWON=0\r\n", dup);
