@@ -491,7 +491,8 @@ public int GetDataLinkSynch(int BusNumber)
             set { m_NewProject = value; }
         }
 
-        // calculated on load from toolversion read from file written when configuration ws saved 
+        // calculated on load from toolversion read from file written when configuration ws saved;
+        // the dots are dropped, so "3.02.04" gives 30204 as RequiredFirmwareVerison does
         public int FileFromToolVersion
         {
             get
@@ -499,7 +500,7 @@ public int GetDataLinkSynch(int BusNumber)
                 int version = -1;
                 try
                 {
-                    version = (int)Convert.ToDecimal(m_ConfigFromVersion);
+                    version = (int)Convert.ToDecimal(m_ConfigFromVersion.Replace(".", ""));
                 }
                 catch
                 {

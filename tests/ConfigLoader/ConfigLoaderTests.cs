@@ -132,6 +132,7 @@ namespace Tests.ConfigLoaderJobs
             Assert.Empty(SignalConfig.GetInstance().SignalConfiguration);
             string errors = "";
             Assert.True(MainConfig.GetConfiguration().LoadConfiguration(scc, true, ref errors), errors);
+            Assert.Equal(int.Parse(GlobalConfiguration.GetInstance().Toolversion.Replace(".", "")), GlobalConfiguration.GetInstance().FileFromToolVersion);
 
             Assert.Equal(modules, ModuleConfig.GetInstance().GetSccConfig());
             Assert.Equal(signals, SignalConfig.GetInstance().GetSccConfig());
