@@ -984,7 +984,7 @@ namespace ModBusProtocol
                     BitAdr = (ushort)((StartBitAdr - 0x3000) + (BusNumber * 128));
                     if (OutputNr != 0x0000)
                     {
-                        m_ModbusOnceTxDataQueue.Enqueue(BitAdr);
+                        lock (m_ModbusOnceTxDataQueue) { m_ModbusOnceTxDataQueue.Enqueue(BitAdr); }
                         switch (BusNumber)
                         {
                             case 0: SmartHouseController.GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus0[TempBitAdr] = true; break;
@@ -1076,7 +1076,7 @@ namespace ModBusProtocol
                     {
                         if ((DataLow & InvModbusChannelMask[i]) == InvModbusChannelMask[i])
                         {
-                            m_ModbusOnceTxDataQueue.Enqueue((UInt16)((InvOutputStartAdr * 8) + i));
+                            lock (m_ModbusOnceTxDataQueue) { m_ModbusOnceTxDataQueue.Enqueue((UInt16)((InvOutputStartAdr * 8) + i)); }
                         }
                     }
 
@@ -1085,7 +1085,7 @@ namespace ModBusProtocol
                     {
                         if ((DataHigh & InvModbusChannelMask[i]) == InvModbusChannelMask[i])
                         {
-                            m_ModbusOnceTxDataQueue.Enqueue((UInt16)((InvOutputStartAdr * 8) + i));
+                            lock (m_ModbusOnceTxDataQueue) { m_ModbusOnceTxDataQueue.Enqueue((UInt16)((InvOutputStartAdr * 8) + i)); }
                         }
                     }
                     SendTelegramResponse(TlgrReceived, FromEthernet);
@@ -1786,27 +1786,30 @@ namespace ModBusProtocol
 
             if (m_Override_RX_Buffers)
             {
-                UInt16[] TempRegQueue = new UInt16[m_ModbusOnceTxDataQueue.Count];
-                m_ModbusOnceTxDataQueue.CopyTo(TempRegQueue, 0);
-                for (int i = 0; i < TempRegQueue.Length; i++)
+                lock (m_ModbusOnceTxDataQueue) // the telegram thread enqueues under this lock; none may come between the copy and the dequeue
                 {
-                    TempOneshotAdr = TempRegQueue[i];
-                    m_ModbusReceivedTxData[TempOneshotAdr >> 3] |= ModbusChannelMask[TempOneshotAdr & 0x07];
-                }
+                    UInt16[] TempRegQueue = new UInt16[m_ModbusOnceTxDataQueue.Count];
+                    m_ModbusOnceTxDataQueue.CopyTo(TempRegQueue, 0);
+                    for (int i = 0; i < TempRegQueue.Length; i++)
+                    {
+                        TempOneshotAdr = TempRegQueue[i];
+                        m_ModbusReceivedTxData[TempOneshotAdr >> 3] |= ModbusChannelMask[TempOneshotAdr & 0x07];
+                    }
 
-                for (int i = 0; i < 16; i++)
-                {
-                    TempModbusTxData1[i] = m_ModbusReceivedTxData[i];
-                    TempModbusTxData2[i] = m_ModbusReceivedTxData[i + 16];
-                    TempModbusTxData3[i] = m_ModbusReceivedTxData[i + 32];
-                    TempModbusTxData4[i] = m_ModbusReceivedTxData[i + 48];
-                }
-                m_TheBusHandler.ModbusOverrideRxData(TempModbusTxData1, TempModbusTxData2, TempModbusTxData3, TempModbusTxData4);
+                    for (int i = 0; i < 16; i++)
+                    {
+                        TempModbusTxData1[i] = m_ModbusReceivedTxData[i];
+                        TempModbusTxData2[i] = m_ModbusReceivedTxData[i + 16];
+                        TempModbusTxData3[i] = m_ModbusReceivedTxData[i + 32];
+                        TempModbusTxData4[i] = m_ModbusReceivedTxData[i + 48];
+                    }
+                    m_TheBusHandler.ModbusOverrideRxData(TempModbusTxData1, TempModbusTxData2, TempModbusTxData3, TempModbusTxData4);
 
-                while (m_ModbusOnceTxDataQueue.Count != 0)
-                {
-                    TempOneshotAdr = m_ModbusOnceTxDataQueue.Dequeue();
-                    m_ModbusReceivedTxData[TempOneshotAdr >> 3] &= (byte)~ModbusChannelMask[TempOneshotAdr & 0x07];
+                    while (m_ModbusOnceTxDataQueue.Count != 0)
+                    {
+                        TempOneshotAdr = m_ModbusOnceTxDataQueue.Dequeue();
+                        m_ModbusReceivedTxData[TempOneshotAdr >> 3] &= (byte)~ModbusChannelMask[TempOneshotAdr & 0x07];
+                    }
                 }
 
                 m_Override_RX_Buffers = false;
