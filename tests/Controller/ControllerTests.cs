@@ -34,7 +34,7 @@ namespace Tests.Controller
         readonly string project = Path.Combine(Path.GetTempPath(), "dupline-006-" + Guid.NewGuid().ToString("N"));
         Process controller, timeServer;
         readonly StringBuilder controllerErrors = new StringBuilder();
-        int lightId, dimmerId, timerId, watchId;
+        int lightId, dimmerId, timerId, watchId, analinkId;
         const string Phone = "+4512345678";
 
         string Config { get { return Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig.dup"); } }
@@ -109,6 +109,14 @@ namespace Tests.Controller
                 foreach (int hour in new[] { 7, 8 })
                     ((Fx_Watch)Function(watchId)).Normal_On.Add(new OnOfTime { Hour = hour, Minute = 0, DayOfWeek = 127 });
                 Assert.True(Main_TouchConfig.GetInstance().Add_Panel("Hall panel", dir, modules.Add_Module(hall(), "TOUCH7"), 800, 480));
+                // an analogue link on a temperature sensor (-40..80 C) with day limits 8/16 C and night limits 0/8 C, the night ones chosen by A5
+                analinkId = AddFunction(FunctionTypes.Fx_AnaLink, "Hall frost");
+                Fx_AnaLink link = (Fx_AnaLink)Function(analinkId);
+                link.Sensor = AddSignal(modules.Add_Module(hall(), "BSI-TEMANA"), "BSI-TEMANA", 1, 0, "Hall sensor");
+                link.MinRange = -40; link.MaxRange = 80; link.Scalefactor = 0; link.EngUnit = "\u00B0C";   // the unit the controller converts limits in
+                link.Primary = new AnaLinkLimits { HighLimit = 80, LowLimit = 160, Valid = true };
+                link.Secondary = new AnaLinkLimits { HighLimit = 0, LowLimit = 80, Valid = true };
+                link.SetLim2inputs.Add(AddSignal(inputs, "BACC-KEYPAD-DC", 0, 4, "Night limits"));
             }
 
             Assert.True(MainConfig.GetConfiguration().CreateDUPfile(global.SCC_file));
@@ -466,12 +474,17 @@ namespace Tests.Controller
                 foreach (uint value in new uint[] { 21, (uint)watchId, 0, 1, 0x7F091E })   // the watch's second switch-on time to 09:30
                     writer.Write(value);
                 Assert.True(reader.ReadBoolean());
+                foreach (uint value in new uint[] { 21, (uint)analinkId, 2, 0, 68 })   // the analogue link's second night limit to -8 C
+                    writer.Write(value);
+                Assert.True(reader.ReadBoolean());
             }
             string changed = Path.Combine(run, "NandFlash", "SmartHouse", "SmartHouseConfig_Changed.dup");
             WaitFor(() => File.ReadAllLines(changed).Select(line => line.Trim()).Contains("OnDelay=1"), 10, "the new delay in the config");
             string scc = Path.Combine(run, "NandFlash", "SmartHouse", "ToolConfig_Changed.Scc");
             WaitFor(() => File.ReadAllLines(scc).Contains("NormalOn=9,30,127"), 10, "the new watch time in the project");
             Assert.Equal(new[] { "NormalOn=7,0,127", "NormalOn=9,30,127" }, File.ReadAllLines(scc).Where(line => line.StartsWith("NormalOn=")));
+            WaitFor(() => File.ReadAllLines(scc).Contains("Limit-2=80,-80,0"), 15, "the new night limit in the project");
+            Assert.Contains("Limit-1=160,80, 0", File.ReadAllLines(scc));
         }
     
         [DllImport("libc")] static extern int open(string path, int flags);

@@ -618,13 +618,17 @@ namespace ChangeToolSccFile
 				if (Fx is DuplineBasicFunctions.AnalinkTemperature) {
 					DuplineBasicFunctions.AnalinkTemperature AnalinkFx = (DuplineBasicFunctions.AnalinkTemperature)Fx;
 					FunctionInformation AnalinkInformation = GetAnalinkInformationFromSCCFile(((int)CurrParam.FxId));
+					// Parameters 2 and 3 are the night limits, the project's Limit-2 line; 0 and 1 the day limits, Limit-1.
+					bool Night = CurrParam.ParamNr == 2 || CurrParam.ParamNr == 3;
+					uint HighLimit = Night ? AnalinkFx.GetNightHighLimitValue() : AnalinkFx.GetDayHighLimitValue();
+					uint LowLimit = Night ? AnalinkFx.GetNightLowLimitValue() : AnalinkFx.GetDayLowLimitValue();
 
 					if (AnalinkInformation.ValidData) {
 						if (AnalinkInformation.Unit == "°C") {
-							NewConfLine = "Limit-1=";
-							NewConfLine += GetTemperature_From_Analink(AnalinkFx.GetDayHighLimitValue(), AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
+							NewConfLine = Night ? "Limit-2=" : "Limit-1=";
+							NewConfLine += GetTemperature_From_Analink(HighLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
 							NewConfLine += ",";
-							NewConfLine += GetTemperature_From_Analink(AnalinkFx.GetDayLowLimitValue(), AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
+							NewConfLine += GetTemperature_From_Analink(LowLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
 							if (AnalinkFx.GetLimitsInvertedState()) {
 								NewConfLine += ",1";
 							} else {
@@ -633,10 +637,10 @@ namespace ChangeToolSccFile
 						}
 
 						if (AnalinkInformation.Unit == "%RH") {
-							NewConfLine = "Limit-1=";
-							NewConfLine += GetHumidity_From_Analink(AnalinkFx.GetDayHighLimitValue(), AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
+							NewConfLine = Night ? "Limit-2=" : "Limit-1=";
+							NewConfLine += GetHumidity_From_Analink(HighLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
 							NewConfLine += ",";
-							NewConfLine += GetHumidity_From_Analink(AnalinkFx.GetDayLowLimitValue(), AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
+							NewConfLine += GetHumidity_From_Analink(LowLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
 							if (AnalinkFx.GetLimitsInvertedState()) {
 								NewConfLine += ",1";
 							} else {
@@ -646,10 +650,10 @@ namespace ChangeToolSccFile
 
 
 						if (AnalinkInformation.Unit == "Lux") {
-							NewConfLine = "Limit-1=";
-							NewConfLine += GetLux_From_Analink(AnalinkFx.GetDayHighLimitValue(), AnalinkInformation.Range_Min, AnalinkInformation.Range_Max, AnalinkInformation.Scaling).ToString();
+							NewConfLine = Night ? "Limit-2=" : "Limit-1=";
+							NewConfLine += GetLux_From_Analink(HighLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max, AnalinkInformation.Scaling).ToString();
 							NewConfLine += ",";
-							NewConfLine += GetLux_From_Analink(AnalinkFx.GetDayLowLimitValue(), AnalinkInformation.Range_Min, AnalinkInformation.Range_Max, AnalinkInformation.Scaling).ToString();
+							NewConfLine += GetLux_From_Analink(LowLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max, AnalinkInformation.Scaling).ToString();
 							if (AnalinkFx.GetLimitsInvertedState()) {
 								NewConfLine += ",1";
 							} else {
@@ -657,7 +661,7 @@ namespace ChangeToolSccFile
 							}
 						}
 
-						m_TokenToSearchFor = "Limit-1";
+						m_TokenToSearchFor = Night ? "Limit-2" : "Limit-1";
 						m_FxTypeToChange = ChangeFunctionType.ANALINK;
 					}
 					else
