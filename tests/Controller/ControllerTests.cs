@@ -406,6 +406,9 @@ namespace Tests.Controller
 
                 // 01: read output bit C1 (1280 + group 2 * 8 + channel 0)
                 WaitFor(() => Modbus(stream, 0x01, 0x05, 0x10, 0x00, 0x01).SequenceEqual(new byte[] { 0x01, 0x01, 0x01 }), 5, "output C1 read back as on");
+
+                // 05: a one-shot pulse on the unused channel A8 (0x3000 + 7) is answered too
+                Assert.Equal(new byte[] { 0x05, 0x30, 0x07, 0xFF, 0x00 }, Modbus(stream, 0x05, 0x30, 0x07, 0xFF, 0x00));
             }
         }
     

@@ -117,7 +117,8 @@ namespace SmartHouseController
         }
         /// <summary>
         /// The end tag is a literal here, not a constant. Each BusNInfo line resets both filter
-        /// lists for that bus. Only the first comma separated value after '=' is read, and it sets
+        /// lists for that bus; the disable list gets an entry for each of its 128 channels, which a
+        /// Modbus one-shot write sets. Only the first comma separated value after '=' is read, and it sets
         /// whether the filter is active.
         /// </summary>
         private static bool Parse_DuplineChannelFilter()
@@ -140,7 +141,7 @@ namespace SmartHouseController
                             GlobalApplicationConfigClass.m_DuplineFilter_Bus0 = null;
                         }
                         GlobalApplicationConfigClass.m_DuplineFilter_Bus0 = new List<bool>();
-                        GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus0 = new List<bool>();
+                        GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus0 = new List<bool>(new bool[128]);
                         tempStrArr = tempStr.Split('=');
                         tempStrArr = tempStrArr[1].Split(',');
                         // Only "0" switches the filter off. Any other value, including an empty
@@ -158,7 +159,7 @@ namespace SmartHouseController
                             GlobalApplicationConfigClass.m_DuplineFilter_Bus1 = null;
                         }
                         GlobalApplicationConfigClass.m_DuplineFilter_Bus1 = new List<bool>();
-                        GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus1 = new List<bool>();
+                        GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus1 = new List<bool>(new bool[128]);
                         tempStrArr = tempStr.Split('=');
                         tempStrArr = tempStrArr[1].Split(',');
                         if (tempStrArr[0] == "0")
@@ -174,7 +175,7 @@ namespace SmartHouseController
                             GlobalApplicationConfigClass.m_DuplineFilter_Bus2 = null;
                         }
                         GlobalApplicationConfigClass.m_DuplineFilter_Bus2 = new List<bool>();
-                        GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus2 = new List<bool>();
+                        GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus2 = new List<bool>(new bool[128]);
                         tempStrArr = tempStr.Split('=');
                         tempStrArr = tempStrArr[1].Split(',');
                         if (tempStrArr[0] == "0")
@@ -190,7 +191,7 @@ namespace SmartHouseController
                             GlobalApplicationConfigClass.m_DuplineFilter_Bus3 = null;
                         }
                         GlobalApplicationConfigClass.m_DuplineFilter_Bus3 = new List<bool>();
-                        GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus3 = new List<bool>();
+                        GlobalApplicationConfigClass.m_DuplineDisableFilter_Bus3 = new List<bool>(new bool[128]);
                         tempStrArr = tempStr.Split('=');
                         tempStrArr = tempStrArr[1].Split(',');
                         if (tempStrArr[0] == "0")
