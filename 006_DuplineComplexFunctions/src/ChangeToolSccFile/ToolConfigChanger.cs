@@ -620,12 +620,13 @@ namespace ChangeToolSccFile
 					FunctionInformation AnalinkInformation = GetAnalinkInformationFromSCCFile(((int)CurrParam.FxId));
 					// Parameters 2 and 3 are the night limits, the project's Limit-2 line; 0 and 1 the day limits, Limit-1.
 					bool Night = CurrParam.ParamNr == 2 || CurrParam.ParamNr == 3;
+					string LimitKey = Night ? "Limit-2" : "Limit-1";
 					uint HighLimit = Night ? AnalinkFx.GetNightHighLimitValue() : AnalinkFx.GetDayHighLimitValue();
 					uint LowLimit = Night ? AnalinkFx.GetNightLowLimitValue() : AnalinkFx.GetDayLowLimitValue();
 
 					if (AnalinkInformation.ValidData) {
 						if (AnalinkInformation.Unit == "°C") {
-							NewConfLine = Night ? "Limit-2=" : "Limit-1=";
+							NewConfLine = LimitKey + "=";
 							NewConfLine += GetTemperature_From_Analink(HighLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
 							NewConfLine += ",";
 							NewConfLine += GetTemperature_From_Analink(LowLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
@@ -637,7 +638,7 @@ namespace ChangeToolSccFile
 						}
 
 						if (AnalinkInformation.Unit == "%RH") {
-							NewConfLine = Night ? "Limit-2=" : "Limit-1=";
+							NewConfLine = LimitKey + "=";
 							NewConfLine += GetHumidity_From_Analink(HighLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
 							NewConfLine += ",";
 							NewConfLine += GetHumidity_From_Analink(LowLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max).ToString();
@@ -650,7 +651,7 @@ namespace ChangeToolSccFile
 
 
 						if (AnalinkInformation.Unit == "Lux") {
-							NewConfLine = Night ? "Limit-2=" : "Limit-1=";
+							NewConfLine = LimitKey + "=";
 							NewConfLine += GetLux_From_Analink(HighLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max, AnalinkInformation.Scaling).ToString();
 							NewConfLine += ",";
 							NewConfLine += GetLux_From_Analink(LowLimit, AnalinkInformation.Range_Min, AnalinkInformation.Range_Max, AnalinkInformation.Scaling).ToString();
@@ -661,7 +662,7 @@ namespace ChangeToolSccFile
 							}
 						}
 
-						m_TokenToSearchFor = Night ? "Limit-2" : "Limit-1";
+						m_TokenToSearchFor = LimitKey;
 						m_FxTypeToChange = ChangeFunctionType.ANALINK;
 					}
 					else
